@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Class, not struct, so every reference to a cell sees changes made through any other.
+/// </summary>
+public sealed class CollisionCell
+{
+	public int col;
+
+	public int row;
+
+	public int flags;
+
+	public float dist;
+
+	public Vector3 pos;
+
+	public Vector3 posR;
+}

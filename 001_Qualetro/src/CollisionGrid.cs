@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public sealed partial class CollisionGrid
+{
+	public int width { get; private set; }
+	public int height { get; private set; }
+	public int cellSize { get; private set; }
+	public float cellSizeHalf { get; private set; }
+	public float gridScale { get; private set; }
+	public Vector3 center { get; private set; }
+	public int cols { get; private set; }
+	public int rows { get; private set; }
+	public int size { get; private set; }
+	public List<CollisionCell> cells { get; private set; }
+	public int lastUpdatedTickId = -1;
+
+	public static bool IntersectCircleCircle(float x1, float y1, float r1, float x2, float y2, float r2)
+	{
+		var x = x2 - x1;
+		var y = y2 - y1;
+
+		return x * x + y * y <= (r1 + r2) * (r1 + r2);
+	}
+
+	public bool IsInside(int col, int row)
+	{
+		return col >= 0 && col < this.cols && row >= 0 && row < this.rows;
+	}
+
+	public CollisionCell GetCell(float x, float y)
+	{
+		int col, row;
+		return GetCell_internal(this, x, y, out col, out row);
+	}
+
+	public List<CollisionCell> GetCells(float x, float y, float radius)
+	{
+		var results = new List<CollisionCell>();
+
+		int col1, row1, col2, row2;
+		GetCell_internal(this, x - radius, y - radius, out col1, out row1);
+		GetCell_internal(this, x + radius, y + radius, out col2, out row2);
+		for (var row = row1; row <= row2; row++)
+		{
+			for (var col = col1; col <= col2; col++)
+			{
+				if (!IsInside(col, row)) continue;
+
+				var cell = this.cells[GetCellId_internal(this, col, row)];
+				results.Add(cell);
+			}
+		}
+
+		return results;
+	}
+
+	public List<CollisionCell> GetCells(float radiusMax, float radiusMin)
+	{
+		var radius = (radiusMin + radiusMax);
+		var results = new List<CollisionCell>();
+
+		var rx1 = radiusMax * 2;
+		var ry1 = radiusMax * 2;
+
+		var rx2 = radiusMin * 2;
+		var ry2 = radiusMin * 2;
+
+		var d = rx1 * ry2 - rx2 * ry1;
+
+		var dDiv = 1 / d;
+
+		for (var i = 0; i < this.size; i++)
+		{
+			var cell = this.cells[i];
+
+			var x1 = cell.i * this.cellSize;
+			var y1 = cell.j * this.cellSize;
+
+			var x2 = this.center.x;
+			var y2 = this.center.z;
+
+			// Move x1 to (0,0)
+			x2 -= x1;
+			y2 -= y1;
+
+			var dt = ((rx1 * x2) - (ry1 * y2)) * dDiv;
+			var ds = (-(ry2 * x2) + (rx2 * y2)) * dDiv;
+
+			var d1 = (x1 - this.center.x) + radiusMax;
+			var d2 = (y1 - this.center.z) + radiusMax;
+
+			var d3 = d1 * d1 + d2 * d2;
+
+			if (0 <= dt && dt <= 1 && 0 <= ds && ds <= 1 && d3 <= (radius + this.cellSizeHalf) * this.gridScale)
+				results.Add(cell);
+		}
+		return results;
+	}
+
+	public Vector3 CalcCellPos(CollisionCell cell)
+	{
+		var p = new Vector3();
+		var col = cell.i;
+		var row = cell.j;
+		p.x = (col + 0.5f);
+		p.z = (row + 0.5f);
+		p.y = cell.v / 10f - 1;
+		return p;
+	}
+
+	public void ClearMarks(int flag)
+	{
+		for (var i = 0; i < this.size; i++)
+		{
+			var cell = this.cells[i];
+			cell.ClearMark(flag);
+		}
+	}
+
+	public void SetMark(float x, float y, int flag)
+	{
+		var cell = GetCell_internal(this, x, y);
+		if (cell != null) cell.SetMark(flag);
+	}
+
+	public void SetMarks(float x, float y, int flag, float scale = 1.0f)
+	{
+		var radius = cellSizeHalf * scale;
+		SetMarks(x, y, radius, flag, scale);
+	}
+
+	public void SetMarks(float x, float y, float radius, int flag, float scale = 1.0f)
+	{
+		int col1, row1, col2, row2;
+		GetCell_internal(this, x - radius, y - radius, out col1, out row1);
+		GetCell_internal(this, x + radius, y + radius, out col2, out row2);
+		for (var row = row1; row <= row2; row++)
+		{
+			for (var col = col1; col <= col2; col++)
+			{
+				if (!IsInside(col, row)) continue;
+
+				var cell = this.cells[GetCellId_internal(this, col, row)];
+				cell.SetMark(flag);
+			}
+		}
+	}
+
+	public void UnsetMark(float x, float y, int flag)
+	{
+		var cell = GetCell_internal(this, x, y);
+		if (cell != null) cell.UnsetMark(flag);
+	}
+
+	public void UnsetMarks(float x, float y, int flag, float scale = 1.0f)
+	{
+		var radius = this.cellSizeHalf * scale;
+		UnsetMarks(x, y, radius, flag, scale);
+	}
+
+	public void UnsetMarks(float x, float y, float radius, int flag, float scale = 1.0f)
+	{
+		int col1, row1, col2, row2;
+		GetCell_internal(this, x - radius, y - radius, out col1, out row1);
+		GetCell_internal(this, x + radius, y + radius, out col2, out row2);
+		for (var row = row1; row <= row2; row++)
+		{
+			for (var col = col1; col <= col2; col++)
+			{
+				if (!IsInside(col, row)) continue;
+
+				var cell = this.cells[GetCellId_internal(this, col, row)];
+				cell.UnsetMark(flag);
+			}
+		}
+	}
+
+	public void Update(List<CollisionCell> cells, List<CollisionCell> mergeCells, int mergeFlag, int tick)
+	{
+		if (this.lastUpdatedTickId >= tick)
+		{
+			return;
+		}
+
+		ClearMarks(-1);
+
+		foreach (var cell in cells) cell.SetMark(1);
+		foreach (var cell in cells) cell.UnsetMark(2);
+		foreach (var cell in mergeCells) cell.SetMark(mergeFlag);
+
+		lastUpdatedTickId = tick;
+	}
+
+	public void UpdateDistance(List<CollisionCell> targets = null)
+	{
+		var targetCount = targets == null ? 0 : targets.Count;
+		if (targetCount == 0) return;
+
+		for (var i = 0; i < this.size; i++)
+		{
+			var cell = this.cells[i];
+			var cellX = cell.i * this.cellSize;
+			var cellY = cell.j * this.cellSize;
+
+			cell.x = cellX;
+			cell.y = cellY;
+
+			var d = float.MaxValue;
+			cell.dlen = 0;
+
+			for (var j = 0; j < targetCount; j++)
+			{
+				var target = targets[j];
+				var xx1 = target.i * this.cellSize;
+				var yy1 = target.j * this.cellSize;
+				var xx2 = cellX;
+				var yy2 = cellY;
+
+				var tx = Math.Abs((float)(xx2 - xx1)); //distance between cells in world coordinates
+				var ty = Math.Abs((float)(yy2 - yy1));
+				var d1 = (tx * tx) + (ty * ty); //distance between cells squared
+				if (cell.distance != 0 && d1 >= d) continue;
+
+				cell.distance = d1;
+				d = d1;
+				cell.distanceDX = tx;
+				cell.distanceDY = ty;
+				cell.distanceTo = target;
+				cell.dlen++;
+			}
+		}
+	}
+
+	public void MergeGrid(CollisionGrid collisionGrid, int flag = -1)
+	{
+		foreach (var cell in this.cells)
+		{
+			cell.SetMark(flag);
+			var cellX = cell.i * collisionGrid.cellSize;
+			var cellY = cell.j * collisionGrid.cellSize;
+
+			var col1 = (int)Math.Floor(cellX / 1f);
+			var col2 = (int)Math.Ceiling((cellX + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
+			var row1 = (int)Math.Floor(cellY / 1f);
+			var row2 = (int)Math.Ceiling((cellY + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
+
+			for (int row = row1; row <= row2; row++)
+			{
+				for (int col = col1; col <= col2; col++)
+				{
+					var cell2 = GetCell_internal(collisionGrid, col, row);
+					if (null == cell2) continue;
+					cell2.mergedUnits.AddRange(cell.mergedUnits);
+				}
+			}
+		}
+	}
+
+	public void MergeCells(List<CollisionCell> targets, int flag = -1)
+	{
+		var bounds = new Bounds();
+		var boundsSettled = false;
+		foreach (var cell in targets)
+		{
+			if (cell.i == 99 && cell.j == 110)
+			{
+				Debug.Log($"cell.mergedUnits.Count:[{cell.mergedUnits.Count}]]");
+			}
+
+			if (!boundsSettled)
+			{
+				boundsSettled = true;
+
+				bounds.min = new Vector3(cell.i * this.cellSize, 0, cell.j * this.cellSize);
+				bounds.max = bounds.min;
+				bounds.center = bounds.min + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
+			}
+			else
+			{
+				if (cell.i * this.cellSize < bounds.min.x)
+					bounds.min = new Vector3(cell.i * this.cellSize, bounds.min.y, bounds.min.z);
+				else if (cell.i * this.cellSize > bounds.max.x)
+					bounds.max = new Vector3(cell.i * this.cellSize, bounds.max.y, bounds.max.z);
+				if (cell.j * this.cellSize < bounds.min.z)
+					bounds.min = new Vector3(bounds.min.x, bounds.min.y, cell.j * this.cellSize);
+				else if (cell.j * this.cellSize > bounds.max.z)
+					bounds.max = new Vector3(bounds.max.x, bounds.max.y, cell.j * this.cellSize);
+
+
+				bounds.center = (bounds.min + bounds.max) * .5f + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
+			}
+		}
+		foreach (var cell in targets) cell.SetMark(flag);
+		var size = bounds.size;
+
+		var center = new Vector3(bounds.center.x - 0f, 0, bounds.center.z - 0f);
+
+		Debug.LogWarning("MERGE BB center=" + bounds.center + ", size=" + bounds.size + ", bb min=" + bounds.min + ", max=" + bounds.max);
+
+
+		int col1, row1, col2, row2;
+		GetCell_internal(this, bounds.min.x - this.cellSize, bounds.min.z - this.cellSize, out col1, out row1);
+		GetCell_internal(this, bounds.max.x + this.cellSize, bounds.max.z + this.cellSize, out col2, out row2);
+		var merged = false;
+		for (int j = row1; j <= row2 && !merged; j++)
+		{
+			for (int i = col1; i <= col2; i++)
+			{
+				if (!IsInside(i, j)) continue;
+
+				var cell = this.cells[GetCellId_internal(this, i, j)];
+
+				if (100 - 10 <= cell.i && cell.i <= 110 && 100 - 10 <= cell.j && cell.j <= 110)
+					Debug.LogWarning(cell.i + ", " + cell.j + ", mark=" + cell.mark + ", mergedUnits.Count=" + cell.mergedUnits.Count);
+
+				if ((cell.mark & ~flag) == 0) continue;
+				
+				var p = CalcCellPos(cell);
+				if (IntersectCircleCircle(p.x, p.z, this.cellSize, center.x, center.z, size.x * 0.5f))
+				{
+					foreach (var cell2 in targets)
+					{
+						cell.mergedUnits.AddRange(cell2.mergedUnits);
+						cell2.mergedUnits.Clear();
+					}
+
+					merged = true;
+					break;
+				}
+			}
+		}
+
+		foreach (var cell2 in targets)
+		{
+			cell2.SetMark(flag);
+		}
+	}
+}

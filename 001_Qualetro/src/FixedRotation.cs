@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public sealed class FixedRotation : MonoBehaviour
+{
+	private Vector3 fixedRot;
+}

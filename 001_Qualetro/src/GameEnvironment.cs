@@ -1,0 +1,779 @@
+using System.Collections.Generic;
+
+#region
+
+
+using DG.Tweening;
+
+using UnityEngine;
+
+using UnityEngine.Serialization;
+
+using Debug = UnityEngine.Debug;
+
+#endregion
+
+public sealed class GameEnvironment : MonoBehaviour
+{
+	public Transform canvas
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	public bool isFixedUpdateEffector
+	{
+		get;
+		private set;
+	}
+
+	const float RAD360 = Mathf.PI * 2f;
+	const float RAD90 = Mathf.PI / 2f;
+	const float RAD1 = Mathf.PI / 180f;
+
+	public float removeUnitAmount
+	{
+		get
+		{
+			return this._removeUnitAmount;
+		}
+	}
+
+	public Vector3 cameraAngle
+	{
+		get
+		{
+			Vector3 angle_temp;
+			angle_temp = new Vector3(0, this.cameraAngleR, this.cameraAngleC);
+
+			return angle_temp;
+		}
+	}
+
+	public float safeRadiusMax
+	{
+		get
+		{
+			float temp;
+			temp = 0f;
+
+			return temp;
+		}
+	} // get, safeRadiusMax
+
+	public float unitSpawnRadiusMin
+	{
+		get
+		{
+			float temp;
+			temp = 0f;
+
+			return temp;
+		}
+	} // get, unitSpawnRadiusMin
+
+	public float unitSpawnRadiusMax
+	{
+		get
+		{
+			float temp;
+			temp = 0f;
+
+			return temp;
+		}
+	} // get, unitSpawnRadiusMax
+
+	public float commonUnitSpawnRadiusMin
+	{
+		get
+		{
+			float temp;
+			temp = 0f;
+
+			return temp;
+		}
+	} // get, commonUnitSpawnRadiusMin
+
+	public float commonUnitSpawnRadiusMax
+	{
+		get
+		{
+			float temp;
+			temp = 0f;
+
+			return temp;
+		}
+	} // get, commonUnitSpawnRadiusMax
+
+	public int initialBalls
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, initialBalls
+
+	public int initialGoalA
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, initialGoalA
+
+	public int initialGoalB
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, initialGoalB
+
+	public int condGoalIncrBallLevel
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, condGoalIncrBallLevel
+
+	public int blockLevelMinDecr
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, blockLevelMinDecr
+
+	public int initialBallLevelMin
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, initialBallLevelMin
+
+	public int initialBallLevelMax
+	{
+		get
+		{
+			int temp;
+			temp = 0;
+			return temp;
+		}
+	} // get, initialBallLevelMax
+
+	public bool useCustomMass
+	{
+		get
+		{
+			bool temp;
+			temp = false;
+			return temp;
+		}
+	} // get, useCustomMass
+
+	public float GetCustomMass(UnitType type, int level, int index)
+	{
+		float temp;
+		temp = 0f;
+
+		return temp;
+	} // method, GetCustomMass
+
+	public Qualetro.Relays.IRelayLink onStageClear
+	{
+		get
+		{
+			return null;
+		}
+	} // get, onStageClear
+
+	public Qualetro.Relays.IRelayLink<int> onCombo
+	{
+		get
+		{
+			return null;
+		}
+	} // get, onCombo
+
+	public Qualetro.Relays.IRelayLink onChest
+	{
+		get
+		{
+			return null;
+		}
+	} // get, onChest
+
+	public string GetSerializedData()
+	{
+		return null;
+	} // method, GetSerializedData
+
+	public void SetSerializedData(string data, bool restoreForceEffector)
+	{
+	} // method, SetSerializedData
+
+	void Awake()
+	{
+	} // method, Awake
+
+	public float spawnFirstDelay
+	{
+		get
+		{
+			float delayFirst_temp;
+			delayFirst_temp = 0;
+			return delayFirst_temp;
+		}
+	} // get, spawnFirstDelay
+
+	public float spawnStepDelay
+	{
+		get
+		{
+			float delayStep_temp;
+			delayStep_temp = 0;
+			return delayStep_temp;
+		}
+	} // get, spawnStepDelay
+
+	public int spawnAmount
+	{
+		get
+		{
+			int spawnAmount_temp;
+			spawnAmount_temp = 0;
+			return spawnAmount_temp;
+		}
+	} // get, spawnAmount
+
+	public float GetSpawnDelay(float last = 0f)
+	{
+		float temp;
+		temp = 0f;
+
+		return temp;
+	} // method, GetSpawnDelay
+
+	public bool IsInsideSafeArea(Ball unit)
+	{
+		bool temp;
+		temp = false;
+
+		return temp;
+	} // method, IsInsideSafeArea
+
+	public void ForceRepositionInInitialSpawnArea(Ball unit)
+	{
+	} // method, ForceRepositionInInitialSpawnArea
+
+	public Vector3 GetUnitSpawnPos()
+	{
+		Vector3 temp = default(Vector3);
+
+		return temp;
+	} // method, GetUnitSpawnPos
+
+	public Vector3 GetCommonUnitSpawnPos(float maxDistance)
+	{
+		Vector3 temp = default(Vector3);
+
+		return temp;
+	} // method, GetCommonUnitSpawnPos
+
+	public Vector3 GetNextUnitSpawnPos()
+	{
+		Vector3 temp = default(Vector3);
+
+		return temp;
+	} // method, GetNextUnitSpawnPos
+
+	public Vector3 GetMagnetMergePos()
+	{
+		Vector3 temp = default(Vector3);
+
+		return temp;
+	} // method, GetMagnetMergePos
+
+	public bool CanSpawnGarbge(int shootCount)
+	{
+		bool temp;
+		temp = false;
+
+		return temp;
+	} // method, CanSpawnGarbge
+
+	public bool CanSpawnLucky(int shootCount)
+	{
+		bool temp;
+		temp = false;
+
+		return temp;
+	} // method, CanSpawnLucky
+
+	public void SetGoal(int goal)
+	{
+	} // method, SetGoal
+
+	public void UpdateProgress(int[] units, int offset = 0)
+	{
+	} // method, UpdateProgress
+
+	public void PlayPoleAnim(PoleAnimState state, System.Action onFinished = null)
+	{
+	} // method, PlayPoleAnim
+
+	public void ResetCamera()
+	{
+	} // method, ResetCamera
+
+	public void DragCamera(float delta)
+	{
+	} // method, DragCamera
+
+	public void UpdateCamera(Ball unit, bool isDead = false)
+	{
+	} // method, UpdateCamera
+
+	public void ToggleArea(bool isSafe)
+	{
+	} // method, ToggleArea
+
+	public void ToggleShootGuide(bool enabled, Ball unit)
+	{
+	} // method, ToggleShootGuide
+
+	public void UpdateShootGuide(Ball unit)
+	{
+	} // method, UpdateShootGuide
+
+	public void ResetForceEffectors()
+	{
+	} // method, ResetForceEffectors
+
+	public void AddEffector(ForceEffector effector)
+	{
+	} // method, AddEffector
+
+	public void ApplyEffectorForce(List<Ball> units, bool isInitialState = false)
+	{
+	} // method, ApplyEffectorForce
+
+	void ApplyEffectorForce(ForceEffector effector, Ball unit, float scale = 1f, float min = 0f)
+	{
+	} // method, ApplyEffectorForce
+
+	public void AddForceToHittedBalls(Ball b0, Ball b1, bool isInitialState = false)
+	{
+	} // method, AddForceToHittedBalls
+
+	#region ========== Shoot ==========
+
+	public Vector3 GetShootForce(Vector3 force, float radius)
+	{
+		Vector3 temp = default(Vector3);
+
+		return temp;
+	} // method, GetShootForce
+
+	public int shootDelayMax
+	{
+		get
+		{
+			int shootDelayMax_temp;
+			
+			shootDelayMax_temp = 0;
+
+			return shootDelayMax_temp;
+		}
+	} // get, shootDelayMax
+
+	public int shootDelayCancel
+	{
+		get
+		{
+			int shootDelayCancel_temp;
+			
+			shootDelayCancel_temp = 0;
+
+			return shootDelayCancel_temp;
+		}
+	} // get, shootDelayCancel
+
+	public int GetMergeDelay(bool isInitial = false)
+	{
+		int temp;
+		temp = 0;
+
+		return temp;
+	} // method, GetMergeDelay
+
+	#endregion
+
+	public ForceEffector ApplySettingToForceRepulsor(ExplosionEffectType type, ForceEffector forceRepulsor, int level = 1)
+	{
+		return null;
+	} // method, ApplySettingToForceRepulsor
+
+	#region ========== UpdateChestTime ==========
+
+	public void StartChestTime(bool forceRestart = false)
+	{
+	} // method, StartChestTime
+
+	public void StopChestTime()
+	{
+	} // method, StopChestTime
+
+	public void UpdateChestTime()
+	{
+	} // method, UpdateChestTime
+
+	#endregion
+
+	#region ========== UpdateCombo ==========
+
+	public void ResetCombo()
+	{
+	} // method, ResetCombo
+
+	public int GetCombo()
+	{
+		int temp;
+		temp = 0;
+		return temp;
+	} // method, GetCombo
+
+	public void IncrCombo()
+	{
+	} // method, IncrCombo
+
+	public void UpdateCombo()
+	{
+	} // method, UpdateCombo
+
+	public void SpawnScoreEffect(Transform pivotMessage, int amount, Ball unit)
+	{
+	} // method, SpawnScoreEffect
+
+	public void SpawnComboTextEffect(Transform pivotMessage, int amount, Ball unit)
+	{
+	} // method, SpawnComboTextEffect
+
+	public void SpawnComboEffect(Transform pivotMessage)
+	{
+	} // method, SpawnComboEffect
+
+	#endregion
+
+	#region ========== (Vfx) ==========
+
+	public void ClearVfx()
+	{
+	} // method, ClearVfx
+
+	public void RemoveVfx(VfxParticleBase vfx)
+	{
+	} // method, RemoveVfx
+
+	public VfxParticleBase SpawnVfxEffect(VfxEffectType type, Vector3 pos, int level = 0, System.Action onFinished = null)
+	{
+		return null;
+	} // method, SpawnVfxEffect
+
+	#endregion
+
+	#region ========== Shake ==========
+
+	public void Shake(List<Ball> units, ShakeEffectType type, int level = 1, bool useDelay = false)
+	{
+	} // method, Shake
+
+	void _Shake(List<Ball> units, ShakeEffectType type, int level)
+	{
+	} // method, _Shake
+
+	#endregion
+
+	#region Sub-Class
+
+	public enum EffectorUpdateMode
+	{
+		Update,
+		FixedUpdate
+	}
+
+	public enum EffectorApplyMode
+	{
+		Closest,
+		All
+	}
+
+	public enum PoleAnimState
+	{
+		Hide,
+		Show,
+		Init,
+		Clear
+	}
+
+	public enum ShakeEffectType
+	{
+		Hand,
+		Skill,
+		Bomb,
+		Level
+	}
+
+	public enum ExplosionEffectType
+	{
+		Bomb,
+		Level
+	}
+
+	#endregion
+
+	#region ========== Editor ==========
+
+	[Header("Radius")]
+	[Space]
+	[SerializeField] float safeRadius;
+	[Space]
+	[SerializeField] Qualetro.RangeFloat unitSpawnRadius;
+	[SerializeField] Qualetro.RangeFloat commonUnitSpawnRadius;
+	[SerializeField] float commonUnitSpawnSpan;
+	[SerializeField] Qualetro.RangeFloat magnetMergeRadius;
+	[Space]
+	[SerializeField] float shootRadius;
+	[Space]
+	[SerializeField] float initialSpawnRadius;
+	[SerializeField] float initialSpawnRadiusScale;
+
+	[Header("Camera")]
+	[Space]
+	[SerializeField] Transform cameraRoot;
+	[Space]
+	[SerializeField] Transform cameraLookAt;
+	[Space]
+	[SerializeField] float cameraRotationRadius;
+	[Space]
+	[SerializeField] float cameraRotateAmount;
+	[SerializeField] float cameraRotateFactor;
+
+	[Header("Widget (NGUI)")]
+	[Space]
+	[SerializeField] Transform widCanvas;
+	[Space]
+	[SerializeField] Transform widSafeArea;
+	[SerializeField] Transform widDeadArea;
+
+	[Header("Effector")]
+	[Space]
+	[SerializeField] EffectorUpdateMode effectorUpdateMode;
+	[SerializeField] EffectorApplyMode effectorApplyMode;
+	[SerializeField] float effectorForceScaleExponent;
+	[SerializeField] float effectorForceUpScale;
+	[SerializeField] float effectorForceScaleOutside;
+	[SerializeField] float effectorForceMin;
+
+	[Header("Mass")]
+	[Space]
+	[SerializeField] int _initialBalls;
+
+	[Space]
+	[SerializeField] int _initialGoalA;
+	[SerializeField] int _initialGoalB;
+	[SerializeField] int _condGoalIncrBallLevel;
+	[SerializeField] int _blockLevelMinDecr;
+
+	[Space]
+	[SerializeField] int _initialBallLevelMin;
+	[SerializeField] int _initialBallLevelMax;
+
+	[Space]
+	[SerializeField] int _condLuckyShootCount;
+	[SerializeField] float _condLuckyProb;
+	[Space]
+	[SerializeField] Transform goalFlagRoot;
+	[SerializeField] float goalFlagRotationOffsetY;
+	[Space]
+	[SerializeField] MeshRenderer goalFlag;
+	[SerializeField] MeshRenderer goalProgress;
+	[SerializeField] MeshRenderer goalNum;
+	[Space]
+	[SerializeField] float progressMin;
+	[SerializeField] float progressZero;
+	[SerializeField] Transform widProgress;
+	[SerializeField] float tweenProgressDuration;
+	[SerializeField] AnimationCurve tweenProgressEase;
+	[Space]
+	[SerializeField] Qualetro.AnimationEndListener animClearStage;
+	[SerializeField] string stateFlagHide;
+	[SerializeField] string stateFlagShow;
+	[SerializeField] string stateClearStageInit;
+	[SerializeField] string stateClearStageShow;
+
+	[Header("Garbges")]
+	[Space]
+	[SerializeField] bool _useCustomMass;
+	[SerializeField] float[] customGarbgeMass;
+	[SerializeField] float[] customBallMass;
+
+	[Header("Spawn")]
+	[Space]
+	[SerializeField] float _spawnFirstDelay;
+	[SerializeField] float _spawnStepDelay;
+	[SerializeField] int _spawnAmount;
+	[Space]
+	[SerializeField] float spawnDelayBase;
+	[SerializeField] Qualetro.RangeFloat spawnDelayIncr;
+	[SerializeField] float spawnDelayMin;
+
+	[Header("Velocity")]
+	[Space]
+	[SerializeField] float velocityScale;
+	[Space]
+	[SerializeField] float hitVelocityScale;
+	[SerializeField] float hitForceScale;
+	[Space]
+	[SerializeField] float hitVelocityDownScale;
+	[SerializeField] float hitForceDownScale;
+	[Space]
+	[SerializeField] float hitVelocityMin;
+	[SerializeField] float hitForceMin;
+	[SerializeField] float angularVelocityMin;
+
+	[Header("Shoot")]
+	[Space]
+	[SerializeField] float shootForce;
+	[SerializeField] float shootForceExponent;
+	[Space]
+	[SerializeField] int _shootDelayMax;
+	[SerializeField] int _shootDelayCancel;
+	[Space]
+	[SerializeField] Transform widShootGuide;
+	[SerializeField] SpriteRenderer sprShootGuide;
+	[SerializeField] Vector2 shootGuideSize;
+	[SerializeField] Color shootGuideColor;
+	[SerializeField] float shootGuideAlpha;
+
+	[Header("Merge")]
+	[Space]
+	[SerializeField] int mergeDelayMax;
+	[SerializeField] int initialMergeDelayMax;
+
+	[Header("Explosions")]
+	[Space]
+	[SerializeField] ExplosionEffect explosionBomb;
+	[SerializeField] ExplosionEffect[] explosionDummy;
+
+	[Header("Shake")]
+	[Space]
+	[SerializeField] float shakeDelay;
+	[SerializeField] ShakeEffect shakeHand;
+	[SerializeField] ShakeEffect shakeSkill;
+	[SerializeField] ShakeEffect shakeBomb;
+	[SerializeField] ShakeEffect[] shakeCombo;
+	[SerializeField] ShakeEffect[] shakeDummy;
+
+	[Header("Garbge")]
+	[Space]
+	[SerializeField] int garbgeTurn;
+	[SerializeField] float garbgeProb;
+
+	[Header("Chest")]
+	[Space]
+	[SerializeField] float chestDuration;
+	[SerializeField] float chestProb;
+	[SerializeField] float chestDurationNext;
+
+	[Header("Combo")]
+	[Space]
+	[SerializeField] float comboDelay;
+	[SerializeField] Transform pivotFlagConfetti;
+
+	[Header("Dead Area")]
+	[Space]
+	[SerializeField] float deadCameraRotateScaleMin;
+	[SerializeField] float deadCameraRotateScaleMax;
+	[SerializeField] float deadCameraRotateScaleAdd;
+
+	[Header("Tools")]
+	[Space]
+	[SerializeField] float _removeUnitAmount;
+
+	#endregion
+
+	#region ========== Private Fields ==========
+
+	Qualetro.Relays.Relay _onStageClear;
+	Qualetro.Relays.Relay<int> _onCombo;
+	Qualetro.Relays.Relay _onChest;
+
+	Camera cam;
+	Transform camBody;
+
+	float cameraAngleR;
+	float cameraAngleC;
+	float cameraAngleT;
+
+	Vector3 cameraRootPos;
+
+	private float cameraY;
+
+	float deadCameraRotateScale;
+
+	List<ForceEffector> forceEffectors;
+	int goal;
+
+	bool shootGuideEnabled;
+	Vector2 shootGuideSizeCurr;
+
+	Sequence tweenProgress;
+
+	float chestTime;
+
+	#region ========== (Combo) ==========
+
+	int comboCount;
+	float comboRemainTime;
+
+	#endregion
+
+	List<VfxParticleBase> vfxList;
+
+	Tween delayShake;
+
+	#region ========== (ApplyEffectorForce) ==========
+
+	Vector3 f0;
+	Vector3 f1;
+
+	Vector2 p0;
+	Vector2 p1;
+
+	Vector3 d0;
+	Vector3 d1;
+
+	float di;
+	float r0;
+
+	#endregion
+
+	#endregion
+}

@@ -1,0 +1,6 @@
+public sealed class PanelNeedCoin : VPanelNotEnough
+{
+	public override void Init(ProductInfo product)
+	{
+	}
+}

@@ -1,0 +1,126 @@
+using System;
+using Candlelight.UI;
+using UniRx.Async;
+using DG.Tweening;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class PanelRewardChestMore : VPanelCompleteBuy
+{
+    [Space]
+    [SerializeField]
+    private UILabel lblAmount;
+
+    [SerializeField]
+    private UISprite sprReward;
+
+    [Space]
+    [SerializeField]
+    private Qualetro.AnimationEndListener animChest;
+
+    [Space]
+    [SerializeField]
+    private UIWidget widButtons;
+
+    private bool isReady;
+
+    public override void GoBack()
+    {
+        if (!isReady)
+            return;
+
+        base.GoBack();
+
+    }
+
+    #region MonoBehaviour
+
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+
+        SetActive(false);
+    }
+
+    public override void Init(ProductInfo product)
+    {
+        base.Init(product);
+
+        Init((ChestProduct) product.Data);
+
+        // sample
+        #if UNITY_EDITOR
+        EditorCoin.Multiply = 1000;
+        EditorCoin.SampleProduct = default;
+        #endif
+    }
+
+    public void Init(ChestProduct reward)
+    {
+        var multiply = product.MultiplyAmount;
+
+        switch (reward.type)
+        {
+            case RewardType.Round:
+            case RewardType.Coin:
+				lblAmount.SetContent($"{reward.number * multiply}");
+                switch (reward.type)
+                {
+                    case RewardType.Round:
+                        sprReward.spriteName = "btnCoin2";
+                        break;
+					case RewardType.Coin:
+						sprReward.spriteName = "btnCoin";
+						break;
+					default:
+						break;
+				}
+                break;
+			case RewardType.Item:
+				switch (reward.tid)
+				{
+					case 1:
+						sprReward.spriteName = "btnCoin";
+						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						break;
+					case 2:
+						sprReward.spriteName = "btnGem";
+						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						break;
+					case 6:
+						sprReward.spriteName = "btnCoin";
+						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						break;
+					case 7:
+						sprReward.spriteName = "ticket";
+						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						break;
+					default:
+						Debug.LogError("Not Defined Money Tid");
+						break;
+				}
+				break;
+			default:
+                lblAmount.SetContent($"{reward.number * multiply}");
+                sprReward.spriteName = null;
+                break;
+		}
+    }
+
+    protected override void OnStart()
+    {
+        lblPrice.SetContent($"{product.Price} {product.Currency}");
+
+        lblAmount.SetContent("");
+        isReady = false;
+        SetActive(false);
+
+        // sample
+#if UNITY_EDITOR
+        EditorCoin.Multiply = 1000;
+        EditorCoin.SampleProduct = default;
+#endif
+    }
+
+    #endregion Candlelight Functions
+}

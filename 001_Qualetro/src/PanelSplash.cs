@@ -1,0 +1,92 @@
+using System.Collections;
+using UnityEngine;
+using DG.Tweening;
+
+public sealed class PanelSplash : PanelBase
+{
+    [SerializeField]
+    private Animation anim = null;
+    [SerializeField]
+    private float waitDuration = 1f;
+    [SerializeField]
+    private float waitDurationMin = 3f;
+    private float elapsed = 0f;
+
+    protected override void OnStart()
+    {
+#if ! UNITY_EDITOR
+        FlowAds_Start();
+#else
+        MoveToTitle();
+#endif
+    }
+
+    private void MoveToTitle()
+    {
+        UIManager.Instance.OpenPanel<PanelTitle>();
+    }
+
+    private void StartWaitDuration()
+    {
+        anim.Play("Splash");
+        StartCoroutine(DoWaitDuration());
+    }
+
+    private IEnumerator DoWaitDuration()
+    {
+        var ed = new WaitWhile(() => elapsed <= waitDurationMin);
+        yield return ed;
+
+        MoveToTitle();
+    }
+
+    private void OnClick_Screen()
+    {
+        if (DOVirtual.DelayedCall(waitDuration, null).IsPlaying()) return;
+
+        elapsed = 0f;
+        StartWaitDuration();
+    }
+
+    #region AdsFlow
+    private void FlowAds_Start()
+    {
+        var manager = GoogleMobileAdsManager.Instance;
+        manager.ShowConfirmConsent(FlowAds_OnConfirmConsent);
+    }
+
+    private void FlowAds_OnConfirmConsent(bool confirm)
+    {
+        FlowAds_RequestATT();
+    }
+
+    private void FlowAds_RequestATT()
+    {
+        ATTrackingManager.Instance.Request(FlowAds_InitAds);
+    }
+
+    private void FlowAds_InitAds()
+    {
+        var manager = GoogleMobileAdsManager.Instance;
+        manager.Init(FlowAds_Completed);
+    }
+
+    private void FlowAds_Completed(bool success)
+    {
+#if UNITY_IOS
+        ATTrackingManager.Instance.Request(() =>
+        {
+            SplashManager.Instance.Show(onCompleted: () =>
+            {
+                OnClick_Screen();
+            });
+        });
+#else
+        SplashManager.Instance.Show(onCompleted: () =>
+        {
+            OnClick_Screen();
+        });
+#endif
+    }
+    #endregion AdsFlow
+}

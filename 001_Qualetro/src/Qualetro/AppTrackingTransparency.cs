@@ -1,0 +1,42 @@
+namespace Qualetro
+{
+    public class AppTrackingTransparency
+    {
+        public enum AuthorizationStatus
+        {
+            NOT_DETERMINED,
+            RESTRICTED,
+            DENIED,
+            AUTHORIZED,
+        }
+
+        public static System.Action<AppTrackingTransparency.AuthorizationStatus> OnAuthorizationRequestDone;
+
+        public static AppTrackingTransparency.AuthorizationStatus status
+        {
+            get
+            {
+                AppTrackingTransparency.AuthorizationStatus result;
+                result = default(AppTrackingTransparency.AuthorizationStatus);
+                return result;
+            }
+        }
+
+        public static void UpdateConversionValue(int value)
+        {
+        }
+
+        public static void RegisterAppForAdNetworkAttribution()
+        {
+        }
+
+        public static void RequestTrackingAuthorization()
+        {
+        }
+
+        public static string IdentifierForAdvertising()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Qualetro
+{
+	[AddComponentMenu("Qualetro/Utility/BackButtonController")]
+	public class BackButtonController : UnityEngine.MonoBehaviour
+	{
+		private IBackButtonTarget backButtonTarget;
+	}
+}

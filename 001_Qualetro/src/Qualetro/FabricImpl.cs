@@ -1,0 +1,6 @@
+namespace Qualetro
+{
+    public sealed class FabricImpl : AnalyticsImpl
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Qualetro
+{
+    public sealed class FacebookImpl : AnalyticsImpl
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace Qualetro
+{
+	public sealed class GizmosDrawer : SingletonMB<GizmosDrawer>
+	{
+		private Queue<Action> q = new Queue<Action>();
+
+		public static void Enqueue(Action action)
+		{
+			Inst.q.Enqueue(action);
+		}
+	}
+}

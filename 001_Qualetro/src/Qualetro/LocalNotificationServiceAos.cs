@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Qualetro
+{
+	/// <summary>
+	/// Color helper here turns a Color32 into a packed int.
+	/// </summary>
+	public class LocalNotificationServiceAos : LocalNotificationServiceImpl
+	{
+		public enum NotificationExecuteMode
+		{
+			Inexact = 0,
+			Exact = 1,
+			ExactAndAllowWhileIdle = 2
+		}
+
+		private const string fullClassName = "net.agasper.unitynotification.UnityNotificationManager";
+
+		/// <summary>
+		/// Packs RGB into one int as 0xRRGGBB, dropping alpha; e.g. (255, 128, 0) gives 0xFF8000 =
+		/// 16744448.
+		/// </summary>
+		private static int ToInt(Color32 color)
+		{
+			Color32 color2 = color;
+			int result = 0;
+			result |= color2.r << 16;
+			result |= color2.g << 8;
+			return result | color2.b;
+		}
+
+		public override bool isInited
+		{
+			get;
+			protected set;
+		}
+
+		public override void Init()
+		{
+		}
+
+		public override void ScheduleNotification(List<LocalNotificationControl.NotificationData> dataList)
+		{
+		}
+
+		public override void CancelAllNotification()
+		{
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Qualetro {
+  /// <summary>
+  /// Component that keeps a serialized PolygonCollider2D reference, a list of stored paths and a
+  /// tolerance.
+  /// </summary>
+  [global::Il2CppDummyDll.Token(Token = "0x2000131")]
+  [global::Il2CppDummyDll.Attribute(Name = "AddComponentMenu", RVA = "0x7781E0", Offset = "0x7781E0")]
+  [global::Il2CppDummyDll.Attribute(Name = "RequireComponent", RVA = "0x7781E0", Offset = "0x7781E0")]
+  public class PolygonColliderOptimizer : MonoBehaviour {
+    [global::Il2CppDummyDll.Token(Token = "0x4000A74")]
+    [SerializeField]
+    [global::Il2CppDummyDll.FieldOffset(Offset = "0x18")]
+    private PolygonCollider2D coll;
+
+    [global::Il2CppDummyDll.Token(Token = "0x4000A75")]
+    [SerializeField]
+    [global::Il2CppDummyDll.FieldOffset(Offset = "0x20")]
+    private List<Vector2List> paths;
+
+    /// <summary>
+    /// Stored as a double. A tolerance left at 0 is the unset default.
+    /// </summary>
+    [global::Il2CppDummyDll.Token(Token = "0x4000A76")]
+    [SerializeField]
+    [global::Il2CppDummyDll.FieldOffset(Offset = "0x28")]
+    private double tolerance;
+  }
+}

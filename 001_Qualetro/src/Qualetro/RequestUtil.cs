@@ -1,0 +1,296 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using UnityEngine;
+using UniRx.Async;
+using UnityEngine.Networking;
+
+
+namespace Qualetro
+{
+	public sealed class RequestUtil
+	{
+
+		// url をキャッシュしておくファイル名・パスを取得
+		public static string GetCacheFilepath(string url, string path="") { return null; }
+
+		// url がキャッシュされているか確認
+		public static bool IsCached(string url) { return default; }
+
+		// キャッシュファイルが存在するか確認
+		public static bool IsCachedFile(string filename) { return default; }
+
+
+		// [api] ----------------------------------------------------------
+
+		// レスポンスが返ってきたらjsonに変換して、callbackに返す
+		public static void Api(string url, WWWForm data, Action<Dictionary<string, object>> callback = null)
+		{
+			new Request(url)
+				.error(error => {
+					callback?.Invoke(null);
+				})
+				.success(json => {
+					callback?.Invoke(json);
+				});
+		}
+		public static void Api(string url, WWWForm data, bool secure, Action<Dictionary<string, object>> callback = null)
+		{
+			new Request(url)
+				.secureMode(secure)
+				.error(error => {
+					callback?.Invoke(null);
+				})
+				.success(json => {
+					callback?.Invoke(json);
+				});
+		}
+
+		// レスポンスが返ってきたらjsonに変換して、callbackに返す
+		// APIリクエスト用
+		public static void Api(string url, WWWForm data, Dictionary<string, string> headers, Action<Dictionary<string, object>> callback = null)
+		{
+			new Request(url)
+				.headers(headers)
+				.error(error => {
+					callback?.Invoke(null);
+				})
+				.success(json => {
+					callback?.Invoke(json);
+				});
+		}
+		public static void Api(string url, WWWForm data, Dictionary<string, string> headers, bool secure, Action<Dictionary<string, object>> callback = null)
+		{
+			new Request(url)
+				.headers(headers)
+				.secureMode(secure)
+				.error(error => {
+					callback?.Invoke(null);
+				})
+				.success(json => {
+					callback?.Invoke(json);
+				});
+		}
+
+
+
+		// [非同期] byte 取得 -----------------------------------------------
+
+		public static async UniTask<byte[]> ByteAsync(string url)
+		{
+			using (var req = UnityWebRequest.Get(url))
+			{
+				await req.SendWebRequest();
+				return req.downloadHandler.data;
+			}
+		}
+		public static async UniTask<byte[]> ByteAsync(string url, System.Threading.CancellationToken ct)
+		{
+			using (var req = UnityWebRequest.Get(url))
+            {
+				await req.SendWebRequest().ToUniTask(null, PlayerLoopTiming.Update, ct);
+				return req.downloadHandler.data;
+			}
+		}
+		public static async UniTask<byte[]> ByteAsync(string url, WWWForm form)
+		{
+			using (var req = UnityWebRequest.Post(url, form))
+            {
+				await req.SendWebRequest();
+				return req.downloadHandler.data;
+			}
+		}
+		public static async UniTask<byte[]> ByteAsync(string url, System.Threading.CancellationToken ct, WWWForm form)
+		{
+			using (var req = UnityWebRequest.Post(url, form))
+            {
+				await req.SendWebRequest().ToUniTask(null, PlayerLoopTiming.Update, ct);
+				return req.downloadHandler.data;
+			}
+		}
+
+
+		// [byte] ----------------------------------------------------------
+
+		public static void Byte(string url, Action<byte[]> callback = null)
+		{
+			new Request(url)
+				.error(error => {
+					callback?.Invoke(null);
+
+				}).success(bytes => {
+					callback?.Invoke(bytes);
+				});
+		}
+
+
+		////////////////////////////////////////////////////////////////////
+		///  TEXT
+		////////////////////////////////////////////////////////////////////
+
+		public static void Text(string url, Action<string> callback = null)
+		{
+			Text(url, GetCacheFilepath(url), callback);
+		}
+
+		public static void TextWithoutCache(string url, Action<string> callback = null)
+		{
+			_Text_Request(url, callback);
+		}
+
+
+
+		// filepath が指定されていたらキャッシュしてくれる
+		public static void Text(string url, string cacheFilepath, Action<string> callback = null)
+		{
+			// filepath が指定されている場合、キャッシュの存在を確認します
+			if (IsCachedFile(cacheFilepath))
+			{
+				_Text_LoadCache(cacheFilepath, callback);
+			}
+			else
+			{
+				_Text_RequestAndMakeCache(url, cacheFilepath, callback);
+			}
+		}
+
+
+		// Private ------------------------------
+
+		private static void _Text_Request(string url, Action<string> callback = null)
+		{
+			new Request(url)
+				.error(error =>
+				{
+					callback?.Invoke(null);
+
+				}).success(data =>
+				{
+					callback?.Invoke(data);
+				});
+		}
+
+		// filepath が指定されていたらキャッシュしてくれる
+		private static void _Text_RequestAndMakeCache(string url, string filepath, Action<string> callback = null)
+		{
+			new Request(url)
+				.error(error =>
+				{
+					callback?.Invoke(null);
+
+				}).success(data =>
+				{
+					File.WriteAllBytes(filepath, data.ConvertToBytes());
+					callback?.Invoke(data);
+				});
+		}
+
+		private static void _Text_LoadCache(string filepath, Action<string> callback = null)
+		{
+			// データの読み込み
+			try
+			{
+				var bytes = File.ReadAllBytes(filepath);
+				callback?.Invoke(bytes.ConvertToString());
+			}
+			catch (Exception e)
+			{
+				callback?.Invoke(null);
+			}
+		}
+
+
+
+
+
+
+
+		////////////////////////////////////////////////////////////////////
+		///  TEXTURE
+		////////////////////////////////////////////////////////////////////
+
+
+		public static void Texture(string url, UITexture uiTexture, Action<bool> callback = null)
+		{
+			// filepath が指定されている場合、キャッシュの存在を確認します
+			var cacheFilepath = GetCacheFilepath(url);
+
+			if (IsCachedFile(cacheFilepath))
+			{
+				_Texture_LoadCache(cacheFilepath, uiTexture, callback);
+			}
+			else
+			{
+				_Texture_Request(url, uiTexture, callback);
+			}
+		}
+
+		public static void Texture(string url, string cacheFilepath, UITexture uiTexture, Action<bool> callback = null)
+		{
+			// filepath が指定されている場合、キャッシュの存在を確認します
+			if (IsCachedFile(cacheFilepath))
+			{
+				_Texture_LoadCache(cacheFilepath, uiTexture, callback);
+			}
+			else
+			{
+				_Texture_RequestAndMakeCache(url, cacheFilepath, uiTexture, callback);
+			}
+		}
+
+
+
+
+		// Private ------------------------
+
+		private static void _Texture_Request(string url, UITexture uiTexture, Action<bool> callback = null)
+		{
+			new Request(url)
+				.error(error =>
+				{
+					callback?.Invoke(false);
+
+				})
+				.success(texture =>
+				{
+					uiTexture.mainTexture = texture;
+					callback?.Invoke(true);
+				});
+		}
+
+
+		private static void _Texture_RequestAndMakeCache(string url, string filepath, UITexture uiTexture, Action<bool> callback = null)
+		{
+			new Request(url)
+				.error(error =>
+				{
+					callback?.Invoke(false);
+
+				})
+				.success(texture =>
+				{
+					File.WriteAllBytes(filepath, texture.EncodeToPNG());
+					uiTexture.mainTexture = texture;
+					callback?.Invoke(true);
+				});
+		}
+
+
+		private static void _Texture_LoadCache(string filepath, UITexture uiTexture, Action<bool> callback = null)
+		{
+			// データの読み込み
+			try
+			{
+				var bytes = File.ReadAllBytes(filepath);
+				var texture = new Texture2D(0, 0);
+				texture.LoadImage(bytes);
+				uiTexture.mainTexture = texture;
+				callback?.Invoke(true);
+			}
+			catch (Exception e)
+			{
+				callback?.Invoke(false);
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Qualetro
+{
+	public sealed class SocialRanks
+	{
+		private struct LeaderboardInfo
+		{
+			public string id;
+
+			public int from;
+
+			public int count;
+
+			public Action<SocialControl.UserRanks> onFetched;
+		}
+
+		/// <summary>
+		/// Shared static state; every caller reads and writes the same dictionary and queue.
+		/// </summary>
+		private static Dictionary<string, SocialControl.UserRanks> data;
+
+		private static List<LeaderboardInfo> queue;
+
+		private static bool isRunning;
+
+		/// <summary>
+		/// Omitted arguments mean from 1, count 10 and a null onFetched.
+		/// </summary>
+		public static void Fetch(string id, [Optional][DefaultParameterValue(1)] int from, [Optional][DefaultParameterValue(10)] int count, [Optional] Action<SocialControl.UserRanks> onFetched)
+		{
+		}
+
+		private static void StartFetch()
+		{
+		}
+	}
+}

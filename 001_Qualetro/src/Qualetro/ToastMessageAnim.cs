@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.InteropServices;
+using ObleRen.BillionairePenguin.Utility.Sound;
+using UnityEngine;
+
+namespace Qualetro
+{
+	public class ToastMessageAnim : ToastMessage
+	{
+		[SerializeField]
+		[Header("앱시작1 사운드사용시 Space 주석")]
+		[Space]
+		private AnimationEndListener anim;
+		[SerializeField]
+		[Space]
+		private Vector3 pos;
+		private Task delayCall;
+
+		public override void Show([Optional] Action onEnded)
+		{
+			delayCall = new Task(() => { SoundManager.Instance.PlaySound(Sound, gameObject.transform.position); });
+			pos = gameObject.transform.localPosition;
+			pos.y = transform.localPosition.y;
+			gameObject.transform.localRotation = Quaternion.identity;
+			gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localPosition = pos;
+			anim.PlayFromStart(() => { if (onEnded != null) onEnded(); });
+			delayCall.Start();
+		}
+
+
+		public override void Stop()
+		{
+			anim.Stop();
+			gameObject.transform.localRotation = Quaternion.identity;
+			gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localPosition = pos;
+			delayCall.Stop();
+		}
+	}
+}

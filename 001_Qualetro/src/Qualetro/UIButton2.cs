@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace Qualetro
+{
+	[RequireComponent(typeof(Collider))]
+	[AddComponentMenu("NGUI/Interaction/Button")]
+	public class UIButton2 : UIButton
+	{
+		public override void SetState(UIButtonColor.State state, bool immediate)
+		{
+			// The base runs first so that base.state holds the new state. Other states leave both
+			// widgets as they were.
+			base.SetState(state, immediate);
+			switch (base.state)
+			{
+			case UIButtonColor.State.Normal:
+				this.normalWidget.CustomSetActive(true);
+				this.disabledWidget.CustomSetActive(false);
+				break;
+			case UIButtonColor.State.Disabled:
+				this.normalWidget.CustomSetActive(false);
+				this.disabledWidget.CustomSetActive(true);
+				break;
+			}
+		}
+
+		protected override void OnDisable()
+		{
+			base.OnDisable();
+		}
+
+		[SerializeField]
+		private GameObject normalWidget;
+
+		[SerializeField]
+		private GameObject disabledWidget;
+	}
+}

@@ -1,0 +1,567 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Qualetro
+{
+	// Token: 0x020001F6 RID: 502
+	[RequireComponent(typeof(UIPanel))]
+	public abstract class UIPanelController : MonoBehaviour, IBackButtonTarget
+	{
+		public int panelDepth { get; protected set; }
+
+		public bool willDispose
+		{
+			get
+			{
+				return this.isClosing || this.isDestroyed;
+			}
+		}
+
+		public bool isOpenning { get; protected set; }
+
+		public bool isOpened { get; protected set; }
+
+		public bool isClosing { get; protected set; }
+
+		public bool isClosed { get; protected set; }
+
+		private void Awake()
+		{
+			this.visiableChildren = new List<GameObject>();
+			this.uiTweeners = new List<UITweener>();
+			this.uiRects = new List<UIRect>();
+			this.uiRectOriginAlphas = new Dictionary<UIRect, float>();
+			this.Prepare();
+			base.Invoke("DoOpen", Time.deltaTime);
+		}
+
+		protected virtual void Prepare()
+		{
+			UIButton component = base.GetComponent<UIButton>();
+			if (component != null)
+			{
+				component.enabled = false;
+				base.GetComponent<BoxCollider>().enabled = false;
+			}
+			this.uiPanel = base.GetComponent<UIPanel>();
+			this.panelDepth = this.uiPanel.depth;
+			int num;
+			this.visiableChildren.Clear();
+			if (this.autoHideTargets != null)
+			{
+				num = this.autoHideTargets.Length;
+				for (int i = 0; i < num; i++)
+				{
+					this.autoHideTargets[i].gameObject.SetActive(false);
+				}
+			}
+			base.GetComponentsInChildren<UITweener>(false, this.uiTweeners);
+			num = this.uiTweeners.Count;
+			for (int i = 0; i < num; i++)
+			{
+				this.uiTweeners[i].ResetToBeginning();
+				this.uiTweeners[i].enabled = false;
+			}
+			base.GetComponentsInChildren<UIRect>(false, this.uiRects);
+			num = this.uiRects.Count;
+			for (int i = 0; i < num; i++)
+			{
+				this.uiRectOriginAlphas.Add(this.uiRects[i], this.uiRects[i].alpha);
+				this.uiRects[i].alpha = 0f;
+			}
+		}
+
+		protected virtual void OnAwake()
+		{
+		}
+
+		protected virtual void OnDestroy()
+		{
+			this.isDestroyed = true;
+		}
+
+		protected virtual void Start()
+		{
+			if (this.started)
+			{
+				return;
+			}
+			this.started = true;
+			this.Open();
+		}
+
+		protected void Open()
+		{
+			this.isOpenning = true;
+			this.openningTask = UniTaskEx.Null();
+			for (int i = 0; i < this.uiTweeners.Count; i++)
+			{
+				this.openningTask = this.openningTask.Concat(this.uiTweeners[i].PlayForwardTask());
+			}
+			UniTaskEx.CallWithoutBoxing(this.openningTask, new Action(this.OnCompleteOpenning));
+		}
+
+		private void DoOpen()
+		{
+			this.OnBeforeOpenning();
+			this.openningTask = UniTaskEx.Null();
+			for (int i = 0; i < this.uiTweeners.Count; i++)
+			{
+				this.uiTweeners[i].enabled = true;
+				this.uiTweeners[i].method = UITweener.Method.Linear;
+				this.uiTweeners[i].PlayForward();
+				this.openningTask = this.openningTask.Concat(this.uiTweeners[i].openningTask);
+			}
+			this.OnStart();
+			UniTaskEx.CallWithoutBoxing(this.openningTask, new Action(this.OnCompleteOpenning));
+		}
+
+		protected virtual void OnBeforeOpenning()
+		{
+		}
+
+		private void OnCompleteOpenning()
+		{
+			this.isOpenning = false;
+			this.isOpened = true;
+			this.isClosing = false;
+			if (this.autoHideTargets != null)
+			{
+				int num = this.autoHideTargets.Length;
+				for (int i = 0; i < num; i++)
+				{
+					this.autoHideTargets[i].gameObject.SetActive(true);
+				}
+			}
+		}
+
+		protected virtual void OnStart()
+		{
+		}
+
+		protected void Close(bool closeImmediate = false)
+		{
+			this.OnBeforeClosing();
+			this.isOpenning = false;
+			this.isOpened = false;
+			this.isClosing = true;
+			for (int i = 0; i < this.uiTweeners.Count; i++)
+			{
+				this.uiTweeners[i].method = UITweener.Method.EaseIn;
+				this.uiTweeners[i].PlayReverse();
+				this.closingTask = this.closingTask.Concat(this.uiTweeners[i].closingTask);
+			}
+			if (this.autoHideTargets != null)
+			{
+				int num = this.autoHideTargets.Length;
+				for (int i = 0; i < num; i++)
+				{
+					this.autoHideTargets[i].gameObject.SetActive(false);
+				}
+			}
+			this.OnClose();
+			if (closeImmediate)
+			{
+				this.OnCompleteClosing();
+				return;
+			}
+			UniTaskEx.CallWithoutBoxing(this.closingTask, new Action(this.OnCompleteClosing));
+		}
+
+		protected virtual void OnBeforeClosing()
+		{
+		}
+
+		private void OnCompleteClosing()
+		{
+			this.isOpenning = false;
+			this.isOpened = false;
+			this.isClosing = false;
+			this.isClosed = true;
+			if (this.autoHideTargets != null)
+			{
+				int num = this.autoHideTargets.Length;
+				for (int i = 0; i < num; i++)
+				{
+					this.autoHideTargets[i].gameObject.SetActive(true);
+				}
+			}
+			List<EventDelegate> onClosed = this.onClosed;
+			if (onClosed != null)
+			{
+				EventDelegate.Execute(onClosed);
+			}
+			this.OnAfterClosing();
+		}
+
+		protected virtual void OnClose()
+		{
+		}
+
+		protected virtual void OnAfterClosing()
+		{
+		}
+
+		public void OnPanelPushed(string panelType, UINavigationController navigationController, int panelDepth, int panelZ, PanelBackdropType? backdropType = null)
+		{
+			base.gameObject.name = panelType;
+			this.panelType = panelType;
+			this.navigationController = navigationController;
+			this.SetDepth(this.uiPanel, panelDepth);
+			this.uiPanel.transform.localPosition = new Vector3(0f, 0f, panelZ);
+			if (backdropType != null)
+			{
+				this.SetBackdrop(backdropType.Value);
+			}
+			UIButton component = base.GetComponent<UIButton>();
+			if (component != null)
+			{
+				if ((panelDepth & 65280) != 0)
+				{
+					component.tweenTarget = this.uiPanel.transform.parent.gameObject;
+				}
+				else
+				{
+					component.tweenTarget = this.uiPanel.gameObject;
+				}
+				UIDragObjectEx component2 = base.GetComponent<UIDragObjectEx>();
+				if (component2 != null)
+				{
+					component2.panelController = this;
+				}
+			}
+		}
+
+		private void SetDepth(UIPanel panel, int depth)
+		{
+			panel.depth = depth;
+			panel.alpha = 0f;
+			int num3 = depth >> 24;
+			bool flag = (num3 & 8) == 0;
+			this.panelDepth = depth;
+			if (flag)
+			{
+				if ((panel.depth & 65280) != 0)
+				{
+					base.GetComponent<BoxCollider>().enabled = false;
+				}
+			}
+		}
+
+		public virtual void OnBecameTopPanel()
+		{
+		}
+
+		private void SetBackdrop(PanelBackdropType type)
+		{
+			UIBackdropManager.SetBackdrop(this.uiPanel, this.uiPanel.depth, this.panelDepth, type);
+		}
+
+		protected void SetBackdrop(GameObject backdrop, bool checkRenderQueueModifiers = false)
+		{
+			this.backdropWidget = backdrop.GetComponent<UIWidget>();
+			if (Singleton<GlobalConfigManager>.Instance.mouseCursorSettings != null && Singleton<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors.Length != 0)
+			{
+				this.backdropWidget.color = Singleton<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors[0].Backdrop;
+			}
+			else
+			{
+				this.backdropWidget.color = Singleton<GlobalConfigManager>.Instance.backdropSettings.BackColor;
+			}
+			this.backdropTouch = backdrop.GetComponent<UIButton>();
+			UIWidget[] componentsInChildren = backdrop.GetComponentsInChildren<UIWidget>(true);
+			int num = componentsInChildren.Length;
+			for (int i = 0; i < num; i++)
+			{
+				componentsInChildren[i].panel = this.uiPanel;
+			}
+			int depth = this.panelDepth - 1 - 1;
+			componentsInChildren = this.uiPanel.gameObject.GetComponentsInChildren<UIWidget>(true);
+			num = componentsInChildren.Length;
+			for (int i = 0; i < num; i++)
+			{
+				UIWidget uiwidget = componentsInChildren[i];
+				if (uiwidget.depth == depth)
+				{
+					uiwidget.depth--;
+				}
+			}
+			if (checkRenderQueueModifiers && (this.uiPanel.depth & 65280) != 0)
+			{
+				RenderQueueModifier[] array = this.renderQueueModifiers;
+				for (int i = 0; i < array.Length; i++)
+				{
+					array[i].SetTarget(this.backdropWidget);
+				}
+			}
+			this.FixBackdropSize(this.uiPanel.gameObject);
+		}
+
+		private void FixBackdropSize(GameObject backdrop)
+		{
+			UIPanel component = backdrop.GetComponent<UIPanel>();
+			if (component == null)
+			{
+				return;
+			}
+			UIButton component2 = backdrop.GetComponent<UIButton>();
+			if (component2 == null)
+			{
+				return;
+			}
+			component2.onClick.Clear();
+			Vector4 baseClipRegion = component.baseClipRegion;
+			component.hideFlags = HideFlags.None;
+			component.SetDirty();
+			float num = component.width;
+			float num2 = component.height;
+			float panelOffset = Singleton<GlobalConfigManager>.Instance.panelOffset;
+			if (panelOffset > 0f)
+			{
+				int pixelSize = UISettings.PixelSize;
+				num += panelOffset * 2f / (float)pixelSize;
+				num2 += panelOffset * 2f / (float)pixelSize;
+				component.SetRect(baseClipRegion.x, baseClipRegion.y, num, num2);
+				baseClipRegion = component.baseClipRegion;
+				UIPanel[] componentsInChildren = component.GetComponentsInChildren<UIPanel>(true);
+				int num3 = componentsInChildren.Length;
+				Vector4 v = new Vector4(baseClipRegion.x - panelOffset / 2f, baseClipRegion.y, num + panelOffset, num2);
+				for (int i = 0; i < num3; i++)
+				{
+					UIPanel uipanel = componentsInChildren[i];
+					if (uipanel.clipping != UIDrawCall.Clipping.None && uipanel.depth > component.depth)
+					{
+						uipanel.baseClipRegion = v;
+						uipanel.SetDirty();
+						uipanel.ParentHasChanged();
+					}
+				}
+			}
+			using (List<UIPanel>.Enumerator enumerator = UIPanel.list.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					UIPanel uipanel2 = enumerator.Current;
+					if (uipanel2.clipping != UIDrawCall.Clipping.None && uipanel2.depth > component.depth && uipanel2 != component)
+					{
+						uipanel2.SetDirty();
+					}
+				}
+			}
+			Collider component3 = backdrop.GetComponent<Collider>();
+			if (component3 != null)
+			{
+				BoxCollider boxCollider = component3 as BoxCollider;
+				if (boxCollider != null && Mathf.Approximately(baseClipRegion.z, num) && Mathf.Approximately(baseClipRegion.w, num2))
+				{
+					boxCollider.size = new Vector3(num, num2);
+				}
+			}
+		}
+
+		protected void CatchFallThroughTouchEvent(EventDelegate.Callback callback, bool onClick = true)
+		{
+			int num = this.visiableChildren.Count;
+			for (int i = 0; i < num; i++)
+			{
+				GameObject @object = this.visiableChildren[i];
+				UIButton uibutton = @object.GetComponent<UIButton>();
+				if (!(uibutton == null))
+				{
+					if (onClick)
+					{
+						UIEventListener.Get(@object).onPress += delegate(GameObject go, bool pressed)
+						{
+							callback();
+						};
+					}
+					else
+					{
+						UIButtonMessage.Trigger trigger = (!onClick) ? UIButtonMessage.Trigger.OnRelease : UIButtonMessage.Trigger.OnClick;
+						UIButtonMessage uibuttonMessage = @object.GetComponent<UIButtonMessage>();
+						if (uibuttonMessage == null)
+						{
+							uibuttonMessage = @object.AddComponent<UIButtonMessage>();
+						}
+						uibuttonMessage.trigger = trigger;
+						uibuttonMessage.target = this.uiPanel.gameObject;
+						uibuttonMessage.functionName = "OnFallThroughTouchEvent";
+					}
+				}
+			}
+		}
+
+		public string GetPanelType()
+		{
+			return this.panelType;
+		}
+
+		public UIPanelControllerConfig GetConfig()
+		{
+			return this.config;
+		}
+
+		public virtual bool CanGoBack()
+		{
+			return false;
+		}
+
+		public virtual void GoBack()
+		{
+		}
+
+		public void ApplyTopPanelConfig(UIPanelControllerConfig topPanelConfig)
+		{
+			if (topPanelConfig == null)
+			{
+				this.BeforeShow(true);
+				this.Show();
+				return;
+			}
+			if (!topPanelConfig.visibleOfUnderlayView)
+			{
+				this.BeforeHide(false);
+				this.Hide();
+				return;
+			}
+			this.BeforeShow(true);
+			this.Show();
+		}
+
+		public void Show()
+		{
+			int num = this.visiableChildren.Count;
+			for (int i = 0; i < num; i++)
+			{
+				this.visiableChildren[i].SetActive(true);
+			}
+			num = this.uiRects.Count;
+			for (int i = 0; i < num; i++)
+			{
+				UIRect key = this.uiRects[i];
+				key.alpha = this.uiRectOriginAlphas[key];
+			}
+			this.OnShow(true);
+			this.AfterShow(true);
+		}
+
+		public void Hide()
+		{
+			int num = this.visiableChildren.Count;
+			for (int i = 0; i < num; i++)
+			{
+				this.visiableChildren[i].SetActive(false);
+			}
+			num = this.uiRects.Count;
+			for (int i = 0; i < num; i++)
+			{
+				UIRect uirect = this.uiRects[i];
+				uirect.alpha = 0f;
+			}
+			this.OnHide(true);
+			this.AfterHide(false);
+		}
+
+		protected virtual void BeforeShow(bool visible)
+		{
+		}
+
+		protected virtual void OnShow(bool stateChanged)
+		{
+		}
+
+		protected virtual void AfterShow(bool visible)
+		{
+		}
+
+		protected virtual void BeforeHide(bool visible)
+		{
+		}
+
+		protected virtual void OnHide(bool stateChanged)
+		{
+		}
+
+		protected virtual void AfterHide(bool visible)
+		{
+		}
+
+		protected Task StartAfterDelay(Action handle, int frame = 1)
+		{
+			return UniTaskEx.FromResult<IEnumerator>(this.DoAfterDelay(handle, frame));
+		}
+
+		protected IEnumerator DoAfterDelay(Action handle, int frame = 1)
+		{
+			while (frame-- > 0)
+			{
+				yield return null;
+			}
+			handle();
+			yield break;
+		}
+
+		public virtual string GetPanelDescription()
+		{
+			return "UIPanelController." + this.panelType;
+		}
+
+		private const int BACKDROP_DEPTH_2D = -1;
+
+		private const int BACKDROP_DEPTH_3D = 100;
+
+		[SerializeField]
+		protected UIPanel uiPanel;
+
+		[SerializeField]
+		protected string panelType;
+
+		[SerializeField]
+		protected UINavigationController navigationController;
+
+		[SerializeField]
+		protected UIPanelControllerConfig config;
+
+		[SerializeField]
+		protected RenderQueueModifier[] renderQueueModifiers;
+
+		[SerializeField]
+		protected GameObject[] autoHideTargets;
+
+		[NonSerialized]
+		[HideInInspector]
+		public List<EventDelegate> onStart;
+
+		[NonSerialized]
+		[HideInInspector]
+		public List<EventDelegate> onClose;
+
+		[NonSerialized]
+		[HideInInspector]
+		public List<EventDelegate> onClosed;
+
+		protected List<GameObject> visiableChildren;
+
+		protected List<UITweener> uiTweeners;
+
+		protected List<UIRect> uiRects;
+
+		protected Dictionary<UIRect, float> uiRectOriginAlphas;
+
+		protected bool isDestroyed;
+
+		protected Task openningTask;
+
+		protected Task closingTask;
+
+		protected bool started;
+
+		protected UIWidget backdropWidget;
+
+		protected UIButton backdropTouch;
+
+		private GameObject[] disabledTargets;
+	}
+}

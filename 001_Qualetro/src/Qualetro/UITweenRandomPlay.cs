@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using UniRx.Async;
+using UnityEngine;
+
+namespace Qualetro
+{
+    [RequireComponent(typeof(UITweenRandomPlay))]
+    [AddComponentMenu("NGUI/Tween/Tween Random Play")]
+    public partial class UITweenRandomPlay : MonoBehaviour
+    {
+        [SerializeField] private UITweener tween;
+        [Space, SerializeField] private float delayRangeMin;
+        [SerializeField] private float delayRangeMax;
+        private UITweener.Style style;
+        private float delay;
+        private int direction;
+        private Task delayCall;
+
+        private void Awake()
+        {
+            if (tween != null)
+            {
+                tween.enabled = false;
+                style = tween.style;
+                delay = Random.Range(delayRangeMin, delayRangeMax);
+                if (style == UITweener.Style.Once)
+                {
+                    delayCall = CoroutineManager.DelayFrame(delegate
+                    {
+                        if (!tween)
+                            return;
+                        tween.enabled = true;
+                        OnEnd();
+                    }, Mathf.CeilToInt(delay * 60), PlayerLoopTiming.Update);
+                }
+                else if (style == UITweener.Style.PingPong)
+                {
+                    delayCall = CoroutineManager.DelayFrame(delegate
+                    {
+                        if (!tween)
+                            return;
+                        tween.enabled = true;
+                        tween.Play(true);
+                    }, Mathf.CeilToInt(delay * 60), PlayerLoopTiming.Update);
+                }
+            }
+        }
+
+        private void OnDestroy()
+        {
+            KillDelayCall();
+            if (this.tween != null)
+                this.tween.onFinished = new List<EventDelegate>();
+        }
+
+        private void KillDelayCall()
+        {
+            if (this.delayCall != null)
+            {
+                this.delayCall.Kill();
+                this.delayCall = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class StoreProductInfo : ProductInfo
+{
+	public string storeProductId;
+	public string localizedPrice;
+}

@@ -1,0 +1,36 @@
+using System;
+using Qualetro;
+using UnityEngine;
+
+public sealed class VfxUIScorePlus : MonoBehaviour
+{
+	public bool IsLive()
+	{
+		return base.enabled;
+	}
+
+	public void Release()
+	{
+		UnityEngine.Object.DestroyImmediate(base.gameObject);
+	}
+
+	public void Init(int amount)
+	{
+		this.anim.Play(null);
+		this.lblAmount.ForEach(delegate(UILabel t)
+		{
+			t.text = "+ " + amount.ToGameString();
+		});
+	}
+
+	[Space(10f)]
+	[SerializeField]
+	private AnimationEndListener anim;
+
+	[Space(10f)]
+	[SerializeField]
+	private UILabel[] lblAmount;
+
+	[SerializeField]
+	private string template;
+}

@@ -1,0 +1,43 @@
+using Qualetro;
+using UnityEngine;
+
+public class WidgetChangeScene : MonoBehaviour
+{
+	public bool isEnabled
+	{
+		get
+		{
+			return this.btnChange.isEnabled;
+		}
+		set
+		{
+			this.btnChange.isEnabled = value;
+		}
+	}
+
+	private void Awake()
+	{
+		UIEventListener.Get(this.btnChange.gameObject).onClick += delegate(GameObject _)
+		{
+			this.OnClick_Change();
+		};
+	}
+
+	public void Click()
+	{
+		this.OnClick_Change();
+	}
+
+	private void OnClick_Change()
+	{
+	}
+
+	[Space(10f)]
+	[SerializeField]
+	private UIButton btnChange;
+
+	[Space(10f)]
+	[SerializeField]
+	[PopupConstants("SCENE")]
+	private string sceneType;
+}

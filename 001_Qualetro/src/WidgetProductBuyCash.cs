@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class WidgetProductBuyCash : WidgetProductBuy
+{
+	[Space]
+	[SerializeField]
+	private UILabel lblPrice;
+
+	[SerializeField]
+	private UILabel[] lblPrices;
+
+	public WidgetProductBuyCash()
+	{
+	}
+}

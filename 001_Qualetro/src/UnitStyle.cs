@@ -61,13 +61,13 @@ public sealed class UnitStyle : ScriptableObject
 
     private string GetCommonUnitPrefab(UnitType type)
     {
-        var s = CommonUnitStyles.instance[type];
+        var s = CommonUnitStyles.Instance[type];
         return s?.prefab;
     }
 
     private float GetCommonUnitScale(UnitType type, int level, RangeFloat range = default(RangeFloat))
     {
-        var s = CommonUnitStyles.instance[type];
+        var s = CommonUnitStyles.Instance[type];
         if (s == null)
             return default;
         else
@@ -81,7 +81,7 @@ public sealed class UnitStyle : ScriptableObject
 
     public System.Int32 GetUnitScaleIndex(UnitType type, int level, float scale)
     {
-        var s = CommonUnitStyles.instance[type];
+        var s = CommonUnitStyles.Instance[type];
         if (s == null)
             return default;
         else

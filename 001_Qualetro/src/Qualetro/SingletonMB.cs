@@ -5,14 +5,25 @@ namespace Qualetro {
     private static readonly object syncRoot = new System.Object();
     protected static T _instance;
 
-    public static T instance {
+    public static T Instance {
       get {
-        return default;
+        if (_instance == null) {
+          lock (syncRoot) {
+            if (_instance == null) {
+              _instance = FindObjectOfType<T>();
+              if (_instance == null) {
+                _instance = new GameObject(typeof(T).Name).AddComponent<T>();
+              }
+              DontDestroyOnLoad(_instance.gameObject);
+            }
+          }
+        }
+        return _instance;
       }
     }
 
     public static bool IsExistInstance() {
-      return false;
+      return _instance != null;
     }
 
     static SingletonMB() {

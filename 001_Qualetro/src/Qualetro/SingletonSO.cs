@@ -8,14 +8,24 @@ namespace Qualetro {
     private static readonly object syncRoot = new System.Object();
     protected static T _instance;
 
-    public static T instance {
+    public static T Instance {
       get {
-        return default;
+        if (_instance == null) {
+          lock (syncRoot) {
+            if (_instance == null) {
+              _instance = Resources.Load<T>(typeof(T).Name);
+              if (_instance == null) {
+                _instance = CreateInstance<T>();
+              }
+            }
+          }
+        }
+        return _instance;
       }
     }
 
     public static bool IsExistInstance() {
-      return false;
+      return _instance != null;
     }
 
     static SingletonSO() {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Qualetro;
-using Qualetro.Data;
 
 [System.Serializable]
 public sealed class CommonUnitStyle : ScriptableObject
@@ -14,7 +13,7 @@ public sealed class CommonUnitStyle : ScriptableObject
     string _prefab;
 
     [SerializeField, Space]
-    RangeFloat _scaleRange;
+    FloatRange _scaleRange;
 
 
     [SerializeField, Space(20f)]
@@ -44,7 +43,7 @@ public sealed class CommonUnitStyle : ScriptableObject
 
     public string prefab => _prefab;
 
-    public RangeFloat scaleRange => _scaleRange;
+    public FloatRange scaleRange => _scaleRange;
 
     public bool applyStageLimitTo => _applyStageLimitTo;
 

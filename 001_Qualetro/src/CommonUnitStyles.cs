@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Qualetro;
-using Qualetro.Data;
 
 [System.Serializable]
 public sealed class CommonUnitStyles : SingletonSO<CommonUnitStyles>

@@ -554,10 +554,10 @@ public sealed class GameEnvironment : MonoBehaviour
 	[Space]
 	[SerializeField] float safeRadius;
 	[Space]
-	[SerializeField] Qualetro.RangeFloat unitSpawnRadius;
-	[SerializeField] Qualetro.RangeFloat commonUnitSpawnRadius;
+	[SerializeField] Qualetro.FloatRange unitSpawnRadius;
+	[SerializeField] Qualetro.FloatRange commonUnitSpawnRadius;
 	[SerializeField] float commonUnitSpawnSpan;
-	[SerializeField] Qualetro.RangeFloat magnetMergeRadius;
+	[SerializeField] Qualetro.FloatRange magnetMergeRadius;
 	[Space]
 	[SerializeField] float shootRadius;
 	[Space]
@@ -641,7 +641,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	[SerializeField] int _spawnAmount;
 	[Space]
 	[SerializeField] float spawnDelayBase;
-	[SerializeField] Qualetro.RangeFloat spawnDelayIncr;
+	[SerializeField] Qualetro.FloatRange spawnDelayIncr;
 	[SerializeField] float spawnDelayMin;
 
 	[Header("Velocity")]

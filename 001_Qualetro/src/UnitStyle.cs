@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Qualetro;
-using Qualetro.Data;
 
 public sealed class UnitStyle : ScriptableObject
 {
@@ -47,7 +46,7 @@ public sealed class UnitStyle : ScriptableObject
         return GetCommonUnitPrefab(type);
     }
 
-    public float GetUnitScale(UnitType type, int level, System.Int32 offset = 0, RangeFloat range = default(RangeFloat))
+    public float GetUnitScale(UnitType type, int level, System.Int32 offset = 0, FloatRange range = default(FloatRange))
     {
         switch (type)
         {
@@ -65,7 +64,7 @@ public sealed class UnitStyle : ScriptableObject
         return s?.prefab;
     }
 
-    private float GetCommonUnitScale(UnitType type, int level, RangeFloat range = default(RangeFloat))
+    private float GetCommonUnitScale(UnitType type, int level, FloatRange range = default(FloatRange))
     {
         var s = CommonUnitStyles.Instance[type];
         if (s == null)

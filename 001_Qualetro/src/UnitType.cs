@@ -10,6 +10,7 @@ public enum UnitType
 	// Token: 0x04000688 RID: 1672
 	[Token(Token = "0x4000688")]
 	Ball,
+	Garbge = -1,
 	// Token: 0x04000689 RID: 1673
 	[Token(Token = "0x4000689")]
 	Coin = -11,

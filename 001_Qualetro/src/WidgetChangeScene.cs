@@ -38,6 +38,6 @@ public class WidgetChangeScene : MonoBehaviour
 
 	[Space(10f)]
 	[SerializeField]
-	[PopupConstants("SCENE")]
+	[PopupConstants(typeof(SceneType))]
 	private string sceneType;
 }

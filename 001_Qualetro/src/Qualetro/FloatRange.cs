@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 
 namespace Qualetro {
@@ -16,6 +15,14 @@ namespace Qualetro {
         // returns a random value between min and max
         float Get() {
             return UnityEngine.Random.Range(min, max);
+        }
+
+        // true when the range has no span, as an unset one (0, 0) has
+        public bool empty => max <= min;
+
+        // keeps value within min and max
+        public float Clamp(float value) {
+            return Mathf.Clamp(value, min, max);
         }
 
         // works as a shorthand for converting FloatRange to float

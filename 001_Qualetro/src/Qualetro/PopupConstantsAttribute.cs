@@ -10,5 +10,13 @@ namespace Qualetro {
     [global::Il2CppDummyDll.Token(Token = "0x4000AD0")]
     [global::Il2CppDummyDll.FieldOffset(Offset = "0x10")]
     public Type type;
+
+    public PopupConstantsAttribute() {
+    }
+
+    // type holds the constants offered in the popup
+    public PopupConstantsAttribute(Type type) {
+      this.type = type;
+    }
   }
 }

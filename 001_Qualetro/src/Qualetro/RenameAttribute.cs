@@ -18,5 +18,9 @@ namespace Qualetro {
     /// </summary>
     public class RenameAttribute : PropertyAttribute {
         public string name { get; private set; }
+
+        public RenameAttribute(string name) {
+            this.name = name;
+        }
     }
 }

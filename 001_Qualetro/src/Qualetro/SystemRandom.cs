@@ -7,12 +7,23 @@ namespace Qualetro {
     private System.Random rng;
 
     public void Seed(uint seed) {
+      rng = new System.Random((int)seed);
     }
     public void Seed(string seed) {
+      // FNV-1a over the characters, so the same text always gives the same sequence.
+      uint sn = 2166136261;
+      foreach (char c in seed) {
+        sn = (sn ^ c) * 16777619;
+      }
+      Seed(sn);
     }
 
+    // 0 <= value < 1. An unseeded generator is seeded from UnityEngine.Random on first use.
     public float Next() {
-      return 0;
+      if (rng == null) {
+        rng = new System.Random(Random.Range(int.MinValue, int.MaxValue));
+      }
+      return rng.Next(0x1000000) / 16777216f;
     }
   }
 }

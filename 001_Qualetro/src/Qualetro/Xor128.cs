@@ -5,21 +5,43 @@ namespace Qualetro {
     private uint z;
     private uint w;
 
-    private void Reset() { }
+    public Xor128() {
+      Reset();
+    }
+
+    private void Reset() {
+      x = 123456789;
+      y = 362436069;
+      z = 521288629;
+      w = 88675123;
+    }
 
     public void Seed(uint seed) {
+      Reset();
+      w = seed;
     }
 
     public void Seed(string seed) {
+      Seed(Seed_(seed));
     }
 
+    // FNV-1a over the characters, so the same text always gives the same sequence.
     private uint Seed_(string seed) {
-      uint sn = 0;
+      uint sn = 2166136261;
+      foreach (char c in seed) {
+        sn = (sn ^ c) * 16777619;
+      }
       return sn;
     }
 
+    // 0 <= value < 1, from the top 24 bits of the next state.
     public float Next() {
-      return 0;
+      uint t = x ^ (x << 11);
+      x = y;
+      y = z;
+      z = w;
+      w = (w ^ (w >> 19)) ^ (t ^ (t >> 8));
+      return (w >> 8) * (1f / 16777216f);
     }
   }
 }

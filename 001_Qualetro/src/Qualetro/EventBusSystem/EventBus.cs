@@ -255,6 +255,20 @@ namespace Qualetro.EventBusSystem
         Dictionary<DictionaryKey, Dictionary<int, OnEventWrapper>> eventObservers;
         Dictionary<DictionaryKey, Dictionary<int, OnEventWithParamWrapper>> eventWithParamObservers;
 
+        void Awake()
+        {
+            Clear();
+        }
+
+        /// <summary>
+        /// Method and target, as Mono hashes a delegate. .NET's Delegate.GetHashCode leaves the
+        /// method out, so every handler of one closure or of static methods would share a slot.
+        /// </summary>
+        static int HashOf(Delegate callback)
+        {
+            return callback.Method.GetHashCode() ^ System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(callback.Target);
+        }
+
         /// <summary>
         /// Replaces both maps, which drops every subscription at once.
         /// </summary>
@@ -288,7 +302,7 @@ namespace Qualetro.EventBusSystem
             // Equal delegates (same method and target) hash the same, so subscribing the same
             // handler twice does nothing. Distinct handlers whose hashes collide share one slot,
             // and the later one is ignored.
-            var hash = eventCallback.GetHashCode();
+            var hash = HashOf(eventCallback);
             
             if (callbacks.ContainsKey(hash)) //already added
             {
@@ -323,7 +337,7 @@ namespace Qualetro.EventBusSystem
                 eventWithParamObservers.Add(key, callbacks);
             }
 
-            var hash = eventCallback.GetHashCode();
+            var hash = HashOf(eventCallback);
             
             if (callbacks.ContainsKey(hash)) //already added
             {
@@ -357,7 +371,7 @@ namespace Qualetro.EventBusSystem
 
             // Removes whatever is stored under this hash, and does nothing if there is none. An
             // emptied inner dictionary stays in the map.
-            var hash = eventCallback.GetHashCode();
+            var hash = HashOf(eventCallback);
             
             callbacks.Remove(hash);
         }
@@ -382,7 +396,7 @@ namespace Qualetro.EventBusSystem
                 return;
             }
 
-            var hash = eventCallback.GetHashCode();
+            var hash = HashOf(eventCallback);
             
             callbacks.Remove(hash);
         }
@@ -442,6 +456,26 @@ namespace Qualetro.EventBusSystem
         protected Action<bool> subscribeCaller;
         protected Action<bool> subscribeCallerWithParam;
 
+        /// <summary>
+        /// Set between Subscribe and Unsubscribe. A caller set while it is on subscribes at once,
+        /// since AddComponent runs Awake and OnEnable before the bind sets its caller.
+        /// </summary>
+        bool subscribed;
+
+        protected void Subscribe()
+        {
+            subscribed = true;
+            subscribeCaller?.Invoke(true);
+            subscribeCallerWithParam?.Invoke(true);
+        }
+
+        protected void Unsubscribe()
+        {
+            subscribed = false;
+            subscribeCaller?.Invoke(false);
+            subscribeCallerWithParam?.Invoke(false);
+        }
+
         //subscribe into event bus without parameters
         public void SetSubscribeCaller<T>(object tag, Action<T> onEvent)
         {
@@ -458,6 +492,10 @@ namespace Qualetro.EventBusSystem
                     EventBus.Unsubscribe<T>(tag, onEvent);
                 }
             };
+            if (subscribed)
+            {
+                subscribeCaller(true);
+            }
         }
 
         //subscribe into event bus with parameters
@@ -474,6 +512,10 @@ namespace Qualetro.EventBusSystem
                     EventBus.Unsubscribe<T>(tag, onEvent);
                 }
             };
+            if (subscribed)
+            {
+                subscribeCallerWithParam(true);
+            }
         }
     }
 }

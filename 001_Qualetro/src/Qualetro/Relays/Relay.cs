@@ -4,6 +4,25 @@ using System.Collections.Generic;
 namespace Qualetro.Relays
 {
     /// <summary>
+    /// Calls every listener, with no value.
+    /// </summary>
+    public class Relay : RelayBase<Action>, IRelayLink
+    {
+        private IRelayLink _link;
+        public IRelayLink link => _link ??= new Link(this);
+
+        public void Dispatch()
+        {
+            List<Action> actions = GetActions();
+
+            for (int i = 0; i < actions.Count; i++)
+            {
+                actions[i]();
+            }
+        }
+    }
+
+    /// <summary>
     /// Sends one typed value to every listener held by the base class.
     /// </summary>
     public class Relay<T> : RelayBase<Action<T>>, IRelayLink<T>

@@ -28,7 +28,7 @@ namespace Qualetro
         public static bool Contains(this IEnumerable list, object item)
         {
             var e = list.GetEnumerator();
-            while (e.MoveNext()) if (e.Current == item) return true;
+            while (e.MoveNext()) if (Equals(e.Current, item)) return true;
             return false;
         }
 
@@ -91,7 +91,7 @@ namespace Qualetro
             for (var i = 0; i < ret.Length; ++i)
             {
                 var temp = ret[i];
-                var r = UnityEngine.Random.Range(0, ret.Length);
+                var r = UnityEngine.Random.Range(i, ret.Length);
                 ret[i] = ret[r];
                 ret[r] = temp;
             }
@@ -110,7 +110,7 @@ namespace Qualetro
             for (var i = 0; i < ret.Length; ++i)
             {
                 var temp = ret[i];
-                var r = rnd.Next(0, ret.Length);
+                var r = rnd.Next(i, ret.Length);
                 ret[i] = ret[r];
                 ret[r] = temp;
             }
@@ -132,7 +132,7 @@ namespace Qualetro
                 sb.Append(separator);
             }
 
-            sb.Append(list[list.Length - 1]);
+            if (list.Length > 0) sb.Append(list[list.Length - 1]);
             return sb.ToString();
         }
 
@@ -145,7 +145,7 @@ namespace Qualetro
                 sb.Append(separator);
             }
 
-            sb.Append(list[list.Length - 1]);
+            if (list.Length > 0) sb.Append(list[list.Length - 1]);
             return sb.ToString();
         }
 
@@ -158,7 +158,7 @@ namespace Qualetro
                 sb.Append(separator);
             }
 
-            sb.Append(list[list.Length - 1]);
+            if (list.Length > 0) sb.Append(list[list.Length - 1]);
             return sb.ToString();
         }
 

@@ -11,6 +11,15 @@ namespace Qualetro {
     toQualetro = 11,
 
     [global::Il2CppDummyDll.Token(Token = "0x4000B2A")]
-    toNormal = 12
+    toNormal = 12,
+
+    // Rotations between spaces, used by QuaternionExtension.ToQuaternion.
+    OBJECT2WORLD = 21,
+
+    OBJECT2PLANE = 22,
+
+    PLANE2CAMERA = 23,
+
+    OBJECT2CAMERA = 24
   }
 }

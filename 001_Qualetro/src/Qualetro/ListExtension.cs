@@ -112,10 +112,18 @@ namespace Qualetro
                 return list.Select(v => Convert.ToString(v)).ToArray();
             }
 
-            return (new string[] { Convert.ToString(list) });
+            return list.Select(v => Convert.ToString(v)).ToArray();
         }
 
         public static void ForEach<T>(this IList<T> list, Action<T> action)
+        {
+            foreach (T t in list)
+            {
+                action(t);
+            }
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> list, Action<T> action)
         {
             foreach (T t in list)
             {

@@ -22,6 +22,55 @@ namespace Qualetro
             return Mathf.Approximately(a, b) || (Mathf.Abs(a) < threshold && Mathf.Abs(b) < threshold);
         }
 
+        /// <summary>
+        /// Drops the fraction toward zero: 2.7 gives 2 and -2.7 gives -2.
+        /// </summary>
+        public static int ToInt(this float n)
+        {
+            return (int)n;
+        }
+
+        /// <summary>
+        /// Rounds half away from zero: 2.5 gives 3 and -2.5 gives -3.
+        /// </summary>
+        public static int ToRound(this float n)
+        {
+            return (int)(Mathf.Abs(n) + 0.5f) * (int)Mathf.Sign(n);
+        }
+
+        /// <summary>
+        /// Rounds to precision decimals: 1.235 with 2 gives 1.24.
+        /// </summary>
+        public static float ToDecUnit(this float n, int precision)
+        {
+            return (float)Math.Round(n, precision, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// An angle in degrees down to its quarter turn, after rounding to whole degrees: 135 gives
+        /// 90 and 89.7 gives 90.
+        /// </summary>
+        public static float To90(this float n)
+        {
+            return (Mathf.RoundToInt(n) / 90) * 90;
+        }
+
+        public static bool IsZero(this float n)
+        {
+            return Mathf.Approximately(n, 0f);
+        }
+
+        // Invariant culture, so the decimal mark is always '.' and never clashes with a ',' separator.
+        public static string ToStr(this float n)
+        {
+            return n.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public static string ToStr(this int n)
+        {
+            return n.ToString(CultureInfo.InvariantCulture);
+        }
+
         // int extensions
         public static bool Between(this int n, int min, int max)
         {

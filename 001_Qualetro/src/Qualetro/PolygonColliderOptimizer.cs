@@ -27,5 +27,29 @@ namespace Qualetro {
     [SerializeField]
     [global::Il2CppDummyDll.FieldOffset(Offset = "0x28")]
     private double tolerance;
+
+    /// <summary>
+    /// Run by the editor when a value changes in the inspector. The first run keeps the collider's
+    /// paths in paths; every run then sets the collider to them reduced by tolerance, or to them
+    /// unchanged when tolerance is 0 or less.
+    /// </summary>
+    private void OnValidate() {
+      if (coll == null) {
+        coll = GetComponent<PolygonCollider2D>();
+      }
+      if (paths == null || paths.Count == 0) {
+        paths = new List<Vector2List>();
+        for (int i = 0; i < coll.pathCount; i++) {
+          paths.Add(new Vector2List { points = new List<Vector2>(coll.GetPath(i)) });
+        }
+      }
+      for (int i = 0; i < paths.Count; i++) {
+        List<Vector2> path = paths[i].points;
+        if (tolerance > 0) {
+          path = ShapeOptimizationHelper.DouglasPeuckerReduction(path, tolerance);
+        }
+        coll.SetPath(i, path.ToArray());
+      }
+    }
   }
 }

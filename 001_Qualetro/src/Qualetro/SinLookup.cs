@@ -7,6 +7,18 @@ namespace Qualetro
 		static readonly float[] SIN90;
 
 		/// <summary>
+		/// 0度から90度まで1度ごとのSIN テーブルを作る (90度は Sin で使われる)
+		/// </summary>
+		static SinLookup()
+		{
+			SIN90 = new float[91];
+			for (int i = 0; i < SIN90.Length; i++)
+			{
+				SIN90[i] = Mathf.Sin(i * Mathf.Deg2Rad);
+			}
+		}
+
+		/// <summary>
 		/// ラジアンから角度を算出
 		/// </summary>
 		/// <param name="radian"></param>

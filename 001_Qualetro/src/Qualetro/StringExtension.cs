@@ -67,6 +67,32 @@ namespace Qualetro
         }
 
         /// <summary>
+        /// Whole numbers in invariant culture. Anything else, such as "1.5", gives 0.
+        /// </summary>
+        public static int ToInt(this string str)
+        {
+            int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int value);
+            return value;
+        }
+
+        /// <summary>
+        /// "#RRGGBB" with the given alpha, or "#RRGGBBAA"; the '#' may be left out. Other forms
+        /// throw FormatException.
+        /// </summary>
+        public static UnityEngine.Color HtmlToColor(this string str, float alpha)
+        {
+            string hex = str.TrimStart('#');
+            uint v = Convert.ToUInt32(hex, 16);
+            switch (hex.Length) {
+                case 6:
+                    return new Color((v >> 16 & 0xFF) / 255f, (v >> 8 & 0xFF) / 255f, (v & 0xFF) / 255f, alpha);
+                case 8:
+                    return new Color((v >> 24) / 255f, (v >> 16 & 0xFF) / 255f, (v >> 8 & 0xFF) / 255f, (v & 0xFF) / 255f);
+            }
+            throw new FormatException("Not an html colour: " + str);
+        }
+
+        /// <summary>
         /// Convert a string a Vector3.
         /// </summary>
         /// <param name="str">Text.</param>

@@ -22,6 +22,13 @@ namespace Qualetro
 			return new Vector3(v.x, v.y, z);
 		}
 
+		/// XZ軸のベクトル(x, z)でYの角度値を8方向のいずれかの方向に丸めて返す: +zが0、+xが2
+		public static int ToDirIndex(this Vector2 v)
+		{
+			var angle = Mathf.Atan2(v.x, v.y) * Mathf.Rad2Deg;
+			return (Mathf.RoundToInt(angle / 45f) + 8) % 8;
+		}
+
 		/// XZ軸のベクトルで、Y要素から90度単位の角度値を算出する
 		public static int To90Y(this Vector2 v)
 		{
@@ -108,8 +115,8 @@ namespace Qualetro
 			var ret = default(Quaternion);
 			switch (type)
 			{
-				case COORDINATE_SYSTEM.GYPSPHILA: ret = Quaternion.Euler(0, 0, (v.x.ToStr() + v.y.ToStr()).ToInt()); break;// Gypを渡す
-				case COORDINATE_SYSTEM.UNITY: ret = Quaternion.Euler(0, 0, v.To90Y()); break;// z軸だけ使用する X Y -Z
+				case COORDINATE_SYSTEM.toQualetro: ret = Quaternion.Euler(0, 0, (v.x.ToStr() + v.y.ToStr()).ToInt()); break;// Gypを渡す
+				case COORDINATE_SYSTEM.normal: ret = Quaternion.Euler(0, 0, v.To90Y()); break;// z軸だけ使用する X Y -Z
 				default: Debug.LogError("指定された座標軸では機能しません:" + type); break;
 			}
 			return ret;

@@ -172,11 +172,17 @@ namespace Qualetro
 			var ret = default(Quaternion);
 			switch (type)
 			{
-				case COORDINATE_SYSTEM.GYPSPHILA: ret = Quaternion.Euler(v.x, v.y, -v.z); break;
-				case COORDINATE_SYSTEM.UNITY: ret = Quaternion.Euler(v.x, v.y, v.z); break;
+				case COORDINATE_SYSTEM.toQualetro: ret = Quaternion.Euler(v.x, v.y, -v.z); break;
+				case COORDINATE_SYSTEM.normal: ret = Quaternion.Euler(v.x, v.y, v.z); break;
 				default: Debug.LogError("指定された座標軸では機能しません:" + type); break;
 			}
 			return ret;
+		}
+
+		/// Yを0にしてXZ平面に落とす
+		public static Vector3 ToVector3xz(this Vector3 v)
+		{
+			return new Vector3(v.x, 0, v.z);
 		}
 
 		/// ベクトルをVector2に変換

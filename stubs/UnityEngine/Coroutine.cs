@@ -67,16 +67,38 @@ namespace UnityEngine
         }
     }
 
+    /// As in Unity, the wait starts when first asked and resets when over, so one instance can be yielded again.
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        private readonly float waitUntil;
+        private readonly float waitTime;
+        private float waitUntil = -1f;
 
         public WaitForSecondsRealtime(float time)
         {
-            waitUntil = Time.realtimeSinceStartup + time;
+            waitTime = time;
         }
 
-        public override bool keepWaiting => Time.realtimeSinceStartup < waitUntil;
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (waitUntil < 0f)
+                {
+                    waitUntil = Time.realtimeSinceStartup + waitTime;
+                }
+                bool wait = Time.realtimeSinceStartup < waitUntil;
+                if (!wait)
+                {
+                    Reset();
+                }
+                return wait;
+            }
+        }
+
+        public override void Reset()
+        {
+            waitUntil = -1f;
+        }
     }
 
     public sealed class WaitUntil : CustomYieldInstruction

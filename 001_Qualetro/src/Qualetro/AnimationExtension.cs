@@ -33,12 +33,12 @@ namespace Qualetro
 
         public static float GetProgress(this AnimationEndListener listener)
         {
-            return listener.anim.GetProgress();
+            return listener.targetAnimation.GetProgress();
         }
 
         public static float GetProgress(this AnimationEndListener listener, string name)
         {
-            return listener.anim.GetProgress(name);
+            return listener.targetAnimation.GetProgress(name);
         }
 
         public static void SetSpeed(this Animation anim, float speed)
@@ -57,12 +57,12 @@ namespace Qualetro
 
         public static void SetSpeed(this AnimationEndListener listener, float speed)
         {
-            listener.anim.SetSpeed(speed);
+            listener.targetAnimation.SetSpeed(speed);
         }
 
         public static void SetSpeed(this AnimationEndListener listener, string name, float speed)
         {
-            listener.anim.SetSpeed(name, speed);
+            listener.targetAnimation.SetSpeed(name, speed);
         }
 
         public static void Stop(this Animation anim, float time)

@@ -29,21 +29,19 @@ namespace Qualetro
 
         public static bool IsPlaying(this Animator animator, int layerIndex = 0)
         {
-            return (animator.GetFocusStateInfo(layerIndex).length >
-                    animator.GetFocusStateInfo(layerIndex).normalizedTime % animator.GetFocusStateInfo(layerIndex).length);
+            return animator.GetFocusStateInfo(layerIndex).normalizedTime < 1f;
         }
 
         public static bool IsPlaying(this Animator animator, string stateName, int layerIndex = 0)
         {
             var stateInfo = animator.GetCurrentAnimatorStateInfo(layerIndex);
-            return stateInfo.IsName(BASE_LAYER_NAME + stateName) &&
-                   (stateInfo.length > stateInfo.normalizedTime % stateInfo.length);
+            return stateInfo.IsName(BASE_LAYER_NAME + stateName) && stateInfo.normalizedTime < 1f;
         }
 
         public static bool IsPlaying(this Animator animator, int fullPathHash, int layerIndex = 0)
         {
             var stateInfo = animator.GetCurrentAnimatorStateInfo(layerIndex);
-            return stateInfo.fullPathHash == fullPathHash && (stateInfo.length > stateInfo.normalizedTime % stateInfo.length);
+            return stateInfo.fullPathHash == fullPathHash && stateInfo.normalizedTime < 1f;
         }
 
         public static float GetAnimatorStateLength(this Animator animator, int layerIndex = 0)
@@ -68,14 +66,14 @@ namespace Qualetro
         public static float GetNormalizedTime(this Animator animator, int layerIndex = 0)
         {
             var current = animator.GetFocusStateInfo(layerIndex);
-            return current.normalizedTime % current.length;
+            return current.normalizedTime % 1f;
         }
 
         public static float GetNormalizedTime(this Animator animator, int fullPathHash, int layerIndex = 0)
         {
             var current = animator.GetFocusStateInfo(layerIndex);
             if (current.fullPathHash == fullPathHash)
-                return current.normalizedTime % current.length;
+                return current.normalizedTime % 1f;
             return 0;
         }
 
@@ -83,7 +81,7 @@ namespace Qualetro
         {
             var clipLength = animator.GetAnimationClipLengh(layerIndex);
             var normalizedTime = animator.GetNormalizedTime(layerIndex);
-            var animTime = clipLength / (normalizedTime % clipLength);
+            var animTime = clipLength * normalizedTime;
             return animTime;
         }
 

@@ -16,12 +16,14 @@ namespace Qualetro
         public class WaitForNull : CustomYieldInstruction
         {
             private UnityEngine.Object target;
+            public WaitForNull( UnityEngine.Object target ) { this.target = target; }
             public override bool keepWaiting { get { return target != null; } }
         }
 
         public class WaitForNotNull : CustomYieldInstruction
         {
             private UnityEngine.Object target;
+            public WaitForNotNull( UnityEngine.Object target ) { this.target = target; }
             public override bool keepWaiting { get { return target == null; } }
         }
 
@@ -30,12 +32,20 @@ namespace Qualetro
             private UnityEngine.Animator animator;
             private int lastStateHash;
             private int layerNo;
+            // Waits until the layer leaves the state it is in now.
+            public WaitForAnimator( UnityEngine.Animator animator, int layerNo = 0 )
+            {
+                this.animator = animator;
+                this.layerNo = layerNo;
+                this.lastStateHash = animator.GetCurrentAnimatorStateInfo( layerNo ).shortNameHash;
+            }
             public override bool keepWaiting { get { return animator.GetCurrentAnimatorStateInfo( layerNo ).shortNameHash == lastStateHash; } }
         }
 
         public class WaitForFunc : CustomYieldInstruction
         {
             private Func<bool> keepWaitingFunc;
+            public WaitForFunc( Func<bool> keepWaitingFunc ) { this.keepWaitingFunc = keepWaitingFunc; }
             public override bool keepWaiting { get { return keepWaitingFunc(); } }
         }
 
@@ -43,6 +53,11 @@ namespace Qualetro
         {
             private Func<T, bool> keepWaitingFunc;
             private Func<T> tFunc;
+            public WaitForFunc( Func<T, bool> keepWaitingFunc, Func<T> tFunc )
+            {
+                this.keepWaitingFunc = keepWaitingFunc;
+                this.tFunc = tFunc;
+            }
             public override bool keepWaiting { get { return keepWaitingFunc(tFunc()); } }
         }
 
@@ -51,6 +66,12 @@ namespace Qualetro
             private Func<T, U, bool> keepWaitingFunc;
             private Func<T> tFunc;
             private Func<U> uFunc;
+            public WaitForFunc( Func<T, U, bool> keepWaitingFunc, Func<T> tFunc, Func<U> uFunc )
+            {
+                this.keepWaitingFunc = keepWaitingFunc;
+                this.tFunc = tFunc;
+                this.uFunc = uFunc;
+            }
             public override bool keepWaiting { get { return keepWaitingFunc(tFunc(), uFunc()); } }
         }
 
@@ -60,6 +81,13 @@ namespace Qualetro
             private Func<T> tFunc;
             private Func<U> uFunc;
             private Func<V> vFunc;
+            public WaitForFunc( Func<T, U, V, bool> keepWaitingFunc, Func<T> tFunc, Func<U> uFunc, Func<V> vFunc )
+            {
+                this.keepWaitingFunc = keepWaitingFunc;
+                this.tFunc = tFunc;
+                this.uFunc = uFunc;
+                this.vFunc = vFunc;
+            }
             public override bool keepWaiting { get { return keepWaitingFunc( tFunc(), uFunc(), vFunc() ); } }
         }
 
@@ -68,6 +96,8 @@ namespace Qualetro
             private Action<float> handle;
             private float elapsed;
             private float duration;
+            // handle gets the share of the time still left, from 1 down toward 0, each frame.
+            public ExecuteForSeconds( float duration, Action<float> handle = null ) { Reset( duration, handle ); }
             public override bool keepWaiting
             {
                 get

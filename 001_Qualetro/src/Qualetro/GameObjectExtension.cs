@@ -40,6 +40,15 @@ namespace Qualetro
             return go.GetAll<T>().ToList().First(predicate);
         } 
             
+        /// <summary>
+        /// The T on go and its active descendants, without the inactive ones that
+        /// GetComponentsInChildren(true) would add.
+        /// </summary>
+        public static IEnumerable<T> GetComponentsInChildrenWithoutAll<T>(this GameObject go) where T : Component
+        {
+            return go.GetComponentsInChildren<T>(false);
+        }
+
         public static T GetOrAddComponent<T>(this GameObject go) where T : Component
         {
             T t = go.GetComponent<T>();

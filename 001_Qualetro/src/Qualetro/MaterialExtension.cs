@@ -1,10 +1,23 @@
 using UnityEngine;
-using DG.Tweening;
 
 namespace Qualetro
 {
     public static class MaterialExtension
     {
+        /// <summary>
+        /// A copy of the material, colours, floats and texture included, drawn with the named
+        /// shader. Null when no shader has that name.
+        /// </summary>
+        public static Material Clone(this Material material, string shaderName)
+        {
+            var shader = Shader.Find(shaderName);
+            if (shader == null)
+            {
+                return null;
+            }
+            return new Material(material) { shader = shader };
+        }
+
         /// <summary>
         /// Writes both colour properties when present, so the call works whichever of the two the
         /// shader uses.

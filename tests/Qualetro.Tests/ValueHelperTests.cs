@@ -75,6 +75,27 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void BoundsCollidersColoursAndMaterialsAreAdjusted()
+        {
+            var bounds = new Bounds(new Vector3(1f, 0f, 2f), new Vector3(2f, 2f, 4f));
+            var box = new GameObject("Box").AddComponent<BoxCollider>();
+            var particles = new Material(Shader.Find("Particles/Additive"));
+            particles.SetColor("_TintColor", Color.white);
+
+            Assert.Equal(new[] { 4f, 0f, 0f, 2f }, new[] { bounds.Top(), bounds.Bottom(), bounds.Left(), bounds.Right() });
+            box.SetCenterY(2f);
+            box.AddCenter(new Vector3(1f, 1f, 1f));
+            Assert.Equal(new Vector3(1f, 3f, 1f), box.center);
+            Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), new Color(0.5f, 0.5f, 0.5f, 1f).Darken());
+            Assert.Equal(new Color(1f, 0f, 0f, 0.4f), Color.red.WithA(0.4f));
+            // only the colour property the shader has is written
+            particles.SetAlpha(0.5f);
+            particles.SetBrightness(0.5f);
+            Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.75f), particles.GetColor("_TintColor"));
+            Assert.False(particles.HasProperty("_Color"));
+        }
+
+        [Fact]
         public void ColourAndTrigonometryTablesConvert()
         {
             var orange = new Color(1f, 0.5f, 0f, 0.8f);

@@ -27,7 +27,7 @@ namespace Qualetro
             var length = digits.Length;
             var copyStart = length - 3;
 
-            return digits + EntityConst.NICK_NAME_PREFIX + pid.Substring( copyStart );
+            return EntityConst.NICK_NAME_PREFIX + digits.Substring( copyStart );
         }	
         
         private static RNGCryptoServiceProvider RNG = new RNGCryptoServiceProvider();
@@ -83,14 +83,53 @@ namespace Qualetro
             return aesAlg;
         }
 
+        // Without an iv a random one is made and put before the cipher bytes.
+        public static byte[] EncryptAES( string data, byte[] key, byte[] iv )
+        {
+            byte[] head = new byte[0];
+            if ( iv == null )
+            {
+                iv = new byte[16];
+                RNG.GetBytes( iv );
+                head = iv;
+            }
+            using ( var aes = CreateAES( key, iv ) )
+            using ( var encryptor = aes.CreateEncryptor() )
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes( data );
+                byte[] cipher = encryptor.TransformFinalBlock( bytes, 0, bytes.Length );
+                byte[] result = new byte[head.Length + cipher.Length];
+                Buffer.BlockCopy( head, 0, result, 0, head.Length );
+                Buffer.BlockCopy( cipher, 0, result, head.Length, cipher.Length );
+                return result;
+            }
+        }
+
+        public static byte[] DecryptAES( byte[] data, byte[] key, byte[] iv )
+        {
+            int offset = 0;
+            if ( iv == null )
+            {
+                iv = new byte[16];
+                Buffer.BlockCopy( data, 0, iv, 0, iv.Length );
+                offset = iv.Length;
+            }
+            using ( var aes = CreateAES( key, iv ) )
+            using ( var decryptor = aes.CreateDecryptor() )
+            {
+                return decryptor.TransformFinalBlock( data, offset, data.Length - offset );
+            }
+        }
+
         public static string Encrypt( string data, byte[] key, byte[] iv = null, bool safeBase64 = true )
         {
-            return StringToBase64( Encoding.UTF8.GetString( EncryptAES( data, key, iv ) ), safeBase64 );
+            string input = Convert.ToBase64String( EncryptAES( data, key, iv ) );
+            return safeBase64 ? Base64ToWebSafeBase64( input ) : input;
         }
 
         public static string Decrypt( string data, byte[] key, byte[] iv = null, bool safeBase64 = true )
         {
-            return Encoding.UTF8.GetString( DecryptAES( Base64ToString( data, safeBase64 ), key, iv ) );
+            return Encoding.UTF8.GetString( DecryptAES( Base64ToBytes( data, safeBase64 ), key, iv ) );
         }
 
         public static string EncryptData( string data, byte[] iv = null, bool safeBase64 = true )
@@ -170,6 +209,11 @@ namespace Qualetro
 
         public static string Base64ToString( string data, bool safeBase64 = true )
         {
+            return Encoding.UTF8.GetString( Base64ToBytes( data, safeBase64 ) );
+        }
+
+        private static byte[] Base64ToBytes( string data, bool safeBase64 )
+        {
             if ( safeBase64 )
             {
                 StringBuilder sb = new StringBuilder();
@@ -203,10 +247,10 @@ namespace Qualetro
                     sb.Append( '=' );
                 }
 
-                return Encoding.UTF8.GetString( Convert.FromBase64String( sb.ToString() ) );
+                return Convert.FromBase64String( sb.ToString() );
             }
             
-            return Encoding.UTF8.GetString( Convert.FromBase64String( data ) );
+            return Convert.FromBase64String( data );
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 namespace Qualetro
 {
@@ -13,37 +15,59 @@ namespace Qualetro
         private SafeData.SyncMode syncMode;
         private string key;
 
-        private void Init(float n, string key = default(string), SafeData.SyncMode syncMode = SafeData.SyncMode.None)
+        public SafeFloat(float n, string key = default(string), SafeData.SyncMode syncMode = SafeData.SyncMode.None)
         {
+            Init(n, key, syncMode);
         }
 
+        private void Init(float n, string key = default(string), SafeData.SyncMode syncMode = SafeData.SyncMode.None)
+        {
+            this.key = key;
+            this.syncMode = syncMode;
+            precision = 3;
+            if (key != null)
+            {
+                n = SafeData.Get(key, n, syncMode);
+            }
+            rnd = Random.Range(int.MinValue, int.MaxValue);
+            fake = BitConverter.SingleToInt32Bits(n) ^ rnd;
+        }
+
+        // Number of decimals that Equal compares.
         public void SetPrecision(int precision)
         {
+            this.precision = precision;
         }
 
         public float Reset(float n)
         {
-            return default(float);
+            rnd = Random.Range(int.MinValue, int.MaxValue);
+            fake = BitConverter.SingleToInt32Bits(n) ^ rnd;
+            if (key != null)
+            {
+                SafeData.Set(key, n, syncMode);
+            }
+            return n;
         }
 
         public float Get()
         {
-            return default(float);
+            return BitConverter.Int32BitsToSingle(Calc());
         }
 
         public float Incr(float n)
         {
-            return default(float);
+            return Reset(Get() + n);
         }
 
         public bool Equal(float n)
         {
-            return default(bool);
+            return Math.Abs(Get() - n) < Math.Pow(10, -precision);
         }
 
         private int Calc()
         {
-            return default(int);
+            return fake ^ rnd;
         }
     }
 

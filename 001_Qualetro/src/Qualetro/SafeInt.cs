@@ -10,23 +10,52 @@ namespace Qualetro
         private SafeData.SyncMode syncMode;
         private string key;
 
+        public SafeInt(int n, string key = default(string), SafeData.SyncMode syncMode = SafeData.SyncMode.None)
+        {
+            Init(n, key, syncMode);
+        }
+
+        public static implicit operator int(SafeInt n)
+        {
+            return n.Get();
+        }
+
+        public static implicit operator SafeInt(int n)
+        {
+            return new SafeInt(n);
+        }
+
         private void Init(int n, string key = default(string), SafeData.SyncMode syncMode = SafeData.SyncMode.None)
         {
+            this.key = key;
+            this.syncMode = syncMode;
+            if (key != null)
+            {
+                n = SafeData.Get(key, n, syncMode);
+            }
+            rnd = Random.Range(int.MinValue, int.MaxValue);
+            fake = n ^ rnd;
         }
 
         public int Reset(int n)
         {
-            return default(int);
+            rnd = Random.Range(int.MinValue, int.MaxValue);
+            fake = n ^ rnd;
+            if (key != null)
+            {
+                SafeData.Set(key, n, syncMode);
+            }
+            return n;
         }
 
         public int Get()
         {
-            return default(int);
+            return fake ^ rnd;
         }
 
         public int Incr(int amount)
         {
-            return default(int);
+            return Reset(Get() + amount);
         }
     }
 

@@ -1,0 +1,7 @@
+namespace Qualetro
+{
+    public static class EntityConst
+    {
+        public const string NICK_NAME_PREFIX = "Player";
+    }
+}

@@ -1,54 +1,83 @@
+using System.IO;
+using UnityEngine;
+
 namespace Qualetro
 {
     public sealed class PersistentAssetProviderStroage : PersistentAssetProviderImpl
     {
         public override string GetRealPath(string filepath)
         {
-            return null;
+            return Path.Combine(Application.persistentDataPath, filepath);
         }
 
         public override bool IsExists(string path)
         {
-            bool result;
-            result = default(bool);
-            return result;
+            string realPath = GetRealPath(path);
+            return File.Exists(realPath) || Directory.Exists(realPath);
         }
 
         public override void CreateDirectory(string path)
         {
+            Directory.CreateDirectory(GetRealPath(path));
         }
 
         public override void RemoveFile(string filepath)
         {
+            string realPath = GetRealPath(filepath);
+            if (File.Exists(realPath))
+            {
+                File.Delete(realPath);
+            }
         }
 
         public override void RemoveFiles(string path)
         {
+            string realPath = GetRealPath(path);
+            if (Directory.Exists(realPath))
+            {
+                Directory.Delete(realPath, true);
+            }
         }
 
         public override string ReadText(string filepath)
         {
-            return null;
+            string realPath = GetRealPath(filepath);
+            return File.Exists(realPath) ? File.ReadAllText(realPath) : null;
         }
 
         public override string WriteText(string filepath, string content)
         {
-            return null;
+            string realPath = GetRealPath(filepath);
+            Directory.CreateDirectory(Path.GetDirectoryName(realPath));
+            File.WriteAllText(realPath, content);
+            return realPath;
         }
 
         public override byte[] ReadBytes(string filepath)
         {
-            return null;
+            string realPath = GetRealPath(filepath);
+            return File.Exists(realPath) ? File.ReadAllBytes(realPath) : null;
         }
 
         public override string WriteBytes(string filepath, byte[] content)
         {
-            return null;
+            string realPath = GetRealPath(filepath);
+            Directory.CreateDirectory(Path.GetDirectoryName(realPath));
+            File.WriteAllBytes(realPath, content);
+            return realPath;
         }
 
         public override string CopyToStreamingAssets(string filepath)
         {
-            return null;
+            string realPath = GetRealPath(filepath);
+            if (!File.Exists(realPath))
+            {
+                return null;
+            }
+            string destPath = Path.Combine(Application.streamingAssetsPath, filepath);
+            Directory.CreateDirectory(Path.GetDirectoryName(destPath));
+            File.Copy(realPath, destPath, true);
+            return destPath;
         }
     }
 
@@ -58,6 +87,7 @@ namespace Qualetro
 
         static PersistentAssetProvider()
         {
+            impl = new PersistentAssetProviderStroage();
         }
     }
 

@@ -44,5 +44,23 @@ namespace Qualetro {
     [global::Il2CppDummyDll.FieldOffset(Offset = "0x24")]
     [global::Il2CppDummyDll.Attribute(Name = "DelayedAttribute", RVA = "0x785300", Offset = "0x785300")]
     public float offsetY;
+
+    public CropOption cropOption;
+
+    public ScaleOption scaleOption;
+
+    /// <summary>
+    /// Cover scales the capture to cover width by height and crops it at anchorX.
+    /// </summary>
+    public enum CropOption {
+      Cover,
+      Stretch,
+      PreserveSize
+    }
+
+    public enum ScaleOption {
+      Cover,
+      Stretch
+    }
   }
 }

@@ -40,17 +40,17 @@ namespace Qualetro
 					num4 = option.height / (float)h;
 					num = (int)((float)w * num4);
 					num2 = (int)((float)h * num4);
-					width = ((option.height < (float)h) ? option.height : ((float)h));
-					height = ((option.width < (float)w) ? option.width : ((float)w));
-					width2 = (float)h - height;
+					width = ((option.width < (float)w) ? option.width : ((float)w));
+					height = ((option.height < (float)h) ? option.height : ((float)h));
+					width2 = (float)w - width;
 				}
-				switch (option.cropAlign)
+				switch (option.anchorX)
 				{
-				case ScreenShotOption.Align.Left:
+				case AnchorHorizontal.Left:
 					x = 0f;
 					y = (num2 - height) * 0.5f;
 					break;
-				case ScreenShotOption.Align.Center:
+				case AnchorHorizontal.Center:
 					x = (num - width) * 0.5f;
 					y = (num2 - height) * 0.5f;
 					break;
@@ -111,17 +111,17 @@ namespace Qualetro
 					num4 = option.height / (float)bh;
 					width = (int)((float)bw * num4);
 					height = (int)((float)bh * num4);
-					width2 = ((option.height < (float)bh) ? option.height : ((float)bh));
-					height2 = ((option.width < (float)bw) ? option.width : ((float)bw));
-					w = (float)bh - height2;
+					width2 = ((option.width < (float)bw) ? option.width : ((float)bw));
+					height2 = ((option.height < (float)bh) ? option.height : ((float)bh));
+					w = (float)bw - width2;
 				}
-				switch (option.horizontalAlign)
+				switch (option.anchorX)
 				{
-				case ScreenShotOption.Align.Left:
+				case AnchorHorizontal.Left:
 					x = 0f;
 					y = (height - height2) * 0.5f;
 					break;
-				case ScreenShotOption.Align.Center:
+				case AnchorHorizontal.Center:
 					x = (width - width2) * 0.5f;
 					y = (height - height2) * 0.5f;
 					break;

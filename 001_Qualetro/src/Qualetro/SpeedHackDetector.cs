@@ -7,9 +7,9 @@ namespace Qualetro {
     /// Raises speed hack detected event if system ticks count or local time changes faster than defined thresholds.
     /// Calls check on every game frame, calculates delay _between each check and elapsed time and ticks from the _last check.
     /// 
-    /// * SpeedHackType.TICKS means that system ticks changed significantly faster than elapsed time.
+    /// * SpeedHackType.Tick means that Unity's clock changed significantly faster than the device ticks.
     /// 
-    /// * SpeedHackType.TIME means that time changed significantly faster than system ticks.
+    /// * SpeedHackType.Time means that the device time differs from the server time given to CheckTime.
     /// </summary>
     public sealed class SpeedHackDetector : SingletonMB<SpeedHackDetector> {
         private const long TICKS_PER_SECOND = 10000000L;
@@ -26,6 +26,7 @@ namespace Qualetro {
         private int tickCooldownCount = 10;    // initialize with cooldown limit to make sure speed hack detector can detect on startup
 
         private long ticksOnStart = 0L;
+        private long unityTicksOnStart = 0L;
         private long vulnerableTicksOnStart = 0L;
 
         private long prevTicks;
@@ -73,6 +74,7 @@ namespace Qualetro {
             prevTicks = DateTime.UtcNow.Ticks;
 
             ticksOnStart = prevTicks; // starting ticks count
+            unityTicksOnStart = (long)(Time.unscaledTime * TICKS_PER_SECOND);
 
             if (_callback != null)
                 onDetected = _callback;
@@ -85,6 +87,7 @@ namespace Qualetro {
         private void ResetStartTicks() {
             ticksOnStart = DateTime.UtcNow.Ticks;
             vulnerableTicksOnStart = ticksOnStart;
+            unityTicksOnStart = (long)(Time.unscaledTime * TICKS_PER_SECOND);
         }
 
         private void OnApplicationPause(bool _paused) {
@@ -104,23 +107,22 @@ namespace Qualetro {
 
             long ticks = DateTime.UtcNow.Ticks;
 
-            long deltaTUnityTicks = (ticks - prevTicks); // obtain ticks in this frame
+            long deltaTUnityTicks = (long)(Time.unscaledDeltaTime * TICKS_PER_SECOND); // obtain ticks in this frame
             long deltaDevTicks = (ticks - ticksOnStart); // calculate ticks since start
             prevTicks = ticks;  // save time ticks for the next frame
 
             bool detected = false;  // was speed hack detected or not ?
-            SpeedHackType detectionType = SpeedHackType.TICKS;  // if detected then what kind of speed hack it was? by ticks or time?
+            SpeedHackType detectionType = SpeedHackType.Tick;  // if detected then what kind of speed hack it was? by ticks or time?
 
-            // check if speed hack was detected by system ticks count
-            if (deltaTUnityTicks > (deltaDevTicks + TICK_THRESHOLD)) {
+            // check if speed hack was detected by system ticks count: Unity's ticks since start ran ahead of the device's
+            if ((long)(Time.unscaledTime * TICKS_PER_SECOND) - unityTicksOnStart > (deltaDevTicks + TICK_THRESHOLD)) {
                 // check if calculation interval >= minimum threshold = 1s
                 if (prevIntervalTicks >= TICKS_PER_SECOND) {
                     ++tickErrorCount;   // increment speed hack detector triggered
-                    ResetStartTicks();  // reset ticks count and vulnerable case start ticks
 
                     // check if triggered enough times and cooldown time is allowed
                     if (tickCooldownCount >= tickCooldownLimit && tickErrorCount >= tickErrorLimit) {
-                        detectionType = SpeedHackType.TICKS;
+                        detectionType = SpeedHackType.Tick;
                         detected = true;
                     }
                 } else {
@@ -144,16 +146,15 @@ namespace Qualetro {
             }
 
             if (!detected && prevServerTime > 0) {
-                // convert server time (seconds) to ticks
-                long svrTicks = prevServerTime * TimeSpan.TicksPerSecond;
-                long clTicks = svrTicks - ticksOnStart;
+                // difference of server and device time (seconds) when the server time came, in ticks
+                long svrTicks = (long)(prevServerTime - prevClientTime) * TimeSpan.TicksPerSecond;
 
                 // if trigger threshold reached
-                if (clTicks > (deltaDevTicks + 1)) {
+                if (Math.Abs(svrTicks) > TIME_THRESHOLD * TimeSpan.TicksPerSecond) {
                     // check if triggered enough times
                     if (++timeErrorCount >= timeErrorLimit && timeCooldownCount >= timeCooldownLimit) {
                         detected = true;
-                        detectionType = SpeedHackType.TIME;
+                        detectionType = SpeedHackType.Time;
                     }
                 }
             }
@@ -171,7 +172,7 @@ namespace Qualetro {
             ++tickCooldownCount;
             ++timeCooldownCount;
             prevServerTime = _serverTime;
-            prevClientTime = DateTime.UtcNow.Second * (int)TimeSpan.TicksPerMillisecond;
+            prevClientTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
         #endregion
     }

@@ -12,7 +12,7 @@ namespace Qualetro
         public const string PF_KEY_REVISION = "_CLOUDDATA_REVISION";
         public const string PF_KEY_TIMESTAMP = "_CLOUDDATA_TIMESTAMP";
 
-        private Dictionary<string, string> storage;
+        private Dictionary<string, string> storage = new Dictionary<string, string>();
 
         public int revision;
         public int timestamp;
@@ -289,42 +289,42 @@ namespace Qualetro
 
             foreach(string key in keys)
             {
-                if(key == PF_KEY_REVISION || key == PF_KEY_TIMESTAMP || StringExtension.GetByte(key[0]) == 0)
+                if(key == PF_KEY_REVISION || key == PF_KEY_TIMESTAMP || StringExtension.GetByte(storage[key][0]) == 0)
                 {
                     continue;
                 }
 
-                ValueType type = (ValueType)DecodeInt(key[0].ToString());
+                ValueType type = (ValueType)StringExtension.GetByte(storage[key][0]);
                 Debug.Log("Apply: " + key + " - " + type + " - Encrypted: " + (StringExtension.GetByte(storage[key][0]) == 1));
 
                 switch(type)
                 {
                     case ValueType.Float:
-                        SetFloat(key);
+                        PlayerPrefs.SetFloat(key, GetFloat(key));
                         break;
                     case ValueType.Int:
-                        SetInt(key);
+                        PlayerPrefs.SetInt(key, GetInt(key));
                         break;
                     case ValueType.Bool:
-                        SetBool(key);
+                        PlayerPrefs.SetInt(key, GetBool(key) ? 1 : 0);
                         break;
                     case ValueType.String:
-                        SetString(key);
+                        PlayerPrefs.SetString(key, GetString(key));
                         break;
                     case ValueType.FloatArray:
-                        SetFloatArray(key);
+                        PlayerPrefs.SetString(key, string.Join(InternalConstant.SEP_ARR, GetFloatArray(key)));
                         break;
                     case ValueType.IntArray:
-                        SetIntArray(key);
+                        PlayerPrefs.SetString(key, string.Join(InternalConstant.SEP_ARR, GetIntArray(key)));
                         break;
                     case ValueType.BoolArray:
-                        SetBoolArray(key);
+                        PlayerPrefs.SetString(key, string.Join(InternalConstant.SEP_ARR, GetBoolArray(key)));
                         break;
                     case ValueType.StringArray:
-                        SetStringArray(key);
+                        PlayerPrefs.SetString(key, string.Join(InternalConstant.SEP_ARR, GetStringArray(key)));
                         break;
                     case ValueType.File:
-                        SetFileContents(key);
+                        SaveFileContents(key, GetFileContents(key), true);
                         break;
                 }
             }
@@ -365,6 +365,11 @@ namespace Qualetro
         {
             string[] values = value.Split(InternalConstant.SEP_ARR);
 
+            for(int i = 0; i < values.Length; i++)
+            {
+                values[i] = DecodeString(values[i]);
+            }
+
             return values;
         }
 
@@ -375,7 +380,7 @@ namespace Qualetro
 
             for(int i = 0; i < values.Length; i++)
             {
-                ints[i] = int.Parse(values[i]);
+                ints[i] = DecodeInt(values[i]);
             }
 
             return ints;
@@ -388,7 +393,7 @@ namespace Qualetro
 
             for(int i = 0; i < values.Length; i++)
             {
-                floats[i] = float.Parse(values[i]);
+                floats[i] = DecodeFloat(values[i]);
             }
 
             return floats;
@@ -401,7 +406,7 @@ namespace Qualetro
 
             for(int i = 0; i < values.Length; i++)
             {
-                bools[i] = bool.Parse(values[i]);
+                bools[i] = DecodeBool(values[i]);
             }
 
             return bools;
@@ -467,7 +472,7 @@ namespace Qualetro
         public bool SetString(string key, string value, bool isEncrypted = true)
         {
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value);
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.String, 0);
 
             if(storage.ContainsKey(key))
                 storage[key] = encodedValue;
@@ -485,7 +490,7 @@ namespace Qualetro
         public bool SetInt(string key, int value, bool isEncrypted = true)
         {
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value.ToString());
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.Int, 0);
 
             if(storage.ContainsKey(key))
                 storage[key] = encodedValue;
@@ -503,7 +508,7 @@ namespace Qualetro
         public bool SetFloat(string key, float value, bool isEncrypted = true)
         {
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value.ToString());
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.Float, 0);
 
             if(storage.ContainsKey(key))
                 storage[key] = encodedValue;
@@ -521,7 +526,7 @@ namespace Qualetro
         public bool SetBool(string key, bool value, bool isEncrypted = true)
         {
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value.ToString());
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.Bool, 0);
 
             if(storage.ContainsKey(key))
                 storage[key] = encodedValue;
@@ -538,19 +543,18 @@ namespace Qualetro
 
         public bool SetStringArray(string key, string[] value)
         {
-            bool isEven = false;
-            string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value[0].Substring(PlayerPrefs.GetString(key).IndexOf(':') + 1));
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value[0]);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.StringArray, 0);
 
             for(int i = 1; i < value.Length; i++)
             {
-                if(((byte)value[i][0]) == 0)
+                if(value[i].Length == 0 || ((byte)value[i][0]) == 0)
                 {
-                    encodedValue += InternalConstant.SEP_ARR + value[i].Substring(2);
+                    encodedValue += InternalConstant.SEP_ARR + value[i];
                 }
                 else
                 {
-                    encodedValue += InternalConstant.SEP_ARR + FirebaseConstant.TPSCG.EncryptValue(value[i].Substring(2));
+                    encodedValue += InternalConstant.SEP_ARR + FirebaseConstant.TPSCG.EncryptValue(value[i]);
                 }
             }
 
@@ -559,50 +563,7 @@ namespace Qualetro
             else
                 storage.Add(key, encodedValue);
 
-            byte[] bytes = new byte[value.Length - 1];
-
-            for(int i = 1; i < value.Length; i++)
-            {
-                bytes[i - 1] = (byte)value[i][0];
-                value[i] = value[i].Substring(2);
-            }
-
-            string[] strings = PlayerPrefs.GetString(key).Split(InternalConstant.SEP_ARR);
-
-            if(strings.Length != value.Length - 1)
-                return true;
-
-            for(int i = 1; i < strings.Length; i++)
-            {
-                key += bytes[i - 1];
-
-                if(!isEven && key != strings[i])
-                {
-                    return true;
-                }
-                else if(isEven)
-                {
-                    if(key.GetByte(0) == 1)
-                    {
-                        key = PlayerPrefs.GetString("Encrypted_" + FirebaseConstant.TPSCG.DecryptValue(key));
-                    }
-                    else
-                    {
-                        key = PlayerPrefs.GetString(key);
-                    }
-
-                    value[i] = FirebaseConstant.TPSCG.DecryptValue(value[i]);
-
-                    if(key != value[i])
-                    {
-                        return true;
-                    }
-                }
-
-                isEven = !isEven;
-            }
-
-            return false;
+            return PlayerPrefs.GetString(key) != string.Join(InternalConstant.SEP_ARR, value);
         }
 
         public bool SetIntArray(string key)
@@ -612,33 +573,15 @@ namespace Qualetro
 
         public bool SetIntArray(string key, int[] value)
         {
-            string[] values;
-
-            if(PlayerPrefs.HasKey(key))
-            {
-                values = PlayerPrefs.GetString(key).Split(InternalConstant.SEP_ARR);
-                values[0] = values[0].Substring(values[0].IndexOf(":", StringComparison.InvariantCulture) + 1);
-            }
-            else
-            {
-                values = new string[value.Length];
-            }
-
-            byte[] bytes = new byte[value.Length];
+            string[] values = new string[value.Length];
 
             for(int i = 0; i < value.Length; i++)
             {
-                bytes[i] = (byte)value[i];
                 values[i] = value[i].ToString();
             }
 
-            if(PlayerPrefs.HasKey(key) && values.Length != value.Length)
-            {
-                return true;
-            }
-
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(values[0]);
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.IntArray, 0);
 
             for(int i = 1; i < values.Length; i++)
             {
@@ -657,45 +600,7 @@ namespace Qualetro
             else
                 storage.Add(key, encodedValue);
 
-            int intValue;
-            bool isEven = false;
-
-            for(int i = 1; i < values.Length; i++)
-            {
-                key += bytes[i - 1];
-
-                if(!isEven)
-                {
-                    key.TryToInt(out intValue);
-
-                    if(value[i] != intValue)
-                    {
-                        return true;
-                    }
-                }
-                else
-                {
-                    if(key[0] == '+')
-                    {
-                        key = PlayerPrefs.GetString("Encrypted_" + FirebaseConstant.TPSCG.DecryptValue(key));
-                    }
-                    else
-                    {
-                        key = PlayerPrefs.GetString(key);
-                    }
-
-                    intValue = value[i];
-
-                    if(key != intValue.ToString())
-                    {
-                        return true;
-                    }
-                }
-
-                isEven = !isEven;
-            }
-
-            return false;
+            return PlayerPrefs.GetString(key) != string.Join(InternalConstant.SEP_ARR, values);
         }
 
         public bool SetFloatArray(string key)
@@ -705,33 +610,15 @@ namespace Qualetro
 
         public bool SetFloatArray(string key, float[] value)
         {
-            string[] values;
-
-            if(PlayerPrefs.HasKey(key))
-            {
-                values = PlayerPrefs.GetString(key).Split(InternalConstant.SEP_ARR);
-                values[0] = values[0].Substring(values[0].IndexOf(":", StringComparison.InvariantCulture) + 1);
-            }
-            else
-            {
-                values = new string[value.Length];
-            }
-
-            byte[] bytes = new byte[value.Length];
+            string[] values = new string[value.Length];
 
             for(int i = 0; i < value.Length; i++)
             {
-                bytes[i] = (byte)value[i];
                 values[i] = value[i].ToString();
             }
 
-            if(values.Length != value.Length)
-            {
-                return true;
-            }
-
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(values[0]);
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.FloatArray, 0);
 
             for(int i = 1; i < values.Length; i++)
             {
@@ -750,45 +637,7 @@ namespace Qualetro
             else
                 storage.Add(key, encodedValue);
 
-            bool isEven = false;
-            float floatValue;
-
-            for(int i = 1; i < values.Length; i++)
-            {
-                key += bytes[i - 1];
-
-                if(!isEven)
-                {
-                    key.TryToFloat(out floatValue);
-
-                    if(value[i] != floatValue)
-                    {
-                        return true;
-                    }
-                }
-                else
-                {
-                    if(key[0] == '+')
-                    {
-                        key = PlayerPrefs.GetString("Encrypted_" + FirebaseConstant.TPSCG.DecryptValue(key));
-                    }
-                    else
-                    {
-                        key = PlayerPrefs.GetString(key);
-                    }
-
-                    floatValue = value[i];
-
-                    if(key != floatValue.ToString())
-                    {
-                        return true;
-                    }
-                }
-
-                isEven = !isEven;
-            }
-
-            return false;
+            return PlayerPrefs.GetString(key) != string.Join(InternalConstant.SEP_ARR, values);
         }
 
         public bool SetBoolArray(string key)
@@ -798,33 +647,15 @@ namespace Qualetro
 
         public bool SetBoolArray(string key, bool[] value)
         {
-            string[] values;
-
-            if(PlayerPrefs.HasKey(key))
-            {
-                values = PlayerPrefs.GetString(key).Split(InternalConstant.SEP_ARR);
-                values[0] = values[0].Substring(values[0].IndexOf(":", StringComparison.InvariantCulture) + 1);
-            }
-            else
-            {
-                values = new string[value.Length];
-            }
-
-            byte[] bytes = new byte[value.Length];
+            string[] values = new string[value.Length];
 
             for(int i = 0; i < value.Length; i++)
             {
-                bytes[i] = (byte)(value[i] ? 1 : 0);
                 values[i] = value[i].ToString();
             }
 
-            if(values.Length != value.Length)
-            {
-                return true;
-            }
-
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(values[0]);
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.BoolArray, 0);
 
             for(int i = 1; i < values.Length; i++)
             {
@@ -843,63 +674,25 @@ namespace Qualetro
             else
                 storage.Add(key, encodedValue);
 
-            bool isEven = false;
-            bool boolValue;
-
-            for(int i = 1; i < values.Length; i++)
-            {
-                key += bytes[i - 1];
-
-                if(!isEven)
-                {
-                    key.TryToBool(out boolValue);
-
-                    if(value[i] != boolValue)
-                    {
-                        return true;
-                    }
-                }
-                else
-                {
-                    if(key[0] == '+')
-                    {
-                        key = PlayerPrefs.GetString("Encrypted_" + FirebaseConstant.TPSCG.DecryptValue(key));
-                    }
-                    else
-                    {
-                        key = PlayerPrefs.GetString(key);
-                    }
-
-                    boolValue = value[i];
-
-                    if(key != boolValue.ToString())
-                    {
-                        return true;
-                    }
-                }
-
-                isEven = !isEven;
-            }
-
-            return false;
+            return PlayerPrefs.GetString(key) != string.Join(InternalConstant.SEP_ARR, values);
         }
 
         public bool SetFileContents(string key, bool isEncrypted = true)
         {
-            return SetFileContents(key, PlayerPrefs.GetString(key), isEncrypted);
+            return SetFileContents(key, LoadFileContents(key, isEncrypted), isEncrypted);
         }
 
         public bool SetFileContents(string key, string value, bool isEncrypted = true)
         {
             string encodedValue = FirebaseConstant.TPSCG.EncryptValue(value);
-            StringExtension.ChangeByte(ref encodedValue, (byte)0, 0);
+            StringExtension.ChangeByte(ref encodedValue, (byte)ValueType.File, 0);
 
             if(storage.ContainsKey(key))
                 storage[key] = encodedValue;
             else
                 storage.Add(key, encodedValue);
 
-            return PlayerPrefs.GetString(key) != value;
+            return LoadFileContents(key, isEncrypted) != value;
         }
 
         private static string LoadFileContents(string filepath, bool isEncrypted)

@@ -67,6 +67,21 @@ namespace Qualetro
         }
 
         /// <summary>
+        /// The byte value of a character; ChangeByte puts a character of that value at index.
+        /// </summary>
+        public static byte GetByte (char c)
+        {
+            return (byte)c;
+        }
+
+        public static void ChangeByte (ref string str, byte value, int index)
+        {
+            char[] chars = str.ToCharArray ();
+            chars [index] = (char)value;
+            str = new string (chars);
+        }
+
+        /// <summary>
         /// Convert a string a Vector3.
         /// </summary>
         /// <param name="str">Text.</param>

@@ -26,7 +26,7 @@ public class ButtonNoAds : BindGameObjectToggle
 		bool flag = this.uiTween != null;
 		if (flag)
 		{
-			this.uiTween.Toggle(!newValue);
+			this.uiTween.Play(!newValue);
 		}
 		GameObject[] array = base.gameObjects;
 		for (int i = 0; i < array.Length; i++)

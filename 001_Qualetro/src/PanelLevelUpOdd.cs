@@ -45,15 +45,15 @@ public sealed class PanelLevelUpOdd : PanelBase
 
 	protected override void OnAwake()
 	{
-		btnClose.onClick.AddListener(OnClick_Close);
+		EventDelegate.Add(btnClose.onClick, OnClick_Close);
 		btnAd.OnClose.AddListener(OpenAdInterstitial);
 		btnAd.OnPaySucceeded.AddListener(UI.Confirm("Ad", OnCompleteAdInterstitial).OnClose.Action);
 		btnAd.OnPayFailed.AddListener(delegate
 		{
 			Toast.Add("OnPayFailed");
 		});
-		btnNo.onClick.AddListener(OnClick_Close2);
-		btnNoAds.onClick.AddListener(OnClick_NoAds);
+		EventDelegate.Add(btnNo.onClick, OnClick_Close2);
+		EventDelegate.Add(btnNoAds.onClick, OnClick_NoAds);
 	}
 
 	public void Init(int userLevel, ChestProduct reward)

@@ -39,12 +39,12 @@ public sealed class PanelReview : PanelBase
     protected override void OnAwake()
     {
         base.OnAwake();
-        btnClose.onClick.Add(OnClick_Close);
-        btnStar1.onClick.Add(OnClick_Star1);
-        btnStar2.onClick.Add(OnClick_Star2);
-        btnStar3.onClick.Add(OnClick_Star3);
-        btnStar4.onClick.Add(OnClick_Star4);
-        btnStar5.onClick.Add(OnClick_Star5);
+        EventDelegate.Add(btnClose.onClick, OnClick_Close);
+        EventDelegate.Add(btnStar1.onClick, OnClick_Star1);
+        EventDelegate.Add(btnStar2.onClick, OnClick_Star2);
+        EventDelegate.Add(btnStar3.onClick, OnClick_Star3);
+        EventDelegate.Add(btnStar4.onClick, OnClick_Star4);
+        EventDelegate.Add(btnStar5.onClick, OnClick_Star5);
     }
 
     protected override void OnStart()

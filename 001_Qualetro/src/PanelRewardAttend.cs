@@ -72,7 +72,7 @@ public class PanelRewardAttend : VPanelCompleteBuy
     {
         widReward.Toggle(false);
         widRewards.Toggle(false);
-        lblPrice.SetContent($"{product.Price} {product.Currency}");
+        lblPrice.text = $"{product.Price} {product.Currency}";
 
         #region Draw Reward
 
@@ -124,15 +124,15 @@ public class PanelRewardAttend : VPanelCompleteBuy
         switch (reward.type)
         {
             case RewardType.Coin:
-                lbl.SetContent($"{amount}");
+                lbl.text = $"{amount}";
                 spr.spriteName = "btnCoin2";
                 break;
             case RewardType.Round:
-                lbl.SetContent($"{amount}");
+                lbl.text = $"{amount}";
                 spr.spriteName = "btnCoin2";
                 break;
             case RewardType.Item:
-                lbl.SetContent($"{amount}");
+                lbl.text = $"{amount}";
                 switch (reward.tid)
                 {
                     // coin
@@ -161,7 +161,7 @@ public class PanelRewardAttend : VPanelCompleteBuy
                 break;
             default:
                 if (lbl != null)
-                    lbl.SetContent($"{amount}");
+                    lbl.text = $"{amount}";
                 spr.spriteName = null;
                 break;
         }

@@ -63,7 +63,7 @@ public class PanelRewardChestMore : VPanelCompleteBuy
         {
             case RewardType.Round:
             case RewardType.Coin:
-				lblAmount.SetContent($"{reward.number * multiply}");
+				lblAmount.text = $"{reward.number * multiply}";
                 switch (reward.type)
                 {
                     case RewardType.Round:
@@ -81,19 +81,19 @@ public class PanelRewardChestMore : VPanelCompleteBuy
 				{
 					case 1:
 						sprReward.spriteName = "btnCoin";
-						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
 						break;
 					case 2:
 						sprReward.spriteName = "btnGem";
-						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
 						break;
 					case 6:
 						sprReward.spriteName = "btnCoin";
-						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
 						break;
 					case 7:
 						sprReward.spriteName = "ticket";
-						lblAmount.SetContent("{0:#,0}", reward.number * multiply);
+						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
 						break;
 					default:
 						Debug.LogError("Not Defined Money Tid");
@@ -101,7 +101,7 @@ public class PanelRewardChestMore : VPanelCompleteBuy
 				}
 				break;
 			default:
-                lblAmount.SetContent($"{reward.number * multiply}");
+                lblAmount.text = $"{reward.number * multiply}";
                 sprReward.spriteName = null;
                 break;
 		}
@@ -109,9 +109,9 @@ public class PanelRewardChestMore : VPanelCompleteBuy
 
     protected override void OnStart()
     {
-        lblPrice.SetContent($"{product.Price} {product.Currency}");
+        lblPrice.text = $"{product.Price} {product.Currency}";
 
-        lblAmount.SetContent("");
+        lblAmount.text = "";
         isReady = false;
         SetActive(false);
 

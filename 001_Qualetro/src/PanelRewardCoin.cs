@@ -17,8 +17,8 @@ public class PanelRewardCoin : VPanelCompleteBuy
     {
         base.Init(product);
 
-        lblAmount.SetContent($"{(ulong) product.Data}");
-        lblPrice.SetContent($"{product.Price} {product.Currency}");
+        lblAmount.text = $"{(ulong) product.Data}";
+        lblPrice.text = $"{product.Price} {product.Currency}";
     }
 
     #region MonoBehaviour

@@ -7,7 +7,7 @@ public class PanelRewardLevelupChest : VPanelRewardChest
     public override void Init(ChestProduct reward)
 	{
 		base.Init(reward);
-		lblAmount.SetContent($"{reward.number * Chest.GetCoinRewardMultiply()}");
+		lblAmount.text = $"{reward.number * Chest.GetCoinRewardMultiply()}";
 		sprReward.spriteName = "btnCoin2";
     }
 

@@ -37,7 +37,7 @@ public class PanelRewardUnit : VPanelCompleteBuy
 
     protected override void OnStart()
     {
-        btnSelect.onClick.Add(OnClick_Select);
+        EventDelegate.Add(btnSelect.onClick, OnClick_Select);
     }
 
     protected override void OnBeforeClosing()

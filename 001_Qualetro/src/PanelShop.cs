@@ -32,7 +32,7 @@ public sealed class PanelShop : PanelBase
         {
             UIManager.Instance.PopupRewardedAd(OnCompleteAd);
         });
-        btnClose.onClick.Add(OnClick_Close);
+        EventDelegate.Add(btnClose.onClick, OnClick_Close);
     }
 
     protected override void OnBeforeClosing()

@@ -27,7 +27,7 @@ public sealed class PanelStageClear : PanelBase
     {
         taskPool.DelayedCall(0.1f, () =>
         {
-            btnClose.onClick.Set(OnClick_Close);
+            EventDelegate.Set(btnClose.onClick, OnClick_Close);
         });
     }
 
@@ -109,7 +109,7 @@ public sealed class PanelStageClear : PanelBase
 
     private void OnCompleteAdInterstitial(bool success)
     {
-        btnClose.isInteractable = false;
+        btnClose.isEnabled = false;
 
         StageManager.Instance.Unit.goalAchieved += 1;
 

@@ -31,7 +31,7 @@ public sealed class PanelStageStart : PanelBase
 
     protected override void OnStart()
     {
-        btnClose.onClick.Set(OnClick_Close);
+        EventDelegate.Set(btnClose.onClick, OnClick_Close);
 
         var newStage = new GameObject("Replay_TempBackground", typeof(Background10));
 

@@ -15,7 +15,7 @@ public sealed class PanelStoreLoading : PanelBase
     {
         taskPool.DelayedCall(0.2f, () =>
         {
-            btnClose.onClick.Set(OnClick_Close);
+            EventDelegate.Set(btnClose.onClick, OnClick_Close);
         });
     }
     protected override void OnStart()

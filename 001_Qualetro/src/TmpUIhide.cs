@@ -10,7 +10,7 @@ public class TmpUIhide : MonoBehaviour {
 	public void TmpShow(){
 		for (int i = 0; i < uis.Length; i++)
 		{
-			uis[i].SetActive(true);
+			uis[i].gameObject.SetActive(true);
 		}
 	}
 }

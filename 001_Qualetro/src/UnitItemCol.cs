@@ -34,7 +34,7 @@ public sealed partial class UnitItemCol : MonoBehaviour
     {
         if (btnAction != null)
         {
-            btnAction.SetOnClick(OnClick_Action);
+            EventDelegate.Set(btnAction.onClick, OnClick_Action);
         }
     }
 

@@ -27,7 +27,7 @@ public class VPanelCompleteBuy : PanelBase
 
     protected override void OnStart()
     {
-        btnClose.SetOnClick(OnClick_Close);
+        EventDelegate.Set(btnClose.onClick, OnClick_Close);
     }
 
     protected override void OnBeforeClosing()

@@ -15,7 +15,7 @@ public class VPanelNotEnough : PanelBase
 
     protected override void OnStart()
     {
-        btnClose.SetOnClick(OnClick_Close);
+        EventDelegate.Set(btnClose.onClick, OnClick_Close);
     }
 
     private void OnClick_Close()

@@ -71,7 +71,7 @@ public class VPanelRewardChest : VPanelCompleteBuy
         base.OnStart();
 
         btnAd.Show(ProductCfg.Instance.TempProductInfos.Find(info => info.name.Equals("Free_Ad_Reward")), OnCompleteBuy);
-        btnClaimFree.SetOnClick(OnClick_ClaimFree);
+        EventDelegate.Set(btnClaimFree.onClick, OnClick_ClaimFree);
 
         if (product.ExistAnyAvailablePromoEvent())
         {

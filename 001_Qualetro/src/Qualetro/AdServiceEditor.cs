@@ -100,7 +100,7 @@ namespace Qualetro
         {
             if (!forceDestroy)
             {
-                taskLazyShowBanner?.Cancel();
+                taskLazyShowBanner?.Stop();
             }
 
             Debug.Log("[AdServiceEditor] Test banner hiding. ");

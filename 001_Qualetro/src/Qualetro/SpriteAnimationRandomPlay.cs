@@ -32,7 +32,7 @@ namespace Qualetro {
 
 		private void KillDelayCall() {
 			if (delayCall != null) {
-				delayCall.RequestStop();
+				delayCall.Stop();
 				delayCall = null;
 			}
 		}

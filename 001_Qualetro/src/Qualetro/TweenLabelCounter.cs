@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rewrite;
 using UnityEngine;
 
 namespace Qualetro
@@ -83,6 +82,18 @@ namespace Qualetro
 				this.currentCount = (int)Mathf.Clamp(Mathf.Floor((float)this.to + (float)(this.from - this.to) * (1f - factor)), this.from, this.to);
 			}
 			this.uiLabel.text = string.Format(this.format, this.currentCount);
+		}
+
+		/// <summary>
+		/// Begin clears onFinished, so the onChange delegates are added back to it each time; they
+		/// run when the count reaches its target.
+		/// </summary>
+		private void AddOnChange()
+		{
+			for (int i = 0; i < this.onChange.Count; i++)
+			{
+				EventDelegate.Add(this.onFinished, this.onChange[i]);
+			}
 		}
 
 		public void IncrCount(int amount)

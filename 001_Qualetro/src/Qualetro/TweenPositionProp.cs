@@ -1,4 +1,3 @@
-using Rewrite;
 using UnityEngine;
 
 namespace Qualetro
@@ -61,7 +60,7 @@ namespace Qualetro
 		protected override void OnUpdate(float factor, bool isFinished)
 		{
 			// The write goes through the overridden setter, so each subclass moves its own axis.
-			this.value = MathExtend.Lerp(this.from, this.to, factor);
+			this.value = Mathf.LerpUnclamped(this.from, this.to, factor);
 		}
 
 		public float from;

@@ -1,5 +1,4 @@
 using System;
-using Torbedex.Util;
 using UnityEngine;
 
 namespace Qualetro
@@ -72,7 +71,6 @@ namespace Qualetro
 			// a nonzero distance gives infinity, which the cap replaces.
 			float num = Mathf.Abs(slider.value - to) / speed;
 			TweenProgressBar tweenProgressBar = TweenProgressBar.Begin(slider, Mathf.Min(num, maxDuration), to);
-			tweenProgressBar.UpdateWorldToLocalTransform();
 			return tweenProgressBar;
 		}
 
@@ -92,7 +90,7 @@ namespace Qualetro
 		/// </summary>
 		private void OnDisable()
 		{
-			this.slider.OnFinished();
+			this.slider.onDragFinished?.Invoke();
 		}
 
 		protected override void OnUpdate(float factor, bool isFinished)
@@ -100,7 +98,7 @@ namespace Qualetro
 			this.slider.value = Mathf.Lerp(this.from, this.to, factor);
 			if (isFinished)
 			{
-				this.slider.OnFinished();
+				this.slider.onDragFinished?.Invoke();
 			}
 		}
 

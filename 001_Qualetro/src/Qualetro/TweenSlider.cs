@@ -1,5 +1,4 @@
 using System;
-using Torbedex.Util;
 using UnityEngine;
 
 namespace Qualetro
@@ -42,7 +41,6 @@ namespace Qualetro
 			// The duration is the distance divided by speed, capped at maxDuration. For example,
 			// moving 0.4 at speed 0.8 takes 0.5 s.
 			TweenSlider tweenSlider = TweenSlider.Begin(slider, Mathf.Min(Mathf.Abs(slider.value - value) / speed, maxDuration), value);
-			tweenSlider.UpdateWorldToLocalTransform();
 			return tweenSlider;
 		}
 
@@ -61,7 +59,7 @@ namespace Qualetro
 		/// </summary>
 		private void OnDisable()
 		{
-			this.slider.OnFinished();
+			this.slider.onDragFinished?.Invoke();
 		}
 
 		protected override void OnUpdate(float factor, bool isFinished)
@@ -69,7 +67,7 @@ namespace Qualetro
 			this.slider.value = Mathf.Lerp(this.from, this.to, factor);
 			if (isFinished)
 			{
-				this.slider.OnFinished();
+				this.slider.onDragFinished?.Invoke();
 			}
 		}
 

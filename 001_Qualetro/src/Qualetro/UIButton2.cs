@@ -14,12 +14,12 @@ namespace Qualetro
 			switch (base.state)
 			{
 			case UIButtonColor.State.Normal:
-				this.normalWidget.CustomSetActive(true);
-				this.disabledWidget.CustomSetActive(false);
+				this.normalWidget.ToggleActive(true);
+				this.disabledWidget.ToggleActive(false);
 				break;
 			case UIButtonColor.State.Disabled:
-				this.normalWidget.CustomSetActive(false);
-				this.disabledWidget.CustomSetActive(true);
+				this.normalWidget.ToggleActive(false);
+				this.disabledWidget.ToggleActive(true);
 				break;
 			}
 		}

@@ -18,6 +18,11 @@ namespace Qualetro
 			EventDelegate.Add(base.GetComponent<UIButton>().onClick, new EventDelegate.Callback(this.OnClick_Toggle), false);
 		}
 
+		private void OnClick_Toggle()
+		{
+			this.target.ToggleActive();
+		}
+
 		[SerializeField]
 		private GameObject target;
 	}

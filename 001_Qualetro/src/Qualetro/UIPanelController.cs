@@ -490,7 +490,7 @@ namespace Qualetro
 
 		protected Task StartAfterDelay(Action handle, int frame = 1)
 		{
-			return UniTaskEx.FromResult<IEnumerator>(this.DoAfterDelay(handle, frame));
+			return new Task(this.DoAfterDelay(handle, frame)).Start();
 		}
 
 		protected IEnumerator DoAfterDelay(Action handle, int frame = 1)

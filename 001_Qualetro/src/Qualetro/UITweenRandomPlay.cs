@@ -57,7 +57,7 @@ namespace Qualetro
         {
             if (this.delayCall != null)
             {
-                this.delayCall.Kill();
+                this.delayCall.Stop();
                 this.delayCall = null;
             }
         }

@@ -1,0 +1,22 @@
+// Stand-in for UnityEngine.Events' UnityEvent<T> and UnityAction<T> (engine not available outside Unity): listeners added at run time.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEvent<T0>
+    {
+        private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> listener in listeners.ToArray())
+            {
+                listener(arg0);
+            }
+        }
+    }
+}

@@ -15,6 +15,10 @@ namespace UniRx.Async
         public static UniTask ToUniTask(this AsyncOperation asyncOperation, IProgress<float> progress = null,
             PlayerLoopTiming timing = PlayerLoopTiming.Update, CancellationToken cancellation = default)
         {
+            if (asyncOperation.isDone)
+            {
+                return new UniTask(Task.CompletedTask);
+            }
             TaskCompletionSource<bool> source = new TaskCompletionSource<bool>();
             PlayerLoopHelper.AddContinuation(() => asyncOperation.isDone || cancellation.IsCancellationRequested, () =>
             {

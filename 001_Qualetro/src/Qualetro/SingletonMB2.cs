@@ -7,23 +7,12 @@ namespace Qualetro {
 
     public static T Instance {
       get {
-        if (_instance == null) {
-          lock (syncRoot) {
-            if (_instance == null) {
-              _instance = FindObjectOfType<T>();
-              if (_instance == null) {
-                _instance = new GameObject(typeof(T).Name).AddComponent<T>();
-              }
-              DontDestroyOnLoad(_instance.gameObject);
-            }
-          }
-        }
-        return _instance;
+        return _instance = SingletonMB<T>.Instance;
       }
     }
 
     public static bool IsExistInstance() {
-      return _instance != null;
+      return SingletonMB<T>.IsExistInstance();
     }
 
     static SingletonMB2() {

@@ -1,5 +1,7 @@
 // Stand-in for NGUI's UITweener (UI package not available outside Unity): samples a factor over its duration each frame
 // (Once, Loop or PingPong, forward or reverse) and hands it to the subclass, which writes its property; runs onFinished at the end.
+// As in the project's NGUI build, it also gives Qualetro tasks that are done once a play has reached its end.
+using System.Collections;
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
@@ -265,6 +267,25 @@ public abstract class UITweener : MonoBehaviour
     public void PlayForward() => Play(true);
 
     public void PlayReverse() => Play(false);
+
+    public Qualetro.Task openningTask => new Qualetro.Task(WaitForEnd()).Start();
+
+    public Qualetro.Task closingTask => new Qualetro.Task(WaitForEnd()).Start();
+
+    public Qualetro.Task PlayForwardTask()
+    {
+        PlayForward();
+        return openningTask;
+    }
+
+    // A looping tween has no end: its task is done at once.
+    private IEnumerator WaitForEnd()
+    {
+        while (this != null && enabled && style == Style.Once)
+        {
+            yield return null;
+        }
+    }
 
     public virtual void Play(bool forward)
     {

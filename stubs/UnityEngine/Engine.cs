@@ -574,6 +574,7 @@ namespace UnityEngine
                 LoadSceneNow(pendingScene);
             }
             Time.Advance();
+            Input.NextFrame();
             foreach (MonoBehaviour behaviour in LiveBehaviours().Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -630,6 +631,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             pendingScene = null;
             fixedTimeAccumulator = 0f;
+            Input.Reset();
             ActiveScene = "";
         }
     }

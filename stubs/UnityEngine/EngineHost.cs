@@ -43,6 +43,9 @@ namespace UnityEngine
 
         public static void SendPause(bool paused) => Engine.SendToAll("OnApplicationPause", paused);
 
+        /// Presses a key: Input.GetKeyDown answers true for it during the next frame.
+        public static void PressKey(KeyCode key) => Input.Press(key);
+
         public static void SendQuit() => Engine.SendToAll("OnApplicationQuit", null);
 
         /// Destroys every object, kept ones too, and forgets pending coroutines, invokes and scene loads.

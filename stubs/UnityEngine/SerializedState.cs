@@ -147,7 +147,8 @@ namespace UnityEngine
         }
 
         /// Scene and prefab content is not written: a serialized reference to a GameObject, Transform or Component that the
-        /// description leaves unset gets a blank child object named after the field, carrying that component.
+        /// description leaves unset gets the child object named after the field (a blank one if the description gives none),
+        /// carrying that component.
         internal static void FillPlaceholders(Component component)
         {
             if (component is Transform)
@@ -162,9 +163,14 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                GameObject child = new GameObject(field.Name, component.gameObject.isAsset);
-                child.transform.SetParent(component.transform, false);
-                field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (object)child.AddComponent(type));
+                GameObject child = component.transform.Find(field.Name)?.gameObject;
+                if (child == null)
+                {
+                    child = new GameObject(field.Name, component.gameObject.isAsset);
+                    child.transform.SetParent(component.transform, false);
+                }
+                field.SetValue(component, type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform
+                    : (object)(child.GetComponent(type) ?? child.AddComponent(type)));
             }
         }
     }

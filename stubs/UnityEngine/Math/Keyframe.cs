@@ -6,7 +6,9 @@ namespace UnityEngine
     [Serializable]
     public struct Keyframe
     {
+        [SerializeField]
         private float m_Time;
+        [SerializeField]
         private float m_Value;
 
         public Keyframe(float time, float value)

@@ -39,7 +39,7 @@ public class PanelRewardChestMore : VPanelCompleteBuy
     {
         base.OnAwake();
 
-        SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public override void Init(ProductInfo product)
@@ -113,7 +113,7 @@ public class PanelRewardChestMore : VPanelCompleteBuy
 
         lblAmount.text = "";
         isReady = false;
-        SetActive(false);
+        gameObject.SetActive(false);
 
         // sample
 #if UNITY_EDITOR

@@ -23,7 +23,7 @@ public sealed class PanelSplash : PanelBase
 
     private void MoveToTitle()
     {
-        UIManager.Instance.OpenPanel<PanelTitle>();
+        navigationController.OpenPanel<PanelTitle>();
     }
 
     private void StartWaitDuration()

@@ -113,10 +113,10 @@ public sealed class PanelStageClear : PanelBase
 
         StageManager.Instance.Unit.goalAchieved += 1;
 
-        PanelManager.Instance.Panel.GetComponent<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
+        navigationController.GetPanel<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
         CloseSelf();
 
-        UIManager.Instance.OpenPanel<PanelStageStart>().Init(goal, unit.Ball3DObject.camEulerAngle);
+        navigationController.OpenPanel<PanelStageStart>().Init(goal, unit.Ball3DObject.camEulerAngle);
     }
 
     private void OnClosedAdInterstitial()

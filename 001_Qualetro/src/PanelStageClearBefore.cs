@@ -49,8 +49,8 @@ public sealed class PanelStageClearBefore : PanelBase
 
         StageManager.Instance.RequestSaveUnit();
 
-        PanelManager.Instance.Panel.GetComponent<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
+        navigationController.GetPanel<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
         StageManager.Instance.Unit.gameManager.SetGameState(StageManager.GameState.END);
-        UIManager.Instance.OpenPanel<PanelStageClear>().Init(goal);   
+        navigationController.OpenPanel<PanelStageClear>().Init(goal);   
     }
 }

@@ -59,7 +59,7 @@ public sealed class PanelStageStart : PanelBase
         Destroy(newStage);
         Destroy(StageManager.Instance.Unit.Clone);
 
-        UIManager.Instance.OpenPanel<PanelReady>();
+        navigationController.OpenPanel<PanelReady>();
         StageManager.Instance.CreateModeUnit();
 
         if (goal >= 2)
@@ -77,6 +77,6 @@ public sealed class PanelStageStart : PanelBase
     {
         SoundManager.Instance.Play(RSC.SND_FX_BUTTON);
 
-        PanelManager.Instance.BackToGamePanel();
+        navigationController.PopTo(PanelType.GAME);
     }
 }

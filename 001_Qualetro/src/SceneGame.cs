@@ -2,25 +2,25 @@ public sealed class SceneGame : SceneBase
 {
     public override void GoBack()
     {
-        if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelShopInGame)))
+        if (navigationController.IsOpenedAtNow(typeof(PanelShop)))
         {
-            ViewManager.Instance.ShowPanel(typeof(VPanelShopInGame));
+            navigationController.ShowPanel(typeof(PanelShop));
         }
-        else if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelShopIngotCoin)))
+        else if (navigationController.IsOpenedAtNow(typeof(VPanelShopIngotCoin)))
         {
-            ViewManager.Instance.ShowPanel(typeof(VPanelShopIngotCoin));
+            navigationController.ShowPanel(typeof(VPanelShopIngotCoin));
         }
-        else if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelShopPass)))
+        else if (navigationController.IsOpenedAtNow(typeof(VPanelShopPass)))
         {
-            ViewManager.Instance.ShowPanel(typeof(VPanelShopPass));
+            navigationController.ShowPanel(typeof(VPanelShopPass));
         }
-        else if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelUnitEnhancement)))
+        else if (navigationController.IsOpenedAtNow(typeof(VPanelUnitEnhancement)))
         {
-            ViewManager.Instance.ShowPanel(typeof(VPanelUnitEnhancement));
+            navigationController.ShowPanel(typeof(VPanelUnitEnhancement));
         }
-        else if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelRelicUnlock)))
+        else if (navigationController.IsOpenedAtNow(typeof(VPanelRelicUnlock)))
         {
-            ViewManager.Instance.ShowPanel(typeof(VPanelRelicUnlock));
+            navigationController.ShowPanel(typeof(VPanelRelicUnlock));
         }
     }
 
@@ -36,7 +36,7 @@ public sealed class SceneGame : SceneBase
             GameManager.Instance.GamePause();
         }
 
-        ViewManager.Instance.GetPanel<VPanelPause>().Open();
+        navigationController.GetPanel<PanelPause>().Open();
     }
 
     protected override void ProcApplicationResume()

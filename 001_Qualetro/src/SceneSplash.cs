@@ -2,7 +2,7 @@ public sealed class SceneSplash : SceneBase
 {
     protected override void OnAwake()
     {
-        ViewManager.Instance.GetPanel<VPanelIntro>().Open();
+        navigationController.GetPanel<PanelSplash>().Open();
     }
 
     protected override void ProcApplicationResume()
@@ -12,9 +12,9 @@ public sealed class SceneSplash : SceneBase
             TimeManager.Instance.Synchronize();
         }
 
-        if (ViewManager.Instance.IsOpenedAtNow(typeof(VPanelMain)))
+        if (navigationController.IsOpenedAtNow(typeof(PanelTitle)))
         {
-            ViewManager.Instance.GetPanel<VPanelMain>().RefreshAll();
+            navigationController.GetPanel<PanelTitle>().RefreshAll();
         }
     }
 }

@@ -41,24 +41,24 @@ public class VPanelCompleteBuy : PanelBase
 
         if (product.type == ProductType.New || product.type == ProductType.Limit || product.type == ProductType.Best)
         {
-            if (ViewManager.Instance.ExistsPanel(typeof(VPanelShopInGame)))
+            if (navigationController.ExistsPanel(typeof(PanelShop)))
             {
-                (ViewManager.Instance.GetPanel(typeof(VPanelShopInGame)) as VPanelShopInGame).Refresh();
+                (navigationController.GetPanel(typeof(PanelShop)) as PanelShop).Refresh();
             }
         }
         else if (product.type == ProductType.Diamond2 || product.type == ProductType.Diamond || product.type == ProductType.Coin || product.type == ProductType.Coin2 || product.type == ProductType.Premium)
         {
-            if (ViewManager.Instance.ExistsPanel(typeof(VPanelShopIngotCoin)))
+            if (navigationController.ExistsPanel(typeof(VPanelShopIngotCoin)))
             {
-                (ViewManager.Instance.GetPanel(typeof(VPanelShopIngotCoin)) as VPanelShopIngotCoin).Refresh();
+                (navigationController.GetPanel(typeof(VPanelShopIngotCoin)) as VPanelShopIngotCoin).Refresh();
             }
         }
 
         if (product.productGroupId == "Pass")
         {
-            if (ViewManager.Instance.ExistsPanel(typeof(VPanelShopPass)))
+            if (navigationController.ExistsPanel(typeof(VPanelShopPass)))
             {
-                (ViewManager.Instance.GetPanel(typeof(VPanelShopPass)) as VPanelShopPass).UpdatePurshasedPass();
+                (navigationController.GetPanel(typeof(VPanelShopPass)) as VPanelShopPass).UpdatePurshasedPass();
             }
         }
     }

@@ -1,5 +1,6 @@
 using Qualetro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class WidgetChangeScene : MonoBehaviour
 {
@@ -30,6 +31,7 @@ public class WidgetChangeScene : MonoBehaviour
 
 	private void OnClick_Change()
 	{
+		SceneManager.LoadScene(this.sceneType);
 	}
 
 	[Space(10f)]

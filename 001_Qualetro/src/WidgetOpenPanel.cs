@@ -17,7 +17,17 @@ public partial class WidgetOpenPanel : MonoBehaviour
 
 	public Action onClosed;
 
-	public bool isEnabled { get; set; }
+	public bool isEnabled
+	{
+		get
+		{
+			return this.btnOpen.isEnabled;
+		}
+		set
+		{
+			this.btnOpen.isEnabled = value;
+		}
+	}
 
 	private void Awake()
 	{
@@ -33,5 +43,25 @@ public partial class WidgetOpenPanel : MonoBehaviour
 			return;
 		}
 		this.OnClick_Open();
+	}
+
+	private void OnClick_Open()
+	{
+		UIPanelController panel = base.GetComponentInParent<UINavigationController>().OpenPanel(this.panelType);
+		if (panel == null)
+		{
+			return;
+		}
+		EventDelegate.Add(panel.onClosed, delegate
+		{
+			if (this.onClosed != null)
+			{
+				this.onClosed();
+			}
+		});
+		if (this.onOpened != null)
+		{
+			this.onOpened();
+		}
 	}
 }

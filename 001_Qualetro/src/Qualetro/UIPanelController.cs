@@ -34,6 +34,7 @@ namespace Qualetro
 			this.uiRects = new List<UIRect>();
 			this.uiRectOriginAlphas = new Dictionary<UIRect, float>();
 			this.Prepare();
+			this.OnAwake();
 			base.Invoke("DoOpen", Time.deltaTime);
 		}
 
@@ -80,6 +81,7 @@ namespace Qualetro
 		protected virtual void OnDestroy()
 		{
 			this.isDestroyed = true;
+			this.taskPool.Clear();
 		}
 
 		protected virtual void Start()
@@ -92,7 +94,7 @@ namespace Qualetro
 			this.Open();
 		}
 
-		protected void Open()
+		public void Open()
 		{
 			this.isOpenning = true;
 			this.openningTask = UniTaskEx.Null();
@@ -147,6 +149,7 @@ namespace Qualetro
 			this.isOpenning = false;
 			this.isOpened = false;
 			this.isClosing = true;
+			this.closingTask = UniTaskEx.Null();
 			for (int i = 0; i < this.uiTweeners.Count; i++)
 			{
 				this.uiTweeners[i].method = UITweener.Method.EaseIn;
@@ -168,6 +171,15 @@ namespace Qualetro
 				return;
 			}
 			UniTaskEx.CallWithoutBoxing(this.closingTask, new Action(this.OnCompleteClosing));
+		}
+
+		public void CloseSelf()
+		{
+			if (this.willDispose || this.isClosed)
+			{
+				return;
+			}
+			this.Close(false);
 		}
 
 		protected virtual void OnBeforeClosing()
@@ -262,13 +274,13 @@ namespace Qualetro
 		protected void SetBackdrop(GameObject backdrop, bool checkRenderQueueModifiers = false)
 		{
 			this.backdropWidget = backdrop.GetComponent<UIWidget>();
-			if (Singleton<GlobalConfigManager>.Instance.mouseCursorSettings != null && Singleton<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors.Length != 0)
+			if (SingletonClass<GlobalConfigManager>.Instance.mouseCursorSettings != null && SingletonClass<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors.Length != 0)
 			{
-				this.backdropWidget.color = Singleton<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors[0].Backdrop;
+				this.backdropWidget.color = SingletonClass<GlobalConfigManager>.Instance.mouseCursorSettings.buttonCursors[0].Backdrop;
 			}
 			else
 			{
-				this.backdropWidget.color = Singleton<GlobalConfigManager>.Instance.backdropSettings.BackColor;
+				this.backdropWidget.color = SingletonClass<GlobalConfigManager>.Instance.backdropSettings.BackColor;
 			}
 			this.backdropTouch = backdrop.GetComponent<UIButton>();
 			UIWidget[] componentsInChildren = backdrop.GetComponentsInChildren<UIWidget>(true);
@@ -317,7 +329,7 @@ namespace Qualetro
 			component.SetDirty();
 			float num = component.width;
 			float num2 = component.height;
-			float panelOffset = Singleton<GlobalConfigManager>.Instance.panelOffset;
+			float panelOffset = SingletonClass<GlobalConfigManager>.Instance.panelOffset;
 			if (panelOffset > 0f)
 			{
 				int pixelSize = UISettings.PixelSize;
@@ -410,6 +422,7 @@ namespace Qualetro
 
 		public virtual void GoBack()
 		{
+			this.CloseSelf();
 		}
 
 		public void ApplyTopPanelConfig(UIPanelControllerConfig topPanelConfig)
@@ -557,6 +570,8 @@ namespace Qualetro
 		protected Task closingTask;
 
 		protected bool started;
+
+		protected TaskPool taskPool = new TaskPool();
 
 		protected UIWidget backdropWidget;
 

@@ -36,5 +36,13 @@ namespace Qualetro
 
 		// Token: 0x04000CD3 RID: 3283
 		public bool reuseable;
+
+		public bool visibleOfUnderlayView
+		{
+			get
+			{
+				return !this.hidePreviousPanels;
+			}
+		}
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The relic unlock panel of the game the scene code was written for; this game has none.
+/// </summary>
+public sealed class VPanelRelicUnlock : PanelBase
+{
+}

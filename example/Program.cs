@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Qualetro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Example
+{
+    /// The host's part of the start, as the Unity player does it: the scenes as their scene files hold them, then the first
+    /// scene and its frames. The game's log goes to the console.
+    public static class Program
+    {
+        public static void Main()
+        {
+            RegisterScenes();
+            EngineHost.LoadScene(SceneType.SPLASH);
+            EngineHost.RunSeconds(10f);
+            Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ": " + string.Join(", ", EngineHost.Roots.Select(go => go.name)));
+        }
+
+        public static void RegisterScenes()
+        {
+            EngineHost.RegisterScene(SceneType.SPLASH, () => BuildScene("SceneSplash"));
+            EngineHost.RegisterScene(SceneType.GAME, () => BuildScene("SceneGame"));
+        }
+
+        /// Each scene holds the UI root, which carries the panel navigation and the UI camera, and the scene object with its
+        /// scene class and the back-button controller, both pointed at the navigation. As in Unity, a scene class that is not
+        /// in the build is a missing script: a warning, and the rest of the scene loads.
+        private static void BuildScene(string sceneClass)
+        {
+            GameObject root = new GameObject("UI Root", typeof(UINavigationController));
+            GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
+            camera.transform.SetParent(root.transform, false);
+            UINavigationController navigation = root.GetComponent<UINavigationController>();
+
+            GameObject scene = new GameObject(sceneClass);
+            Type type = typeof(SceneBase).Assembly.GetType(sceneClass);
+            if (type == null)
+            {
+                Debug.LogWarning("The referenced script on this Behaviour (Game Object '" + sceneClass + "') is missing!");
+            }
+            else
+            {
+                SetField(scene.AddComponent(type), "navigationController", navigation);
+            }
+            SetField(scene.AddComponent<BackButtonController>(), "navigationController", navigation);
+        }
+
+        private static void SetField(Component component, string name, object value)
+            => component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
+    }
+}

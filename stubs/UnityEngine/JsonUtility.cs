@@ -70,6 +70,10 @@ namespace UnityEngine
             protected override System.Collections.Generic.List<MemberInfo> GetSerializableMembers(Type objectType)
                 => SerializedState.Fields(objectType).Cast<MemberInfo>().ToList();
 
+            // An engine object is read field by field even where it is also a collection (Animation).
+            protected override JsonContract CreateContract(Type objectType)
+                => typeof(Object).IsAssignableFrom(objectType) ? CreateObjectContract(objectType) : base.CreateContract(objectType);
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 JsonProperty property = base.CreateProperty(member, memberSerialization);

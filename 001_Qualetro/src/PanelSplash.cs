@@ -11,6 +11,7 @@ public sealed class PanelSplash : PanelBase
     [SerializeField]
     private float waitDurationMin = 3f;
     private float elapsed = 0f;
+    private Tween waitTween;
 
     protected override void OnStart()
     {
@@ -34,7 +35,7 @@ public sealed class PanelSplash : PanelBase
 
     private IEnumerator DoWaitDuration()
     {
-        var ed = new WaitWhile(() => elapsed <= waitDurationMin);
+        var ed = new WaitWhile(() => (elapsed += Time.deltaTime) <= waitDurationMin);
         yield return ed;
 
         MoveToTitle();
@@ -42,7 +43,8 @@ public sealed class PanelSplash : PanelBase
 
     private void OnClick_Screen()
     {
-        if (DOVirtual.DelayedCall(waitDuration, null).IsPlaying()) return;
+        if (waitTween != null && waitTween.IsPlaying()) return;
+        waitTween = DOVirtual.DelayedCall(waitDuration, null);
 
         elapsed = 0f;
         StartWaitDuration();
@@ -62,7 +64,8 @@ public sealed class PanelSplash : PanelBase
 
     private void FlowAds_RequestATT()
     {
-        ATTrackingManager.Instance.Request(FlowAds_InitAds);
+        Qualetro.AppTrackingTransparency.OnAuthorizationRequestDone = status => FlowAds_InitAds();
+        Qualetro.AppTrackingTransparency.RequestTrackingAuthorization();
     }
 
     private void FlowAds_InitAds()
@@ -74,13 +77,14 @@ public sealed class PanelSplash : PanelBase
     private void FlowAds_Completed(bool success)
     {
 #if UNITY_IOS
-        ATTrackingManager.Instance.Request(() =>
+        Qualetro.AppTrackingTransparency.OnAuthorizationRequestDone = status =>
         {
             SplashManager.Instance.Show(onCompleted: () =>
             {
                 OnClick_Screen();
             });
-        });
+        };
+        Qualetro.AppTrackingTransparency.RequestTrackingAuthorization();
 #else
         SplashManager.Instance.Show(onCompleted: () =>
         {

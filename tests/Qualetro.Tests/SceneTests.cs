@@ -47,8 +47,10 @@ namespace Qualetro.Tests
             Assert.Empty(errors);
             Assert.Equal(SceneType.SPLASH, SceneManager.GetActiveScene().name);
             GameObject root = GameObject.Find("UI Root");
-            Assert.NotNull(root.GetComponent<UINavigationController>());
+            UINavigationController navigation = root.GetComponent<UINavigationController>();
             Assert.NotNull(root.GetComponentInChildren<UICamera>());
+            Assert.True(navigation.ExistsPanel(typeof(PanelSplash)));
+            Assert.True(navigation.IsOpenedAtNow(typeof(PanelTitle)));
         }
 
         [Fact]

@@ -32,6 +32,10 @@ namespace Qualetro
 
         public static void RequestTrackingAuthorization()
         {
+            if (OnAuthorizationRequestDone != null)
+            {
+                OnAuthorizationRequestDone(status);
+            }
         }
 
         public static string IdentifierForAdvertising()

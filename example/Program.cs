@@ -16,8 +16,12 @@ namespace Example
             RegisterScenes();
             EngineHost.LoadScene(SceneType.SPLASH);
             EngineHost.RunSeconds(10f);
-            Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ": " + string.Join(", ", EngineHost.Roots.Select(go => go.name)));
+            Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ": " + string.Join(", ", EngineHost.Roots.Select(Describe)));
         }
+
+        private static string Describe(GameObject go)
+            => go.transform.childCount == 0 ? go.name
+                : go.name + " [" + string.Join(", ", go.transform.Cast<Transform>().Select(child => Describe(child.gameObject))) + "]";
 
         public static void RegisterScenes()
         {

@@ -268,25 +268,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void PlayReverse() => Play(false);
 
-    public Qualetro.Task openningTask => new Qualetro.Task(WaitForEnd()).Start();
-
-    public Qualetro.Task closingTask => new Qualetro.Task(WaitForEnd()).Start();
-
-    public Qualetro.Task PlayForwardTask()
-    {
-        PlayForward();
-        return openningTask;
-    }
-
-    // A looping tween has no end: its task is done at once.
-    private IEnumerator WaitForEnd()
-    {
-        while (this != null && enabled && style == Style.Once)
-        {
-            yield return null;
-        }
-    }
-
     public virtual void Play(bool forward)
     {
         mAmountPerDelta = Mathf.Abs(amountPerDelta);

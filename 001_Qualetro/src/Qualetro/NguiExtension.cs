@@ -37,9 +37,10 @@ namespace Qualetro
 			return new Task(NguiExtension.WaitWhileEnabled(tween)).Start();
 		}
 
+		// A looping tween has no end: its task is done at once.
 		private static IEnumerator WaitWhileEnabled(UITweener tween)
 		{
-			while (tween != null && tween.enabled)
+			while (tween != null && tween.enabled && tween.style == UITweener.Style.Once)
 			{
 				yield return null;
 			}

@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UITweener (UI package not available outside Unity): samples a factor over its duration each frame
 // (Once, Loop or PingPong, forward or reverse) and hands it to the subclass, which writes its property; runs onFinished at the end.
-// As in the project's NGUI build, it also gives Qualetro tasks that are done once a play has reached its end.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;

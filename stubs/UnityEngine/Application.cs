@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
 
-        public static event Action quitting;
-
         public static string persistentDataPath
         {
             get
@@ -29,38 +27,17 @@ namespace UnityEngine
 
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
-        public static string dataPath => AppContext.BaseDirectory;
-
         public static bool isPlaying => true;
-
-        public static bool isEditor => false;
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
 
         public static string version => "1.0.0";
 
-        public static string identifier => "com.qualetro.game";
-
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static string LastOpenedUrl { get; private set; }
-
-        public static bool QuitRequested { get; private set; }
 
         public static void OpenURL(string url)
         {
-            LastOpenedUrl = url;
             Debug.Log("OpenURL: " + url);
-        }
-
-        public static void Quit()
-        {
-            QuitRequested = true;
-            quitting?.Invoke();
         }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
@@ -83,13 +60,5 @@ namespace UnityEngine
         NotReachable,
         ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
-    }
-
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-        Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-        Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-        Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18
     }
 }

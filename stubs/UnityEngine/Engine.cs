@@ -369,9 +369,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
             => invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && (method == null || i.Method == method));
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-            => invokes.Any(i => ReferenceEquals(i.Owner, owner) && i.Method == method);
-
         private static void RunInvokes()
         {
             foreach (InvokeCall call in invokes.ToList())
@@ -562,7 +559,6 @@ namespace UnityEngine
                 DestroyNow(root);
             }
             ActiveScene = scene;
-            Time.OnSceneLoaded();
             Load(build);
             operation?.Complete();
         }

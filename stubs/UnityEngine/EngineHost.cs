@@ -1,5 +1,5 @@
 // Stand-in only (the game never calls it): the host's part of the engine. The start and the tests register scene builders
-// (the root objects a scene file would hold), load a scene, run frames and send pause and quit, as the Unity player would.
+// (the root objects a scene file would hold), load a scene, run frames and send pause, as the Unity player would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,8 +23,6 @@ namespace UnityEngine
 
         internal static string SceneName(int index) => index >= 0 && index < buildOrder.Count ? buildOrder[index] : "#" + index;
 
-        internal static int SceneIndex(string name) => buildOrder.IndexOf(name);
-
         /// Loads a scene at once: the objects of the scene before it are destroyed, the builder runs, then Awake and OnEnable.
         public static void LoadScene(string name) => Engine.LoadSceneNow(name);
 
@@ -45,8 +43,6 @@ namespace UnityEngine
 
         /// Presses a key: Input.GetKeyDown answers true for it during the next frame.
         public static void PressKey(KeyCode key) => Input.Press(key);
-
-        public static void SendQuit() => Engine.SendToAll("OnApplicationQuit", null);
 
         /// Destroys every object, kept ones too, and forgets pending coroutines, invokes and scene loads.
         public static void Reset() => Engine.Reset();

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public const float FrameStep = 1f / 60f;
         private static readonly Stopwatch clock = Stopwatch.StartNew();
-        private static float sceneLoadTime;
 
         public static float time { get; private set; }
 
@@ -23,8 +22,6 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
-        public static float timeSinceLevelLoad => time - sceneLoadTime;
-
         public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
 
         internal static void Advance()
@@ -35,7 +32,5 @@ namespace UnityEngine
             deltaTime = FrameStep * timeScale;
             time += deltaTime;
         }
-
-        internal static void OnSceneLoaded() => sceneLoadTime = time;
     }
 }

@@ -9,13 +9,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) => Engine.RequestSceneLoad(sceneName);
 
         public static void LoadScene(int sceneBuildIndex) => LoadScene(EngineHost.SceneName(sceneBuildIndex));
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            AsyncOperation operation = new AsyncOperation();
-            Engine.RequestSceneLoad(sceneName, operation);
-            return operation;
-        }
     }
 
     public struct Scene
@@ -26,7 +19,5 @@ namespace UnityEngine.SceneManagement
         }
 
         public string name { get; }
-
-        public int buildIndex => EngineHost.SceneIndex(name);
     }
 }

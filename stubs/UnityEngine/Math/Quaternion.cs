@@ -190,41 +190,6 @@ namespace UnityEngine
             return n < 1E-20f ? identity : new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float s = Dot(a, b) < 0f ? -1f : 1f;
-            return Normalized(new Quaternion(
-                a.x + (s * b.x - a.x) * t,
-                a.y + (s * b.y - a.y) * t,
-                a.z + (s * b.z - a.z) * t,
-                a.w + (s * b.w - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            double dot = Dot(a, b);
-            if (dot < 0.0)
-            {
-                dot = -dot;
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            }
-            if (dot > 0.9995)
-            {
-                return Lerp(a, b, t);
-            }
-            double theta = Math.Acos(dot);
-            double sin = Math.Sin(theta);
-            float wa = (float)(Math.Sin((1.0 - t) * theta) / sin);
-            float wb = (float)(Math.Sin(t * theta) / sin);
-            return Normalized(new Quaternion(
-                wa * a.x + wb * b.x,
-                wa * a.y + wb * b.y,
-                wa * a.z + wb * b.z,
-                wa * a.w + wb * b.w));
-        }
-
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
         {
             return new Quaternion(

@@ -122,8 +122,6 @@ public class EventDelegate
         }
     }
 
-    public static bool IsValid(List<EventDelegate> list) => list != null && list.Exists(del => del != null && del.isValid);
-
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
     {
         if (list == null)

@@ -9,8 +9,6 @@ public class UICamera : MonoBehaviour
 
     public static UICamera current;
 
-    public static int currentTouchID = -100;
-
     private static int mNotifying;
 
     private void OnEnable()

@@ -7,8 +7,6 @@ public abstract class UIRect : MonoBehaviour
 
     public Transform cachedTransform => transform;
 
-    public GameObject cachedGameObject => gameObject;
-
     public abstract float alpha { get; set; }
 
     public abstract void SetRect(float x, float y, float width, float height);

@@ -195,10 +195,6 @@ public abstract class UITweener : MonoBehaviour
         mStarted = false;
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) => EventDelegate.Set(onFinished, del);
-
-    public void AddOnFinished(EventDelegate.Callback del) => EventDelegate.Add(onFinished, del);
-
     public void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);

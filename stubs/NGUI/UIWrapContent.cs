@@ -6,8 +6,6 @@ public class UIWrapContent : MonoBehaviour
 {
     public int itemSize = 100;
 
-    public bool cullContent = true;
-
     protected bool mFirstTime = true;
 
     protected bool mHorizontal;

@@ -8,14 +8,9 @@ namespace DG.Tweening
         Unset,
         Linear,
         InSine,
-        OutSine,
         InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
-        InBounce = 29,
         OutBounce = 30,
-        InOutBounce = 31,
     }
 
     internal static class EaseEvaluator
@@ -28,20 +23,10 @@ namespace DG.Tweening
                     return t;
                 case Ease.InSine:
                     return 1f - Mathf.Cos(t * Mathf.PI * 0.5f);
-                case Ease.OutSine:
-                    return Mathf.Sin(t * Mathf.PI * 0.5f);
                 case Ease.InOutSine:
                     return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
-                case Ease.InQuad:
-                    return t * t;
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-                case Ease.InBounce:
-                    return 1f - OutBounce(1f - t);
                 case Ease.OutBounce:
                     return OutBounce(t);
-                case Ease.InOutBounce:
-                    return t < 0.5f ? (1f - OutBounce(1f - 2f * t)) * 0.5f : OutBounce(2f * t - 1f) * 0.5f + 0.5f;
                 default:
                     return -t * (t - 2f);
             }

@@ -36,12 +36,6 @@ namespace UnityEngine
             set => m_NormalizedViewPortRect = value;
         }
 
-        public bool orthographic
-        {
-            get => m_Orthographic;
-            set => m_Orthographic = value;
-        }
-
         public float orthographicSize
         {
             get => m_OrthographicSize;

@@ -26,7 +26,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public float Time;
-            public float Repeat;
         }
 
         internal static void AddRoot(GameObject go)
@@ -363,8 +362,8 @@ namespace UnityEngine
             }
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-            => invokes.Add(new InvokeCall { Owner = owner, Method = method, Time = Time.time + time, Repeat = repeat });
+        internal static void Invoke(MonoBehaviour owner, string method, float time)
+            => invokes.Add(new InvokeCall { Owner = owner, Method = method, Time = Time.time + time });
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
             => invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && (method == null || i.Method == method));
@@ -382,14 +381,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (call.Repeat > 0f)
-                {
-                    call.Time += call.Repeat;
-                }
-                else
-                {
-                    invokes.Remove(call);
-                }
+                invokes.Remove(call);
                 CallMessage(call.Owner, call.Method, null);
             }
         }
@@ -536,19 +528,11 @@ namespace UnityEngine
 
         internal static string ActiveScene { get; private set; } = "";
 
-        private static AsyncOperation pendingOperation;
-
-        internal static void RequestSceneLoad(string scene, AsyncOperation operation = null)
-        {
-            pendingScene = scene;
-            pendingOperation = operation;
-        }
+        internal static void RequestSceneLoad(string scene) => pendingScene = scene;
 
         internal static void LoadSceneNow(string scene)
         {
             pendingScene = null;
-            AsyncOperation operation = pendingOperation;
-            pendingOperation = null;
             if (!EngineHost.Scenes.TryGetValue(scene, out Action build))
             {
                 Debug.LogError("Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings.");
@@ -560,7 +544,6 @@ namespace UnityEngine
             }
             ActiveScene = scene;
             Load(build);
-            operation?.Complete();
         }
 
         internal static void RunFrame()

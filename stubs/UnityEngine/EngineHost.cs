@@ -1,5 +1,5 @@
 // Stand-in only (the game never calls it): the host's part of the engine. The start and the tests register scene builders
-// (the root objects a scene file would hold), load a scene, run frames and send pause, as the Unity player would.
+// (the root objects a scene file would hold), load a scene, run frames and send pause and quit, as the Unity player would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +40,8 @@ namespace UnityEngine
         public static void RunSeconds(float seconds) => RunFrames(Mathf.CeilToInt(seconds / Time.FrameStep));
 
         public static void SendPause(bool paused) => Engine.SendToAll("OnApplicationPause", paused);
+
+        public static void SendQuit() => Engine.SendToAll("OnApplicationQuit", null);
 
         /// Presses a key: Input.GetKeyDown answers true for it during the next frame.
         public static void PressKey(KeyCode key) => Input.Press(key);

@@ -26,7 +26,7 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.MethodName == methodName);
 
-        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1f);
+        public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
 
         public static void print(object message) => Debug.Log(message);
     }

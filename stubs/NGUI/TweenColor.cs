@@ -34,27 +34,4 @@ public class TweenColor : UITweener
     {
         value = Color.Lerp(from, to, factor);
     }
-
-    public static TweenColor Begin(GameObject go, float duration, Color color)
-    {
-        TweenColor comp = Begin<TweenColor>(go, duration);
-        comp.from = comp.value;
-        comp.to = color;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
-    }
 }

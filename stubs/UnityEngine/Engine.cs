@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop (engine not available outside Unity): scene objects, lifecycle messages,
-// coroutines, Invoke, destruction at frame end and scene loads, in Unity's documented order. No rendering, sound or physics.
+// coroutines, Invoke, destruction at frame end and scene loads, in Unity's documented order. No rendering or sound; the
+// physics is the plain Rigidbody's step (see Rigidbody).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -567,6 +568,7 @@ namespace UnityEngine
             {
                 fixedTimeAccumulator -= Time.fixedDeltaTime;
                 Broadcast("FixedUpdate");
+                Rigidbody.Simulate(Time.fixedDeltaTime);
                 ResumeCoroutines(c => c.Waiting is WaitForFixedUpdate);
             }
             Broadcast("Update");

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources (engine not available outside Unity): reads 001_Qualetro/Resources as copied next to the
 // assembly. Text and bytes load as TextAsset, a ScriptableObject from path.json, a GameObject from the prefab description
-// path.prefab.json; art (textures, sprites, clips, fonts, materials) is a blank placeholder object.
+// path.prefab.json (a field given as "." or "./Child" points inside the prefab); art (textures, sprites, clips, fonts, materials) is a blank placeholder object.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +77,15 @@ namespace UnityEngine
             Engine.BuildingAsset = true;
             try
             {
-                Engine.Load(() => prefab = Build(description, name));
+                List<(Component, string, GameObject, string)> links = new List<(Component, string, GameObject, string)>();
+                Engine.Load(() =>
+                {
+                    prefab = Build(description, name, links);
+                    foreach ((Component component, string field, GameObject owner, string path) in links)
+                    {
+                        Link(component, field, path == "." ? owner : owner.transform.Find(path.Substring(2))?.gameObject);
+                    }
+                });
             }
             finally
             {
@@ -86,7 +94,7 @@ namespace UnityEngine
             return prefab;
         }
 
-        private static GameObject Build(JObject description, string name)
+        private static GameObject Build(JObject description, string name, List<(Component, string, GameObject, string)> links)
         {
             GameObject go = new GameObject((string)description["name"] ?? name, true);
             go.activeSelfValue = (bool?)description["active"] ?? true;
@@ -100,6 +108,11 @@ namespace UnityEngine
                 Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
                 if (entry["fields"] is JObject fields)
                 {
+                    foreach (JProperty link in fields.Properties().Where(p => p.Value.Type == JTokenType.String && ((string)p.Value == "." || ((string)p.Value).StartsWith("./"))).ToList())
+                    {
+                        links.Add((component, link.Name, go, (string)link.Value));
+                        link.Remove();
+                    }
                     JsonUtility.FromJsonOverwrite(fields.ToString(), component);
                 }
                 if (component is Behaviour behaviour && entry["enabled"] != null)
@@ -109,9 +122,16 @@ namespace UnityEngine
             }
             foreach (JObject child in description["children"]?.Children<JObject>() ?? Enumerable.Empty<JObject>())
             {
-                Build(child, "GameObject").transform.SetParent(go.transform, false);
+                Build(child, "GameObject", links).transform.SetParent(go.transform, false);
             }
             return go;
+        }
+
+        /// A field given as "." or "./Child/Path" points at an object inside the prefab: the described object or one below it.
+        private static void Link(Component component, string field, GameObject target)
+        {
+            System.Reflection.FieldInfo info = SerializedState.Fields(component.GetType()).First(f => f.Name == field);
+            info.SetValue(component, info.FieldType == typeof(GameObject) ? target : (object)target?.GetComponent(info.FieldType));
         }
 
         internal static Type FindType(string name)

@@ -11,6 +11,6 @@ public sealed class ExplosionEffect : ScriptableObject
 
     public ForceEffector Setup( ForceEffector forceRepulsor )
     {
-        return forceRepulsor;
+        return forceRepulsor.SetField( radius, force ).SetForceScale( forceScaleMax, forceScaleMin ).DestroyAfter( duration );
     }
 }

@@ -32,7 +32,7 @@ public abstract class ForceEffector : MonoBehaviour
 
     public bool IsLive()
     {
-        return true;
+        return this != null && remain >= 0.0f;
     }
 
     public void Release()

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UICamera (UI package not available outside Unity): the UI's event source. No screen is read: the host (the
-// start and the tests) delivers a touch with Notify(target, "OnClick", null), which sends the message by name as NGUI does.
+// start and the tests) delivers a touch with Notify(target, "OnClick", null), which sends the message by name as NGUI does; a
+// touch that hits no widget goes to fallThrough, and the host sets lastEventPosition to the touch's screen position.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +9,10 @@ public class UICamera : MonoBehaviour
     public static List<UICamera> list = new List<UICamera>();
 
     public static UICamera current;
+
+    public static GameObject fallThrough;
+
+    public static Vector2 lastEventPosition;
 
     private static int mNotifying;
 

@@ -54,6 +54,11 @@ namespace Qualetro
 
 		private float initialDistanceOfPinch;
 
+		private void Awake()
+		{
+			UICamera.fallThrough = base.gameObject;
+		}
+
 		private void OnPress(bool pressed)
 		{
 			if (pressed)

@@ -1,5 +1,3 @@
-using Candlelight.UI;
-
 public sealed class PanelSocialLogin : PanelBase
 {
 	#region Candlelight Functions

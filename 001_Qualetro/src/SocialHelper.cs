@@ -4,38 +4,38 @@ public static class SocialHelper
 {
     public static void OpenLeaderboard(UINavigationController navigationController)
 	{
-		LoadingGate.Open(navigationController);
-        Social.Inst.LoginIos((success) =>
+		navigationController.OpenPanel<PanelSocialLogin>();
+        SocialControl.Instance.Login((success) =>
         {
             if (success)
             {
-                Social.Inst.ShowLeaderboardIos(SocialAchieveKeys.LEADER_SCORE, (success2) =>
+                SocialControl.Instance.ShowLeaderboard((success2) =>
                 {
-                    LoadingGate.Close(navigationController);
+                    navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
                 });
             }
             else
             {
-                LoadingGate.Close(navigationController);
+                navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
             }
         });
     }
 
     public static void OpenAchievement(UINavigationController navigationController)
 	{
-		LoadingGate.Open(navigationController);
-        Social.Inst.LoginIos((success) =>
+		navigationController.OpenPanel<PanelSocialLogin>();
+        SocialControl.Instance.Login((success) =>
         {
             if (success)
             {
-                Social.Inst.ShowAchievementIos((success2) =>
+                SocialControl.Instance.ShowAchievements((success2) =>
                 {
-                    LoadingGate.Close(navigationController);
+                    navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
                 });
             }
             else
             {
-                LoadingGate.Close(navigationController);
+                navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
             }
         });
     }

@@ -33,6 +33,8 @@ namespace UnityEngine
 
         public static string version => "1.0.0";
 
+        public static string identifier => "com.qualetro.game";
+
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void OpenURL(string url)

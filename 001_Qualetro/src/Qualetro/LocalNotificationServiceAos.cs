@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityNotification;
 
 namespace Qualetro
 {
@@ -38,14 +39,21 @@ namespace Qualetro
 
 		public override void Init()
 		{
+			isInited = true;
 		}
 
 		public override void ScheduleNotification(List<LocalNotificationControl.NotificationData> dataList)
 		{
+			for (int i = 0; i < dataList.Count; i++)
+			{
+				LocalNotificationControl.NotificationData data = dataList[i];
+				UnityNotificationManager.SetNotification(i, data.fireSeceonds * 1000L, data.title, data.message, data.icon);
+			}
 		}
 
 		public override void CancelAllNotification()
 		{
+			UnityNotificationManager.CancelAll();
 		}
 	}
 }

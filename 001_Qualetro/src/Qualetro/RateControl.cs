@@ -47,9 +47,32 @@ namespace Qualetro
 			PlayerPrefsEnvelope.SetInt("_RATE_CHECK_COUNT", PlayerPrefsEnvelope.GetInt("_RATE_CHECK_COUNT") + 1);
 		}
 
+		/// <summary>
+		/// Never once rated. Once prompts at once; ConditionPassed when every rule is met (minutes since
+		/// the first launch, launches counted, minutes since last asked). A repeat type of Once asks
+		/// only while not yet asked; Rated goes on asking until the player rates.
+		/// </summary>
 		public bool ShouldPrompt(RatePromptType promptType, RatePromptRepeatType repeatType, List<RatePromptRule> rules)
 		{
-			return false;
+			if (rated || promptType == RatePromptType.None || (repeatType == RatePromptRepeatType.Once && asked))
+			{
+				return false;
+			}
+			if (promptType == RatePromptType.Once)
+			{
+				return true;
+			}
+			foreach (RatePromptRule rule in rules)
+			{
+				int value = rule.condition == RateCondition.LaunchTime ? timeSinceFirstLaunch
+					: rule.condition == RateCondition.Count ? PlayerPrefsEnvelope.GetInt("_RATE_CHECK_COUNT")
+					: timeSinceLastAsked;
+				if (value < rule.amount)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		public void ShowPrompt(string appId = null)
@@ -59,21 +82,10 @@ namespace Qualetro
 			PlayerPrefsEnvelope.SetInt("_RATE_ASKED", 1);
 			PlayerPrefsEnvelope.SetDateTime("_RATE_LAST_ASKED_TIME", DateTime.Now);
 			PlayerPrefsEnvelope.Save();
-			PopupBase popupBase = PopupBase.Create("popup/system/popup_store");
-			GameObject gameObject = GameObject.Instantiate<GameObject>(UnityEngine.Resources.Load<GameObject>("popup/event/popup_shop_recom"));
-			popupBase.AddToHolder(gameObject);
-			popupBase.SetCloseEvent(delegate
-			{
-				popupBase.Close();
-			});
-			popupBase.SetRecommEvent(delegate
-			{
-				// Rated is recorded when the review link opens, whether or not a review is left.
-				Application.OpenURL(AppHelper.reviewUrl);
-				PlayerPrefsEnvelope.SetInt("_RATE_RATED", 1);
-				PlayerPrefsEnvelope.Save();
-				popupBase.Close();
-			});
+			// Rated is recorded when the review link opens, whether or not a review is left.
+			Application.OpenURL(AppHelper.reviewUrl);
+			PlayerPrefsEnvelope.SetInt("_RATE_RATED", 1);
+			PlayerPrefsEnvelope.Save();
 		}
 	}
 }

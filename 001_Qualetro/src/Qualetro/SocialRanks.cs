@@ -31,10 +31,37 @@ namespace Qualetro
 		/// </summary>
 		public static void Fetch(string id, [Optional][DefaultParameterValue(1)] int from, [Optional][DefaultParameterValue(10)] int count, [Optional] Action<SocialControl.UserRanks> onFetched)
 		{
+			if (queue == null)
+			{
+				data = new Dictionary<string, SocialControl.UserRanks>();
+				queue = new List<LeaderboardInfo>();
+			}
+			queue.Add(new LeaderboardInfo { id = id, from = from, count = count, onFetched = onFetched });
+			if (!isRunning)
+			{
+				StartFetch();
+			}
 		}
 
+		/// <summary>
+		/// Loads the queued requests one at a time, keeping the last ranks of each board.
+		/// </summary>
 		private static void StartFetch()
 		{
+			if (queue.Count == 0)
+			{
+				isRunning = false;
+				return;
+			}
+			isRunning = true;
+			LeaderboardInfo info = queue[0];
+			queue.RemoveAt(0);
+			SocialControl.Instance.LoadScores(info.id, info.from, info.count, delegate (SocialControl.UserRanks ranks)
+			{
+				data[info.id] = ranks;
+				info.onFetched?.Invoke(ranks);
+				StartFetch();
+			});
 		}
 	}
 }

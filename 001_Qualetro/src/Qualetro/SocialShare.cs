@@ -5,27 +5,31 @@ namespace Qualetro
 {
 	public sealed class SocialShare
 	{
-		private static readonly SocialShareImpl impl;
+		private static readonly SocialShareImpl impl = new SocialShareImpl();
 
 		/// <summary>
 		/// Omitting title passes null.
 		/// </summary>
 		public static void Share(Texture2D image, string message, [Optional] string title)
 		{
+			impl.Share(image, message, title);
 		}
 
 		public static void Share(string message, string title)
 		{
+			impl.Share(message, title);
 		}
 	}
 	public class SocialShareImpl
 	{
 		public virtual void Share(Texture2D image, string message, string title)
 		{
+			ShareSheet.Show(message, title, WriteImage(image));
 		}
 
 		public virtual void Share(string message, string title)
 		{
+			ShareSheet.Show(message, title, null);
 		}
 
 		/// <summary>
@@ -33,7 +37,9 @@ namespace Qualetro
 		/// </summary>
 		protected string WriteImage(Texture2D image, string filepath = "screenshot.png")
 		{
-			return null;
+			string path = System.IO.Path.Combine(Application.persistentDataPath, filepath);
+			System.IO.File.WriteAllBytes(path, image.EncodeToPNG());
+			return path;
 		}
 	}
 }

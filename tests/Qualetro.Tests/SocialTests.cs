@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityNotification;
+using Xunit;
+
+namespace Qualetro.Tests
+{
+    public class SocialTests : EngineTest, IDisposable
+    {
+        private readonly List<string> log = new List<string>();
+
+        public SocialTests()
+        {
+            Application.logMessageReceived += OnLog;
+        }
+
+        private void OnLog(string message, string trace, LogType type) => log.Add(message);
+
+        private UINavigationController LoadScene()
+        {
+            EngineHost.RegisterScene("Menu", () => new GameObject("navigationController", typeof(UINavigationController)));
+            EngineHost.LoadScene("Menu");
+            EngineHost.RunFrame();
+            return UnityEngine.Object.FindObjectOfType<UINavigationController>();
+        }
+
+        [Fact]
+        public void LeaderboardAndAchievementScreensSignInAndScoresReadBack()
+        {
+            UINavigationController navigation = LoadScene();
+            SocialHelper.OpenLeaderboard(navigation);
+            SocialHelper.OpenAchievement(navigation);
+            EngineHost.RunSeconds(1f);
+            Assert.Null(navigation.topPanel);
+            Assert.DoesNotContain(log, m => m.Contains("no panel prefab"));
+            Assert.Contains("Social: leaderboard screen", log);
+            Assert.Contains("Social: achievements screen", log);
+            Assert.True(SocialControl.Instance.isLogInSuccessed);
+            Assert.Equal(1, PlayerPrefs.GetInt(SocialControl.SOCIAL_LOGGED_IN));
+
+            bool reported = false;
+            SocialControl.Instance.SetScore(GPGSIds.leaderboard_best_score, 1234, ok => reported = ok);
+            List<SocialControl.UserRank> board = null;
+            SocialControl.Instance.LoadScores(GPGSIds.leaderboard_best_score, (List<SocialControl.UserRank> ranks) => board = ranks);
+            SocialControl.UserRanks fetched = null;
+            SocialRanks.Fetch(GPGSIds.leaderboard_best_score, 1, 10, ranks => fetched = ranks);
+
+            Assert.True(reported);
+            Assert.Equal(1234, Assert.Single(board).score);
+            SocialControl.UserRank me = Assert.Single(fetched.ranks);
+            Assert.Equal((1, 1234, SocialControl.Instance.userName), (me.rank, me.score, me.name));
+            Assert.Equal(1234, fetched.me.score);
+        }
+
+        [Fact]
+        public void RatePromptFollowsItsRulesUntilRated()
+        {
+            RateControl rate = RateControl.Instance;
+            rate.Init(1);
+            rate.Init(1);
+            List<RatePromptRule> Rule(RateCondition condition, int amount) => new List<RatePromptRule> { new RatePromptRule { condition = condition, amount = amount } };
+
+            Assert.True(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Once, Rule(RateCondition.Count, 2)));
+            Assert.False(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Once, Rule(RateCondition.Count, 3)));
+            Assert.False(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Once, Rule(RateCondition.LaunchTime, 10)));
+            Assert.False(rate.ShouldPrompt(RatePromptType.None, RatePromptRepeatType.Once, Rule(RateCondition.Count, 0)));
+
+            // Asked but not rated: Once stops, Rated asks again once the wait since asking has passed.
+            PlayerPrefsEnvelope.SetInt(RateControl.ASKED, 1);
+            PlayerPrefsEnvelope.SetDateTime(RateControl.LAST_ASKED_TIME, DateTime.Now.AddMinutes(-5));
+            Assert.False(rate.ShouldPrompt(RatePromptType.Once, RatePromptRepeatType.Once, Rule(RateCondition.Count, 0)));
+            Assert.False(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Rated, Rule(RateCondition.Time, 10)));
+            Assert.True(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Rated, Rule(RateCondition.Time, 4)));
+
+            rate.ShowPrompt();
+            Assert.Contains("OpenURL: market://details?id=" + Application.identifier, log);
+            Assert.False(rate.ShouldPrompt(RatePromptType.Once, RatePromptRepeatType.Rated, Rule(RateCondition.Count, 0)));
+
+            // A new version may ask again.
+            rate.Init(2);
+            Assert.True(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Once, Rule(RateCondition.Time, 10)));
+            Assert.False(rate.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Once, Rule(RateCondition.Count, 2)));
+        }
+
+        [Fact]
+        public void NotificationsAreScheduledOnPauseAndCancelledOnResume()
+        {
+            LocalNotificationControl control = LocalNotificationControl.Instance;
+            control.Init();
+            DateTime now = DateTime.Now;
+            control.AddNotificationData(new LocalNotificationControl.NotificationData { title = "later", fireDate = now.AddHours(2) });
+            control.AddNotificationData(new LocalNotificationControl.NotificationData { title = "past", fireDate = now.AddMinutes(-1) });
+            control.AddNotificationData(new LocalNotificationControl.NotificationData { title = "soon", fireDate = now.AddHours(1) });
+
+            EngineHost.SendPause(true);
+            Assert.Equal(new[] { "soon", "later" }, UnityNotificationManager.scheduled.ConvertAll(n => n.title));
+            Assert.InRange((UnityNotificationManager.scheduled[1].fireTime - now.AddHours(2)).TotalSeconds, -2, 2);
+            EngineHost.SendPause(false);
+            Assert.Empty(UnityNotificationManager.scheduled);
+        }
+
+        [Fact]
+        public void ShareHandsTextAndImageToTheShareSheet()
+        {
+            SocialShare.Share(new Texture2D(4, 3), "my score", "title");
+            Assert.Equal(("my score", "title"), (ShareSheet.text, ShareSheet.subject));
+            Texture2D shared = new Texture2D(1, 1);
+            Assert.True(shared.LoadImage(File.ReadAllBytes(ShareSheet.imagePath)));
+            Assert.Equal((4, 3), (shared.width, shared.height));
+
+            SocialShare.Share("text only", null);
+            Assert.Equal("text only", ShareSheet.text);
+            Assert.Null(ShareSheet.imagePath);
+        }
+
+        public new void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            base.Dispose();
+        }
+    }
+}

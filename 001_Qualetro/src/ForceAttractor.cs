@@ -8,6 +8,7 @@ public sealed class ForceAttractor : ForceEffector
 
     public override void Apply( Transform targetTransform, Rigidbody targetRigidbody, float scale = 1f, float min = 0f )
     {
+        base.Apply( targetTransform, targetRigidbody, scale, min );
     }
 
     public override Vector3 CalcForce( Transform targetTransform, float scale = 1f )

@@ -74,7 +74,16 @@ public abstract class ForceEffector : MonoBehaviour
         return this;
     }
 
-    public virtual void Apply( Transform targetTransform, Rigidbody targetRigidbody, float scale = 1.0f, float min = 0.0f ) {}
+    public virtual void Apply( Transform targetTransform, Rigidbody targetRigidbody, float scale = 1.0f, float min = 0.0f )
+    {
+        var f = CalcForce( targetTransform, scale );
+        var magnitude = f.magnitude;
+        if( magnitude > 0.0f && magnitude < min )
+        {
+            f *= min / magnitude;
+        }
+        targetRigidbody.AddForce( f );
+    }
     public virtual Vector3 CalcForce( Transform targetTransform, float scale = 1.0f ) { return Vector3.zero; }
 
     void Update()

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
-using System.Numerics;
+using System.Linq;
+using BigInteger = System.Numerics.BigInteger;
 using UnityEngine;
 
 public static class Constants
@@ -91,4 +92,56 @@ public static class Constants
 	public static readonly int UNIT_LEVEL_MAX;
 
 	public static readonly Dictionary<int, Unit> UNITS;
+
+	static Constants()
+	{
+		UNIT_IDS_WITH_DEFAULT = new List<int> { 0, 1, 2, 3 };
+		UNIT_IDS = UNIT_IDS_WITH_DEFAULT.Skip(1).ToList();
+		UNIT_PRICES = new List<int> { 500, 500, 500 };
+
+		CHESTS = new ChestProduct[] { Reward(ProductItemType.coin, 50), Reward(ProductItemType.coin, 100), Reward(ProductItemType.bomb, 1), Reward(ProductItemType.levelUp, 1), Reward(ProductItemType.magnet, 1), Reward(ProductItemType.shake, 1) };
+		CHEST_WEIGHTS = new int[] { 30, 10, 15, 15, 15, 15 };
+		CHEST_WEIGHT_SUM = CHEST_WEIGHTS.Sum();
+		MORE_CHESTS = new ChestProduct[] { Reward(ProductItemType.coin, 100), Reward(ProductItemType.coin, 200), Reward(ProductItemType.bomb, 2), Reward(ProductItemType.levelUp, 2), Reward(ProductItemType.magnet, 2), Reward(ProductItemType.shake, 2) };
+		MORE_CHEST_WEIGHTS = new int[] { 30, 10, 15, 15, 15, 15 };
+		MORE_CHEST_WEIGHT_SUM = MORE_CHEST_WEIGHTS.Sum();
+		LEVELUP_REWARDS = new ChestProduct[] { Reward(ProductItemType.coin, 100), Reward(ProductItemType.bomb, 1), Reward(ProductItemType.levelUp, 1), Reward(ProductItemType.magnet, 1), Reward(ProductItemType.shake, 1) };
+		LEVELUP_REWARD_WEIGHTS = new int[] { 40, 15, 15, 15, 15 };
+		LEVELUP_REWARD_WEIGHT_SUM = LEVELUP_REWARD_WEIGHTS.Sum();
+		MORE_LEVELUP_REWARDS = new ChestProduct[] { Reward(ProductItemType.coin, 200), Reward(ProductItemType.bomb, 2), Reward(ProductItemType.levelUp, 2), Reward(ProductItemType.magnet, 2), Reward(ProductItemType.shake, 2) };
+		MORE_LEVELUP_REWARD_WEIGHTS = new int[] { 40, 15, 15, 15, 15 };
+		MORE_LEVELUP_REWARD_WEIGHT_SUM = MORE_LEVELUP_REWARD_WEIGHTS.Sum();
+
+		CLEAR_REWARD_LEVEL_MAX = 12;
+		CLEAR_REWARDS = Enumerable.Range(0, CLEAR_REWARD_LEVEL_MAX + 1).ToDictionary(level => level, level => Reward(ProductItemType.coin, 10 * level));
+
+		ATTEND_DAYS = 7;
+		ATTEND_REWARDS = new Dictionary<int, ChestProduct[]>
+		{
+			{ 1, new ChestProduct[] { Reward(ProductItemType.coin, 50) } },
+			{ 2, new ChestProduct[] { Reward(ProductItemType.bomb, 1) } },
+			{ 3, new ChestProduct[] { Reward(ProductItemType.coin, 100) } },
+			{ 4, new ChestProduct[] { Reward(ProductItemType.magnet, 1) } },
+			{ 5, new ChestProduct[] { Reward(ProductItemType.coin, 150) } },
+			{ 6, new ChestProduct[] { Reward(ProductItemType.levelUp, 1) } },
+			{ 7, new ChestProduct[] { Reward(ProductItemType.coin, 300), Reward(ProductItemType.shake, 1) } }
+		};
+
+		UNIT_LEVEL_MAX = 16;
+		POW_2 = Enumerable.Range(0, UNIT_LEVEL_MAX + 1).ToDictionary(level => level, level => BigInteger.Pow(2, level));
+		UNITS = Enumerable.Range(0, UNIT_LEVEL_MAX + 1).ToDictionary(level => level, level => new Unit
+		{
+			level = level,
+			label = POW_2[level].ToString(),
+			prefabId = "Ball" + level,
+			color = new HSBColor((float)level / (UNIT_LEVEL_MAX + 1), 0.7f, 1f).ToColor(),
+			blockMaterial = "Materials/Block" + level,
+			numberMaterial = "Materials/Number" + level
+		});
+	}
+
+	private static ChestProduct Reward(ProductItemType type, int amount)
+	{
+		return new ChestProduct { type = type, amount = amount };
+	}
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 using Qualetro;
-using Qualetro.Repository;
 
 public sealed class GameSettings : SingletonSO<GameSettings>
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Qualetro;
-using Qualetro.Data;
 
 [System.Serializable]
 public sealed class UnitStyles : SingletonSO<UnitStyles>
@@ -28,6 +27,6 @@ public sealed class UnitStyles : SingletonSO<UnitStyles>
 
     public List<System.Int32> GetBuyableIds()
     {
-        return sortedIds.Where(t => !Inventory.unit[t].owned && this[t] != null).ToList();
+        return sortedIds.Where(t => !PlayerData.IsUnitOwned(t) && this[t] != null).ToList();
     }
 }

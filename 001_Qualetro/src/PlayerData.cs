@@ -1,0 +1,77 @@
+using System;
+using Newtonsoft.Json;
+using Qualetro;
+
+/// <summary>
+/// The player's own data: values of any serialisable type kept as JSON through SafeData, the player's id,
+/// the owned skins and the item stock of the binding store.
+/// </summary>
+public static class PlayerData
+{
+	private const SafeData.SyncMode SYNC_MODE = SafeData.SyncMode.Encrypt;
+
+	private const string KEY_MID = "MID";
+
+	private const string KEY_UNIT_OWNED = "UNIT_OWNED_";
+
+	private static readonly JsonSerializerSettings settings = new JsonSerializerSettings { Converters = { new SafeIntConverter() } };
+
+	public static int Difficult;
+
+	public static string MID
+	{
+		get
+		{
+			string mid = SafeData.Get(KEY_MID, (string)null, SYNC_MODE);
+			if (mid == null)
+			{
+				mid = Guid.NewGuid().ToString("N");
+				SafeData.Set(KEY_MID, mid, SYNC_MODE);
+			}
+			return mid;
+		}
+	}
+
+	public static int BombCount => GetInt(BindingDataType.ITEM_BOMB);
+
+	public static int MagnetCount => GetInt(BindingDataType.ITEM_MAGNET);
+
+	public static int ShakeCount => GetInt(BindingDataType.ITEM_SHAKE);
+
+	public static int LevelUpCount => GetInt(BindingDataType.ITEM_LEVEL_UP);
+
+	public static T Get<T>(string key, T defaultValue)
+	{
+		string json = SafeData.Get(key, (string)null, SYNC_MODE);
+		return json == null ? defaultValue : JsonConvert.DeserializeObject<T>(json, settings);
+	}
+
+	public static void Set<T>(string key, T value)
+	{
+		SafeData.Set(key, JsonConvert.SerializeObject(value, settings), SYNC_MODE);
+	}
+
+	// The default skin is owned from the start.
+	public static bool IsUnitOwned(int id)
+	{
+		return id == Constants.UNIT_IDS_WITH_DEFAULT[0] || Get(KEY_UNIT_OWNED + id, false);
+	}
+
+	private static int GetInt(string key)
+	{
+		return ((IDataProvider<int>)DataContext.Instance.GetData(key)).Value;
+	}
+
+	private class SafeIntConverter : JsonConverter<SafeInt>
+	{
+		public override void WriteJson(JsonWriter writer, SafeInt value, JsonSerializer serializer)
+		{
+			writer.WriteValue((int)value);
+		}
+
+		public override SafeInt ReadJson(JsonReader reader, Type objectType, SafeInt existingValue, bool hasExistingValue, JsonSerializer serializer)
+		{
+			return Convert.ToInt32(reader.Value);
+		}
+	}
+}

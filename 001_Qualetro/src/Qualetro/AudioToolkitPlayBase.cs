@@ -10,17 +10,34 @@ namespace Qualetro
             get
             {
                 bool result;
-                result = default(bool);
+                result = target != null && !string.IsNullOrEmpty(target.itemId);
                 return result;
             }
         }
 
         public virtual void Play()
         {
+            if (!canPlay) return;
+
+            AudioToolkitUtil.Play(target);
         }
 
         public virtual void Stop(float fadeOut = 0f)
         {
+            if (!canPlay) return;
+
+            AudioToolkitUtil.Stop(target, fadeOut);
+        }
+
+        protected void PlayDelay(float delay = 0f)
+        {
+            if (delay > 0f)
+            {
+                Task.Delay(delay, Play);
+                return;
+            }
+
+            Play();
         }
     }
 }

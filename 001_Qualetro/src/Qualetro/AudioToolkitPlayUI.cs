@@ -29,7 +29,7 @@ namespace Qualetro
 
         protected override bool canPlay
         {
-            get { return false; }
+            get { return base.canPlay; }
         }
 
         private void Awake()

@@ -5,14 +5,21 @@ namespace Qualetro
 {
     public sealed class AudioToolkitUtil
     {
-        public static bool useSFX;
-        public static bool useBGM;
+        public static bool useSFX
+        {
+            get { return ((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.SETTING_USE_SFX)).Value; }
+        }
+
+        public static bool useBGM
+        {
+            get { return ((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.SETTING_USE_BGM)).Value; }
+        }
 
         public static List<string> GetCategoryNames()
         {
             var categoryNames = new List<string>();
 
-            var infos = AudioToolkitManager.instance.database.items;
+            var infos = AudioToolkitManager.Instance.database.items;
             foreach (var info in infos)
             {
                 var isNewCategoryName = true;
@@ -37,7 +44,7 @@ namespace Qualetro
         {
             var categoryItemIds = new List<string>();
 
-            var infos = AudioToolkitManager.instance.database.items;
+            var infos = AudioToolkitManager.Instance.database.items;
             foreach (var info in infos)
             {
                 if (categoryName.Equals(info.categoryName))
@@ -51,7 +58,7 @@ namespace Qualetro
 
         public static bool HasAudio(string categoryName, string itemId)
         {
-            var infos = AudioToolkitManager.instance.database.items;
+            var infos = AudioToolkitManager.Instance.database.items;
             foreach (var info in infos)
             {
                 if (categoryName.Equals(info.categoryName) && itemId.Equals(info.itemId))
@@ -82,7 +89,7 @@ namespace Qualetro
 
         public static bool IsPlaying(string itemId)
         {
-            var info = AudioToolkitManager.instance.database.GetInfo(itemId);
+            var info = AudioToolkitManager.Instance.database.GetInfo(itemId);
             if (info == null) return false;
 
             return IsPlaying(info);
@@ -118,7 +125,7 @@ namespace Qualetro
 
         public static void PlaySFX(string name)
         {
-            var info = AudioToolkitManager.instance.database.GetInfo(name);
+            var info = AudioToolkitManager.Instance.database.GetInfo(name);
             if (info != null)
             {
                 Play(info);
@@ -126,7 +133,7 @@ namespace Qualetro
             }
 
             var clip = AudioToolkit.Find(AudioToolkit.Category.SFX, name);
-            if (clip != null) clip.Play();
+            if (clip != null && useSFX) clip.Play();
         }
 
         public static void Play(AudioToolkitItemInfo info)
@@ -206,12 +213,12 @@ namespace Qualetro
             }
 
             Transform tf = null;
-            var child = AudioToolkitManager.instance.transform.Find(AudioToolkit.Category.Music);
+            var child = AudioToolkitManager.Instance.transform.Find(AudioToolkit.Category.Music);
             if (child) tf = child.transform;
 
             if (tf != null)
             {
-                tf.BroadcastMessage("OnDestroyFromMusicClip", AudioToolkitManager.instance,
+                tf.BroadcastMessage("OnDestroyFromMusicClip", AudioToolkitManager.Instance,
                     SendMessageOptions.DontRequireReceiver);
                 Object.Destroy(tf.gameObject);
             }

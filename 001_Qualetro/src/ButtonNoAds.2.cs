@@ -2,8 +2,12 @@ using Qualetro;
 using UnityEngine;
 
 /// <summary>
-/// This class declares nothing, so all behaviour comes from BindGameObjectToggle.
+/// The button follows the NO_ADS binding.
 /// </summary>
-public class ButtonNoAds : BindGameObjectToggle
+public partial class ButtonNoAds : BindGameObjectToggle
 {
+	private ButtonNoAds()
+	{
+		bindingType = BindingDataType.NO_ADS;
+	}
 }

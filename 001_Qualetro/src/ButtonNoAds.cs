@@ -2,7 +2,7 @@ using System.Collections;
 using Qualetro;
 using UnityEngine;
 
-public class ButtonNoAds : BindGameObjectToggle
+public partial class ButtonNoAds : BindGameObjectToggle
 {
 	protected override void Awake()
 	{

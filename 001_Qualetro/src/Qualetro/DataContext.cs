@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,15 +38,50 @@ namespace Qualetro {
     private static IDataProvider CreateProvider(BindingInfo info) {
       switch (info.type) {
         case BindingFieldType.Float:
-          return new DataProvider<float>(info.name, SafeData.Get, SafeData.Set);
+          return Create<float>(info.name, SafeData.Get, SafeData.Set);
         case BindingFieldType.String:
-          return new DataProvider<string>(info.name, SafeData.Get, SafeData.Set);
+          return Create<string>(info.name, SafeData.Get, SafeData.Set);
         case BindingFieldType.Bool:
-          return new DataProvider<bool>(info.name, SafeData.Get, SafeData.Set);
+          return Create<bool>(info.name, SafeData.Get, SafeData.Set);
         case BindingFieldType.BigInteger:
-          return new DataProvider<System.Numerics.BigInteger>(info.name, SafeData.Get, SafeData.Set);
+          return Create<System.Numerics.BigInteger>(info.name, SafeData.Get, SafeData.Set);
         default:
-          return new DataProvider<int>(info.name, SafeData.Get, SafeData.Set);
+          return Create<int>(info.name, SafeData.Get, SafeData.Set);
+      }
+    }
+
+    private static IDataProvider Create<T>(string key, Func<string, T, SafeData.SyncMode, T> read, Action<string, T, SafeData.SyncMode> write) {
+      object value = DefaultValue(key);
+      return new DataProvider<T>(key, read, write, value is T ? (T)value : default(T));
+    }
+
+    // What a key reads on the first run, before anything sets it: the settings on, the starting item
+    // stock and the prices from GameSettings.
+    private static object DefaultValue(string key) {
+      GameSettings settings = GameSettings.Instance;
+      switch (key) {
+        case BindingDataType.SETTING_USE_SFX:
+        case BindingDataType.SETTING_USE_BGM:
+        case BindingDataType.SETTING_USE_VIBRATE:
+          return true;
+        case BindingDataType.ITEM_BOMB:
+          return settings.initialItemBomb;
+        case BindingDataType.ITEM_LEVEL_UP:
+          return settings.initialItemLevelUp;
+        case BindingDataType.ITEM_MAGNET:
+          return settings.initialItemMagnet;
+        case BindingDataType.ITEM_SHAKE:
+          return settings.initialItemShake;
+        case BindingDataType.PRICE_REVIVE:
+          return settings.priceRevive;
+        case BindingDataType.PRICE_STAGE_SKIP_1:
+          return settings.priceStageSkip1;
+        case BindingDataType.PRICE_STAGE_SKIP_2:
+          return settings.priceStageSkip2;
+        case BindingDataType.SHOP_AD_REWARD_AMOUNT:
+          return settings.shopAdRewardAmount;
+        default:
+          return null;
       }
     }
   }

@@ -2,6 +2,7 @@ public sealed class SceneSplash : SceneBase
 {
     protected override void OnAwake()
     {
+        AchieveHelper.Init();
         navigationController.GetPanel<PanelSplash>().Open();
     }
 

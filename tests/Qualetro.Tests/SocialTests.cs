@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Qualetro.Achievement;
 using UnityEngine;
 using UnityNotification;
 using Xunit;
@@ -24,6 +25,52 @@ namespace Qualetro.Tests
             EngineHost.LoadScene("Menu");
             EngineHost.RunFrame();
             return UnityEngine.Object.FindObjectOfType<UINavigationController>();
+        }
+
+        private static int Coins => ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
+
+        [Fact]
+        public void MergesUnlockTheMergeAchievementWhoseRewardIsGrantedOnceAndProgressSurvivesARestart()
+        {
+            DataContext.Instance.SetData(BindingDataType.COIN, 10);
+            AchieveHelper.Init();
+            AchieveControl control = AchieveControl.Instance;
+            AchieveSetting merge100 = AchieveSettings.Instance[5];
+
+            control.Incr(DefineAchieveKeys.CAT_MERGE, "", "", false, 99);
+            Assert.Equal(99, merge100.current);
+            Assert.Empty(control.GetNewUnlockedAchieveIds());
+            control.Incr(DefineAchieveKeys.CAT_MERGE, "", "", false, 1);
+            Assert.Equal(new[] { 5 }, control.GetNewUnlockedAchieveIds());
+            Assert.Equal(new[] { merge100.rewardId }, AchieveHelper.GetRewards(AchieveHelper.GetNewUnlocked()));
+            Assert.Equal(10 + merge100.rewardId, Coins);
+
+            // Unlocked once: further merges count only towards the next tier and grant nothing.
+            Assert.Empty(AchieveHelper.Report(DefineAchieveKeys.CAT_MERGE));
+            Assert.Equal(10 + merge100.rewardId, Coins);
+
+            EngineHost.Reset();
+            AchieveHelper.Init();
+            Assert.Equal((100, 101), (merge100.current, AchieveSettings.Instance[6].current));
+            Assert.Contains(merge100.rewardId, AchieveHelper.GetUnlockedDecos());
+            Assert.Empty(AchieveHelper.GetNewUnlocked());
+        }
+
+        [Fact]
+        public void TheStartCountsOneVisitADayAndReportsReachOnlyTheirCategoryAndAction()
+        {
+            Example.Program.RegisterScenes();
+            EngineHost.LoadScene(SceneType.SPLASH);
+            EngineHost.LoadScene(SceneType.SPLASH);
+            Assert.Equal(1, AchieveSettings.Instance[1].current);
+            PlayerData.Set("_ACHIEVE_VISIT_DAY", "20000101");
+            EngineHost.LoadScene(SceneType.SPLASH);
+            Assert.Equal(2, AchieveSettings.Instance[2].current);
+
+            AchieveHelper.Report(DefineAchieveKeys.CAT_GATCHA, DefineAchieveKeys.ACT_GATCHA_FREE);
+            AchieveHelper.WatchAd();
+            Assert.Equal((0, 1, 1, 0), (AchieveSettings.Instance[3].current, AchieveSettings.Instance[4].current, AchieveSettings.Instance[7].current, AchieveSettings.Instance[9].current));
+            Assert.True(AchieveSettings.Instance[4].isUnlocked);
         }
 
         [Fact]

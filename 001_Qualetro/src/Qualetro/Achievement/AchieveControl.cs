@@ -39,9 +39,9 @@ namespace Qualetro.Achievement
                 foreach (var property in row.relatedProperties)
                 {
                     var hash = AchieveUtil.MakeAchieveItemHash(
-                        property.condition.category,
-                        property.condition.action,
-                        property.condition.name
+                        property.item.category,
+                        property.item.action,
+                        property.item.name
                     );
 
                     if (isUnlocked)
@@ -53,9 +53,9 @@ namespace Qualetro.Achievement
                     availableHashes.Add(hash);
 
                     // 検索用テーブル
-                    var category = property.condition.category;
-                    var action = property.condition.action;
-                    var name = property.condition.name;
+                    var category = property.item.category;
+                    var action = property.item.action;
+                    var name = property.item.name;
 
                     // 検索用ハッシュの算出
                     int combi1 = AchieveUtil.MakeAchieveItemHash(category, action, name);
@@ -143,11 +143,11 @@ namespace Qualetro.Achievement
 
                 progress._lastValue = beforeProgress;
 
-                if (beforeProgress >= settings[progress.itemId].total)
+                if (beforeProgress >= settings[progress.id].total)
                 {
-                    if (false == unlockedAchieveIds.Contains(progress.itemId))
+                    if (false == unlockedAchieveIds.Contains(progress.id))
                     {
-                        unlockedAchieveIds.Add(progress.itemId);
+                        unlockedAchieveIds.Add(progress.id);
                     }
 
                     // 利用可能なハッシュを更新
@@ -156,7 +156,7 @@ namespace Qualetro.Achievement
                         var h = availableHashes[i];
                         var setting = AchieveItems.Instance.GetByHash(h);
 
-                        if (unlockedAchieveIds.Contains(setting.itemId))
+                        if (unlockedAchieveIds.Contains(setting.id))
                         {
                             availableHashes.RemoveAt(i);
                         }
@@ -228,7 +228,7 @@ namespace Qualetro.Achievement
             var hash = AchieveUtil.MakeAchieveItemHash(category, action, name);
             var keyHash = matchAll
                 ? hash
-                : AchieveItems.Instance.GetByHash(hash)._key;
+                : AchieveItems.Instance.GetByHash(hash).hash;
 
             return AchieveStore.Get(keyHash);
         }
@@ -252,7 +252,7 @@ namespace Qualetro.Achievement
                 return -1;
             }
 
-            return AchieveStore.Get(item._key);
+            return AchieveStore.Get(item.hash);
         }
 
         /// <summary>
@@ -288,17 +288,17 @@ namespace Qualetro.Achievement
             var items = null == category
                 ? properties
                 : properties
-                .Where(c => c.condition.category == category).ToArray()
+                .Where(c => c.item.category == category).ToArray()
                 ;
 
             if (null != category && null != action)
             {
-                items = items.Where(c => c.condition.action == action).ToArray();
+                items = items.Where(c => c.item.action == action).ToArray();
             }
 
             if (null != category && null != name)
             {
-                items = items.Where(c => c.condition.name == name).ToArray();
+                items = items.Where(c => c.item.name == name).ToArray();
             }
 
             int[] rs = checkUnlock ? GetNewUnlockedAchieveIds() : new int[0];
@@ -409,10 +409,10 @@ namespace Qualetro.Achievement
                 var hash = matchAll ? AchieveUtil.MakeAchieveItemHash(category, action, name) : item.hash;
                 var current = GetByHash(hash);
 
-                if (!rs.Contains(item.itemId))
+                if (!rs.Contains(item.id))
                 {
                     System.Array.Resize(ref rs, rs.Length + 1);
-                    rs[rs.Length - 1] = item.itemId;
+                    rs[rs.Length - 1] = item.id;
                 }
 
                 AchieveStore.Set(hash, current + amount);

@@ -32,5 +32,8 @@ namespace Qualetro.Achievement
 
 		// Token: 0x04000E6F RID: 3695
 		public string name;
+
+		[NonSerialized]
+		public int _lastValue;
 	}
 }

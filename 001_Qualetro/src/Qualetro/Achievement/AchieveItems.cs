@@ -23,7 +23,7 @@ namespace Qualetro.Achievement
         /// </returns>
         public bool IsExists(int itemId)
         {
-            return items.Exists(i => itemId == i.itemId);
+            return items.Exists(i => itemId == i.id);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace Qualetro.Achievement
         /// </returns>
         public bool IsExistsHash(int hash)
         {
-            return items.Exists(i => hash == i._key);
+            return items.Exists(i => hash == i.hash);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Qualetro.Achievement
         /// </returns>
         public AchieveItem Get(int itemId)
         {
-            return items.FirstOrDefault(i => itemId == i.itemId);
+            return items.FirstOrDefault(i => itemId == i.id);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Qualetro.Achievement
         /// </returns>
         public AchieveItem GetByHash(int hash)
         {
-            return items.FirstOrDefault(i => hash == i._key);
+            return items.FirstOrDefault(i => hash == i.hash);
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace Qualetro.Achievement
             {
                 _hash = _hash != 0
                     ? _hash
-                    : AchieveUtil.MakeAchieveItemHash(condition.category, condition.action, condition.name);
+                    : AchieveUtil.MakeAchieveItemHash(item.category, item.action, item.name);
 
                 return _hash;
             }
@@ -56,7 +56,7 @@ namespace Qualetro.Achievement
                 var item = AchieveItems.Instance[itemId];
 
                 return (target != null) && (item != null)
-                    ? (AchieveUtil.MakeAchieveItemHash(target.condition.category, target.condition.action, target.condition.name)) == item._key
+                    ? (AchieveUtil.MakeAchieveItemHash(target.item.category, target.item.action, target.item.name)) == item.hash
                     : false;
             }
         }
@@ -69,6 +69,17 @@ namespace Qualetro.Achievement
             get
             {
                 return AchieveControl.Instance.Get(itemId);
+            }
+        }
+
+        /// <summary>
+        /// 進捗アイテム(カテゴリ、アクション、対象名).
+        /// </summary>
+        public AchieveItem item
+        {
+            get
+            {
+                return AchieveItems.Instance[itemId];
             }
         }
     }

@@ -18,7 +18,6 @@ namespace Qualetro.Achievement
         /// </summary>
         static public void Init()
         {
-            PlayerDataStore.Instance.Init();
             Load();
         }
 

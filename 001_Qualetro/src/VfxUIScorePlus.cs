@@ -16,10 +16,10 @@ public sealed class VfxUIScorePlus : MonoBehaviour
 
 	public void Init(int amount)
 	{
-		this.anim.Play(null);
+		this.anim.Play(new Action(this.Release));
 		this.lblAmount.ForEach(delegate(UILabel t)
 		{
-			t.text = "+ " + amount.ToGameString();
+			t.text = "+ " + amount.FormatNumber();
 		});
 	}
 

@@ -8,11 +8,15 @@ public class UIEventListener : MonoBehaviour
 
     public delegate void BoolDelegate(GameObject go, bool state);
 
+    public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
     public object parameter;
 
     public VoidDelegate onClick;
 
     public BoolDelegate onPress;
+
+    public VectorDelegate onDrag;
 
     private bool isColliderEnabled
     {
@@ -41,6 +45,14 @@ public class UIEventListener : MonoBehaviour
         if (isColliderEnabled && onPress != null)
         {
             onPress(gameObject, isPressed);
+        }
+    }
+
+    private void OnDrag(Vector2 delta)
+    {
+        if (isColliderEnabled && onDrag != null)
+        {
+            onDrag(gameObject, delta);
         }
     }
 

@@ -1,10 +1,15 @@
-// Stand-in for NGUI's UIPanel (UI package not available outside Unity): depth, alpha and clip region of a group of widgets.
+// Stand-in for NGUI's UIPanel (UI package not available outside Unity): depth, alpha and clip region of a group of widgets; a
+// move of the clip offset is reported to onClipMove.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
+    public delegate void OnClippingMoved(UIPanel panel);
+
     public static List<UIPanel> list = new List<UIPanel>();
+
+    public OnClippingMoved onClipMove;
 
     [HideInInspector]
     [SerializeField]
@@ -55,6 +60,19 @@ public class UIPanel : UIRect
     }
 
     public Vector4 clipRange => new Vector4(mClipRange.x + mClipOffset.x, mClipRange.y + mClipOffset.y, mClipRange.z, mClipRange.w);
+
+    public Vector2 clipOffset
+    {
+        get => mClipOffset;
+        set
+        {
+            if (mClipOffset != value)
+            {
+                mClipOffset = value;
+                onClipMove?.Invoke(this);
+            }
+        }
+    }
 
     public float width => mClipping != UIDrawCall.Clipping.None ? mClipRange.z : Screen.width;
 

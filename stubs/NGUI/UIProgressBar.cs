@@ -26,7 +26,7 @@ public class UIProgressBar : UIWidgetContainer
         set => Set(value, true);
     }
 
-    protected void Set(float val, bool notify)
+    public void Set(float val, bool notify = true)
     {
         val = Mathf.Clamp01(val);
         if (mValue == val)

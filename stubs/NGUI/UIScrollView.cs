@@ -12,6 +12,16 @@ public class UIScrollView : MonoBehaviour
         Custom,
     }
 
+    public delegate void OnDragNotification();
+
+    public OnDragNotification onDragStarted;
+
+    public OnDragNotification onDragFinished;
+
+    public OnDragNotification onMomentumMove;
+
+    public OnDragNotification onStoppedMoving;
+
     public Movement movement = Movement.Horizontal;
 
     public UIProgressBar horizontalScrollBar;

@@ -3,6 +3,7 @@ public sealed class SceneSplash : SceneBase
     protected override void OnAwake()
     {
         AchieveHelper.Init();
+        Qualetro.RateControl.Instance.Init(GameSettings.Instance.buildNumber);
         navigationController.GetPanel<PanelSplash>().Open();
     }
 

@@ -57,7 +57,7 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void TheStartCountsOneVisitADayAndReportsReachOnlyTheirCategoryAndAction()
+        public void TheStartCountsOneVisitADayAndALaunchAndReportsReachOnlyTheirCategoryAndAction()
         {
             Example.Program.RegisterScenes();
             EngineHost.LoadScene(SceneType.SPLASH);
@@ -66,6 +66,7 @@ namespace Qualetro.Tests
             PlayerData.Set("_ACHIEVE_VISIT_DAY", "20000101");
             EngineHost.LoadScene(SceneType.SPLASH);
             Assert.Equal(2, AchieveSettings.Instance[2].current);
+            Assert.Equal(3, PlayerPrefs.GetInt(RateControl.CHECK_COUNT));
 
             AchieveHelper.Report(DefineAchieveKeys.CAT_GATCHA, DefineAchieveKeys.ACT_GATCHA_FREE);
             AchieveHelper.WatchAd();

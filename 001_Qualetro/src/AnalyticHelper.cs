@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Qualetro;
 using UnityEngine;
 
 public static class AnalyticHelper {
@@ -55,30 +56,30 @@ public static class AnalyticHelper {
         list.Add("app", app);
         list.Add("account_id", PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.CROSSPROMOTION_VIEW.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.CROSSPROMOTION_VIEW.ToString(),list);
     }
 
     public static void ReportReviewAction(ReviewActions button) {
         Dictionary<string, object> list = new Dictionary<string, object>();
         list.Add("button", button.ToString());
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.REVIEW_ACTION.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.REVIEW_ACTION.ToString(),list);
     }
     
     public static void ReportBuy(ProductInfo product, BuyLocations location) {
         Dictionary<string, object> list = new Dictionary<string, object>();
-        list.Add("product_name", product.name);
-        list.Add("product_id", product.GetProductInfo().storeSpecificId);
-        list.Add("product_count", product.COUNT1);
-        list.Add("product_price", product.price);
-        list.Add("product_type", product.GetProductInfo().type.ToString());
+        list.Add("product_name", product.type.ToString());
+        list.Add("product_id", (product as StoreProductInfo)?.storeProductId ?? product.id.ToString());
+        list.Add("product_count", product.amount);
+        list.Add("product_price", product.price.amount);
+        list.Add("product_type", product.price.type.ToString());
         list.Add("location", location.ToString());
         list.Add("bomb", PlayerData.BombCount);
         list.Add("magnet", PlayerData.MagnetCount);
         list.Add("shake", PlayerData.ShakeCount);
         list.Add("levelup", PlayerData.LevelUpCount);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent("buy",list);
+        AnalyticControl.TrackCustomEvent("buy",list);
     }
     public static void ReportUse(ProductInfo product) {
         Dictionary<string, object> list = new Dictionary<string, object>();
@@ -87,26 +88,26 @@ public static class AnalyticHelper {
         list.Add("shake", PlayerData.ShakeCount);
         list.Add("levelup", PlayerData.LevelUpCount);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent("use",list);
+        AnalyticControl.TrackCustomEvent("use",list);
     }
         
     public static void ReportButtonAction(EventNames action,string button) {
         Dictionary<string, object> list = new Dictionary<string, object>();
         list.Add("button", button);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(action.ToString(),list);
+        AnalyticControl.TrackCustomEvent(action.ToString(),list);
     }
 
     public static void ReportTutorialAction(TutorialTypes type,bool isStart=false) {
         Dictionary<string, object> list = new Dictionary<string, object>();
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(isStart?"first_start":"first_end",list);
+        AnalyticControl.TrackCustomEvent(isStart?"first_start":"first_end",list);
     }
     public static void ReportGameStart(GameMode mode,int stage=0) {
         Dictionary<string, object> list = new Dictionary<string, object>();
-        list.Add("mode", mode==GameMode.both?"both":"last");
+        list.Add("mode", mode.ToString());
         list.Add("difficult", PlayerData.Difficult.ToString());
-        if (mode == GameMode.last) {
+        if (mode == GameMode.Stage) {
             list.Add("currentStage", stage);
         }
         
@@ -115,7 +116,7 @@ public static class AnalyticHelper {
         list.Add("shake", PlayerData.ShakeCount);
         list.Add("levelup", PlayerData.LevelUpCount);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.STAGE_START.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.STAGE_START.ToString(),list);
        
     }
     public enum ContinueTypes {
@@ -125,31 +126,31 @@ public static class AnalyticHelper {
     
     public static void ReportGameContinue(GameMode mode, int stage,ContinueTypes name) {
         Dictionary<string, object> list = new Dictionary<string, object>();
-        list.Add("mode", mode==GameMode.both?"both":"last");
+        list.Add("mode", mode.ToString());
         list.Add("difficult", PlayerData.Difficult.ToString());
         list.Add("currentStage",stage);
         list.Add("continue_by", name.ToString());
         list.Add("account_id", PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.STAGE_CONTINUE.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.STAGE_CONTINUE.ToString(),list);
         
     }
     public static void ReportGameFail(GameMode mode,int stage) {
         Dictionary<string, object> list = new Dictionary<string, object>();
-        list.Add("mode", mode==GameMode.both?"both":"last");
+        list.Add("mode", mode.ToString());
         list.Add("difficult", PlayerData.Difficult.ToString());
-        if(mode==GameMode.last) list.Add("currentStage", stage);
+        if(mode==GameMode.Stage) list.Add("currentStage", stage);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.STAGE_FAIL.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.STAGE_FAIL.ToString(),list);
     }
 
     public static void ReportGameClear(GameMode mode,int stage) {
         Dictionary<string, object> list = new Dictionary<string, object>();
-        list.Add("mode", mode==GameMode.both?"both":"last");
+        list.Add("mode", mode.ToString());
         list.Add("difficult", PlayerData.Difficult.ToString());
         list.Add("currentStage", stage);
         list.Add("account_id", PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.STAGE_CLEAR.ToString(),list);
+        AnalyticControl.TrackCustomEvent(EventNames.STAGE_CLEAR.ToString(),list);
     }
     
     public enum ResultActions {
@@ -302,14 +303,14 @@ public static class AnalyticHelper {
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.AD_CLICK.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.AD_CLICK.ToString(),map);
     }
     public static void ReportRewardAdClick(string name) {
         Dictionary<string, object> map = new Dictionary<string, object>();
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.AD_CLICK.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.AD_CLICK.ToString(),map);
     }
     
     public static void ReportRewardAdEnd(RewardAdLocations name) {
@@ -317,7 +318,7 @@ public static class AnalyticHelper {
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.AD_END.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.AD_END.ToString(),map);
     }
     
     public static void ReportRewardAdEnd(string name) {
@@ -325,7 +326,7 @@ public static class AnalyticHelper {
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
         
-        FirebaseAnalyticsMg.RecordEvent(EventNames.AD_END.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.AD_END.ToString(),map);
     }
 
         
@@ -340,13 +341,13 @@ public static class AnalyticHelper {
         Dictionary<string, object> map = new Dictionary<string, object>();
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.VIDEO_SHOW.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.VIDEO_SHOW.ToString(),map);
     }
     public static void ReportInterstitialAd(string name) {
         Dictionary<string, object> map = new Dictionary<string, object>();
         map.Add("location",name.ToString());
         map.Add("account_id",PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.VIDEO_SHOW.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.VIDEO_SHOW.ToString(),map);
     }
         
 
@@ -355,7 +356,7 @@ public static class AnalyticHelper {
         map.Add("location",location);
         map.Add("app",app);
         map.Add("account_id",PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.CROSSPROMOTION_VIEW.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.CROSSPROMOTION_VIEW.ToString(),map);
     }
     
     public static void ReportCrossPromotionClick(string location,string app) {
@@ -363,7 +364,7 @@ public static class AnalyticHelper {
         map.Add("location",location);
         map.Add("app",app);
         map.Add("account_id",PlayerData.MID);
-        FirebaseAnalyticsMg.RecordEvent(EventNames.CROSSPROMOTION_CLICK.ToString(),map);
+        AnalyticControl.TrackCustomEvent(EventNames.CROSSPROMOTION_CLICK.ToString(),map);
     }
         
         

@@ -95,6 +95,8 @@ public static class Constants
 
 	static Constants()
 	{
+		ANALYTIC_OPTIONS = new Dictionary<string, string> { { "service", "Google" } };
+		AD_OPTIONS = new Dictionary<string, string> { { "gdpr", "1" }, { "id", "interstitial" }, { "rewardunitid", "rewardvideo" }, { "bannerunitid", "banner" }, { "interstitialcooltime", "60" } };
 		UNIT_IDS_WITH_DEFAULT = new List<int> { 0, 1, 2, 3 };
 		UNIT_IDS = UNIT_IDS_WITH_DEFAULT.Skip(1).ToList();
 		UNIT_PRICES = new List<int> { 500, 500, 500 };

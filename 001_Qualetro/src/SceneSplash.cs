@@ -4,6 +4,7 @@ public sealed class SceneSplash : SceneBase
     {
         AchieveHelper.Init();
         Qualetro.RateControl.Instance.Init(GameSettings.Instance.buildNumber);
+        Qualetro.AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
         navigationController.GetPanel<PanelSplash>().Open();
     }
 

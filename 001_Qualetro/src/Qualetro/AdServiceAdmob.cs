@@ -115,7 +115,7 @@ namespace Qualetro
 					if (!string.IsNullOrWhiteSpace(ids)) this.options["id"] = ids;
 				}
 
-				log("[JP]initialized timeout: i," + this.interstitialLoadTimeout + ", v," + this.videoLoadTimeout + ", options: " + GameUtil.ToJsonString(this.options));
+				log("[JP]initialized timeout: i," + this.interstitialLoadTimeout + ", v," + this.videoLoadTimeout + ", options: " + MiniJSON.Json.Serialize(this.options));
 
 				if (this.isPurchasedNoAds)
 				{
@@ -165,7 +165,6 @@ namespace Qualetro
 			{
 				this.HideBanner(forceDestroy: true);
 			}
-			AdMediationUtil.SetBannerAvailable(false);
 		}
 
 
@@ -292,6 +291,7 @@ namespace Qualetro
 
 			if (!forceReload && this.bannerReady && this.banner != null)
 			{
+				this.banner.Show();
 				this.StartAfterNextFrame(this.AdControl.onBannerShowCallback, this.banner.GetHeightInPixels());
 				return;
 			}
@@ -303,6 +303,7 @@ namespace Qualetro
 			}
 
 			this.HideBanner();
+			this.bannerVisible = true;
 
 			if (this.taskLazyShowBanner != null)
 			{
@@ -334,6 +335,7 @@ namespace Qualetro
 		/// </summary>
 		public override void HideBanner(bool forceDestroy = false)
 		{
+			this.bannerVisible = false;
 			if (this.banner != null)
 			{
 				this.banner.Hide();
@@ -589,6 +591,7 @@ namespace Qualetro
 			{
 				this.ChangeInterstitialState(AdControl.AdState.Loaded);
 				base.FetchInterstitialCompleted();
+				if (this.onCloseInterstitialAd != null) this.interstitial.Show();
 			}
 		}
 
@@ -673,7 +676,7 @@ namespace Qualetro
 #if !UNITY_EDITOR
 			if (success)
 			{
-				GAUtil.LogAdViewEvent("jp_ad_view_admob_interstitial");
+				AnalyticControl.TrackCustomEvent("jp_ad_view_admob_interstitial");
 			}
 #endif
 
@@ -846,6 +849,7 @@ namespace Qualetro
 			this.LogInfo("ON VIDEO LOADED!");
 			this.ChangeVideoState(AdControl.AdState.Loaded);
 			base.FetchVideoCompleted();
+			if (this.onCloseRewardVideoAd != null) this.video.Show();
 		}
 
 
@@ -954,7 +958,7 @@ namespace Qualetro
 #if !UNITY_EDITOR || DEBUG
 			if (success)
 			{
-				GAUtil.LogAdViewEvent("jp_ad_view_admob_rewardvideo");
+				AnalyticControl.TrackCustomEvent("jp_ad_view_admob_rewardvideo");
 			}
 #endif
 			if (this.onCloseRewardVideoAd != null)

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace Qualetro
@@ -27,16 +30,16 @@ namespace Qualetro
         public const string EVENT_GAME_CLEAR = "GAME_CLEAR";
         private static Dictionary<string, string> ConvertParameters(Dictionary<string, object> parameters)
 	{
-		return null;
+		return parameters?.ToDictionary(pair => pair.Key, pair => Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
 	}
 	private static Dictionary<string, object> ConvertParameters(Dictionary<string, string> parameters)
 	{
-		return null;
+		return parameters?.ToDictionary(pair => pair.Key, pair => (object)pair.Value);
 	}
 	public virtual AnalyticParameterType parameterType { get; }
 	public virtual AnalyticsImpl Init([Optional] Dictionary<string, string> options)
 	{
-		return null;
+		return this;
 	}
 	public virtual void TrackClientError(string code, string where, [Optional] string desc)
 	{
@@ -73,18 +76,22 @@ namespace Qualetro
 	}
 	public virtual void TrackWatchAds(string view, Dictionary<string, object> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringString) this.TrackWatchAds(view, ConvertParameters(parameters));
 	}
 	public virtual void TrackWatchAds(string view, Dictionary<string, string> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringObject) this.TrackWatchAds(view, ConvertParameters(parameters));
 	}
 	public virtual void TrackWatchAdsComplete(string view)
 	{
 	}
 	public virtual void TrackWatchAdsComplete(string view, Dictionary<string, object> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringString) this.TrackWatchAdsComplete(view, ConvertParameters(parameters));
 	}
 	public virtual void TrackWatchAdsComplete(string view, Dictionary<string, string> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringObject) this.TrackWatchAdsComplete(view, ConvertParameters(parameters));
 	}
 	public virtual void TrackBuy(string item, [Optional][DefaultParameterValue(1)] int amount, [Optional] string where)
 	{
@@ -121,18 +128,22 @@ namespace Qualetro
 	}
 	public virtual void TrackPlayingEnd(int gameId, float score, bool clear, Dictionary<string, object> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringString) this.TrackPlayingEnd(gameId, score, clear, ConvertParameters(parameters));
 	}
 	public virtual void TrackPlayingEnd(int gameId, float score, bool clear, Dictionary<string, string> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringObject) this.TrackPlayingEnd(gameId, score, clear, ConvertParameters(parameters));
 	}
 	public virtual void TrackCustomEvent(string eventName)
 	{
 	}
 	public virtual void TrackCustomEvent(string eventName, Dictionary<string, object> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringString) this.TrackCustomEvent(eventName, ConvertParameters(parameters));
 	}
 	public virtual void TrackCustomEvent(string eventName, Dictionary<string, string> parameters)
 	{
+		if (this.parameterType == AnalyticParameterType.StringObject) this.TrackCustomEvent(eventName, ConvertParameters(parameters));
 	}
     }
 

@@ -115,6 +115,11 @@ namespace Qualetro
             return list.Select(v => Convert.ToString(v)).ToArray();
         }
 
+        public static string FormatList<T>(this IList<T> list, Func<T, string> format, Func<IEnumerable<string>, string> join)
+        {
+            return join(list.Select(format));
+        }
+
         public static void ForEach<T>(this IList<T> list, Action<T> action)
         {
             foreach (T t in list)

@@ -8,8 +8,11 @@ namespace Qualetro.Tests
     {
         private static T Add<T>(string json) where T : Component
         {
-            T component = new GameObject(typeof(T).Name, typeof(BoxCollider), typeof(T)).GetComponent<T>();
+            GameObject go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            T component = go.AddComponent<T>();
             JsonUtility.FromJsonOverwrite(json, component);
+            go.SetActive(true);
             return component;
         }
 
@@ -30,6 +33,27 @@ namespace Qualetro.Tests
             Set(BindingDataType.SETTING_USE_SFX, true);
             UICamera.Notify(button.gameObject, "OnClick", null);
             Assert.NotNull(Playing("ui_button"));
+        }
+    
+        [Fact]
+        public void MusicFollowsTheBgmSettingAndTakesTheChangedVolume()
+        {
+            Set(BindingDataType.SETTING_USE_BGM, true);
+            Add<AudioToolkitPlayBGM>("{\"autoPlay\":true,\"items\":[{\"key\":\"title\",\"value\":{\"itemId\":\"bgm_title\"}}]}");
+            EngineHost.RunFrame();
+            Assert.True(Playing("bgm_title").loop);
+
+            Set(BindingDataType.SETTING_USE_BGM, false);
+            Assert.Null(Playing("bgm_title"));
+            // On again in the same frame: the music survives the stopped music's clean-up at the frame's end.
+            Set(BindingDataType.SETTING_USE_BGM, true);
+            EngineHost.RunFrame();
+            Assert.NotNull(Playing("bgm_title"));
+
+            AudioToolkitVolumeChanger changer = Add<AudioToolkitVolumeChanger>("{\"target\":{\"itemId\":\"bgm_title\"},\"volume\":0.25}");
+            Assert.Equal(0.25f, Playing("bgm_title").volume);
+            changer.enabled = false;
+            Assert.Equal(1f, Playing("bgm_title").volume);
         }
     }
 }

@@ -26,7 +26,16 @@ namespace Example
         public static void RegisterScenes()
         {
             EngineHost.RegisterScene(SceneType.SPLASH, () => BuildScene("SceneSplash"));
-            EngineHost.RegisterScene(SceneType.GAME, () => BuildScene("SceneGame"));
+            EngineHost.RegisterScene(SceneType.GAME, BuildGameScene);
+        }
+
+        /// The Game scene also holds the table (the GameEnvironment, from its description) and the GameManager that drives it.
+        public static void BuildGameScene()
+        {
+            GameObject table = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Game/GameEnvironment"));
+            table.name = "GameEnvironment";
+            SetField(new GameObject("GameManager").AddComponent<GameManager>(), "env", table.GetComponent<GameEnvironment>());
+            BuildScene("SceneGame");
         }
 
         /// Each scene holds the UI root, which carries the panel navigation and the UI camera, and the scene object with its

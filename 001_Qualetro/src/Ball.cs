@@ -63,6 +63,9 @@ public sealed class Ball : MonoBehaviour
 	[NonSerialized]
 	public int delay;
 
+	[NonSerialized]
+	public bool onFirstSpot;
+
 	private Action<Ball, Ball> onHitted;
 
 	private Action<Ball, Ball> onMerged;
@@ -84,4 +87,108 @@ public sealed class Ball : MonoBehaviour
 	public float massHalf { get; private set; }
 
 	public bool canHit { get; private set; }
+
+	public UnitType type => _type;
+
+	public Rigidbody body => rb;
+
+	public float x => transform.position.x;
+
+	public float z => transform.position.z;
+
+	public float speed => rb.velocity.magnitude;
+
+	public bool SetInside(bool inside)
+	{
+		return isInside = inside;
+	}
+
+	public void Init(int level, Action<Ball, Ball> onHitted, Action<Ball, Ball> onMerged, int delay = 0)
+	{
+		this.level = level;
+		this.onHitted = onHitted;
+		this.onMerged = onMerged;
+		this.delay = delay;
+		size = Game.unitStyle.GetUnitScale(_type, level);
+		transform.localScale = Vector3.one * size;
+		radius = GetComponent<SphereCollider>().radius * size;
+		foreach (MeshRenderer decal in decals)
+		{
+			decal.sharedMaterial = Resources.Load<Material>(Constants.UNITS[level].numberMaterial);
+		}
+		state = UnitState.Spawned;
+		canHit = true;
+	}
+
+	public void PlayAnim(string state, Action onEnd = null)
+	{
+		anim.Play(state, onEnd);
+	}
+
+	public void Freeze()
+	{
+		if (freezed)
+		{
+			return;
+		}
+		freezed = true;
+		freezedRigidBodyData = new FreezedRigidBodyData
+		{
+			velocity = rb.velocity,
+			angularVelocity = rb.angularVelocity,
+			isEnabled = !rb.isKinematic
+		};
+		rb.velocity = Vector3.zero;
+		rb.angularVelocity = Vector3.zero;
+		rb.isKinematic = true;
+	}
+
+	public void Unfreeze()
+	{
+		if (!freezed)
+		{
+			return;
+		}
+		freezed = false;
+		rb.isKinematic = !freezedRigidBodyData.isEnabled;
+		rb.velocity = freezedRigidBodyData.velocity;
+		rb.angularVelocity = freezedRigidBodyData.angularVelocity;
+	}
+
+	private bool CanMergeWith(Ball other)
+	{
+		return _type == UnitType.Ball && other._type == UnitType.Ball && other.level == level && level < Constants.UNIT_LEVEL_MAX && !onFirstSpot && !other.onFirstSpot;
+	}
+
+	private Ball GetOther(Collision collision)
+	{
+		Ball other = collision.gameObject.GetComponent<Ball>();
+		return (other == null || willRemove || other.willRemove || freezed) ? null : other;
+	}
+
+	private void OnCollisionEnter(Collision collision)
+	{
+		Ball other = GetOther(collision);
+		if (other == null)
+		{
+			return;
+		}
+		if (CanMergeWith(other))
+		{
+			delay = Mathf.Max(delay, mergeStayDelay);
+		}
+		else if (canHit && onHitted != null)
+		{
+			onHitted(this, other);
+		}
+	}
+
+	private void OnCollisionStay(Collision collision)
+	{
+		Ball other = GetOther(collision);
+		if (other != null && CanMergeWith(other) && --delay <= 0 && other.delay <= 0 && onMerged != null)
+		{
+			onMerged(this, other);
+		}
+	}
 }

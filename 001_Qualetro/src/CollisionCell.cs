@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -16,4 +17,24 @@ public sealed class CollisionCell
 	public Vector3 pos;
 
 	public Vector3 posR;
+
+	public int dlen;
+
+	public float distanceDX;
+
+	public float distanceDY;
+
+	public CollisionCell distanceTo;
+
+	public List<Ball> mergedUnits = new List<Ball>();
+
+	public void SetMark(int flag)
+	{
+		flags |= flag;
+	}
+
+	public void UnsetMark(int flag)
+	{
+		flags &= ~flag;
+	}
 }

@@ -16,6 +16,48 @@ public sealed partial class CollisionGrid
 	public List<CollisionCell> cells { get; private set; }
 	public int lastUpdatedTickId = -1;
 
+	/// <summary>
+	/// A grid of width x height grid units (world units / gridScale) in cells of cellSize, its centre at the world origin.
+	/// </summary>
+	public CollisionGrid(int width, int height, int cellSize, float gridScale)
+	{
+		this.width = width;
+		this.height = height;
+		this.cellSize = cellSize;
+		this.cellSizeHalf = cellSize * 0.5f;
+		this.gridScale = gridScale;
+		this.center = new Vector3(width * 0.5f, 0, height * 0.5f);
+		this.cols = Mathf.CeilToInt((float)width / cellSize);
+		this.rows = Mathf.CeilToInt((float)height / cellSize);
+		this.size = this.cols * this.rows;
+		this.cells = new List<CollisionCell>();
+		for (var i = 0; i < this.size; i++)
+		{
+			var cell = new CollisionCell { col = i % this.cols, row = i / this.cols };
+			var p = CalcCellPos(cell);
+			cell.posR = new Vector3((p.x - this.center.x) * gridScale, 0, (p.z - this.center.z) * gridScale);
+			this.cells.Add(cell);
+		}
+	}
+
+	static CollisionCell GetCell_internal(CollisionGrid grid, float x, float y)
+	{
+		int col, row;
+		return GetCell_internal(grid, x, y, out col, out row);
+	}
+
+	static CollisionCell GetCell_internal(CollisionGrid grid, float x, float y, out int col, out int row)
+	{
+		col = Mathf.Clamp(Mathf.FloorToInt(x / grid.cellSize), 0, grid.cols - 1);
+		row = Mathf.Clamp(Mathf.FloorToInt(y / grid.cellSize), 0, grid.rows - 1);
+		return grid.cells[GetCellId_internal(grid, col, row)];
+	}
+
+	static int GetCellId_internal(CollisionGrid grid, int col, int row)
+	{
+		return row * grid.cols + col;
+	}
+
 	public static bool IntersectCircleCircle(float x1, float y1, float r1, float x2, float y2, float r2)
 	{
 		var x = x2 - x1;
@@ -58,42 +100,12 @@ public sealed partial class CollisionGrid
 
 	public List<CollisionCell> GetCells(float radiusMax, float radiusMin)
 	{
-		var radius = (radiusMin + radiusMax);
 		var results = new List<CollisionCell>();
-
-		var rx1 = radiusMax * 2;
-		var ry1 = radiusMax * 2;
-
-		var rx2 = radiusMin * 2;
-		var ry2 = radiusMin * 2;
-
-		var d = rx1 * ry2 - rx2 * ry1;
-
-		var dDiv = 1 / d;
-
 		for (var i = 0; i < this.size; i++)
 		{
 			var cell = this.cells[i];
-
-			var x1 = cell.i * this.cellSize;
-			var y1 = cell.j * this.cellSize;
-
-			var x2 = this.center.x;
-			var y2 = this.center.z;
-
-			// Move x1 to (0,0)
-			x2 -= x1;
-			y2 -= y1;
-
-			var dt = ((rx1 * x2) - (ry1 * y2)) * dDiv;
-			var ds = (-(ry2 * x2) + (rx2 * y2)) * dDiv;
-
-			var d1 = (x1 - this.center.x) + radiusMax;
-			var d2 = (y1 - this.center.z) + radiusMax;
-
-			var d3 = d1 * d1 + d2 * d2;
-
-			if (0 <= dt && dt <= 1 && 0 <= ds && ds <= 1 && d3 <= (radius + this.cellSizeHalf) * this.gridScale)
+			var d = new Vector2(cell.posR.x, cell.posR.z).magnitude;
+			if (radiusMin <= d && d <= radiusMax)
 				results.Add(cell);
 		}
 		return results;
@@ -102,11 +114,11 @@ public sealed partial class CollisionGrid
 	public Vector3 CalcCellPos(CollisionCell cell)
 	{
 		var p = new Vector3();
-		var col = cell.i;
-		var row = cell.j;
-		p.x = (col + 0.5f);
-		p.z = (row + 0.5f);
-		p.y = cell.v / 10f - 1;
+		var col = cell.col;
+		var row = cell.row;
+		p.x = (col + 0.5f) * this.cellSize;
+		p.z = (row + 0.5f) * this.cellSize;
+		p.y = cell.pos.y / 10f - 1;
 		return p;
 	}
 
@@ -115,7 +127,7 @@ public sealed partial class CollisionGrid
 		for (var i = 0; i < this.size; i++)
 		{
 			var cell = this.cells[i];
-			cell.ClearMark(flag);
+			cell.UnsetMark(flag);
 		}
 	}
 
@@ -201,11 +213,11 @@ public sealed partial class CollisionGrid
 		for (var i = 0; i < this.size; i++)
 		{
 			var cell = this.cells[i];
-			var cellX = cell.i * this.cellSize;
-			var cellY = cell.j * this.cellSize;
+			var cellX = cell.col * this.cellSize;
+			var cellY = cell.row * this.cellSize;
 
-			cell.x = cellX;
-			cell.y = cellY;
+			cell.pos.x = cellX;
+			cell.pos.z = cellY;
 
 			var d = float.MaxValue;
 			cell.dlen = 0;
@@ -213,17 +225,17 @@ public sealed partial class CollisionGrid
 			for (var j = 0; j < targetCount; j++)
 			{
 				var target = targets[j];
-				var xx1 = target.i * this.cellSize;
-				var yy1 = target.j * this.cellSize;
+				var xx1 = target.col * this.cellSize;
+				var yy1 = target.row * this.cellSize;
 				var xx2 = cellX;
 				var yy2 = cellY;
 
 				var tx = Math.Abs((float)(xx2 - xx1)); //distance between cells in world coordinates
 				var ty = Math.Abs((float)(yy2 - yy1));
 				var d1 = (tx * tx) + (ty * ty); //distance between cells squared
-				if (cell.distance != 0 && d1 >= d) continue;
+				if (cell.dist != 0 && d1 >= d) continue;
 
-				cell.distance = d1;
+				cell.dist = d1;
 				d = d1;
 				cell.distanceDX = tx;
 				cell.distanceDY = ty;
@@ -238,8 +250,8 @@ public sealed partial class CollisionGrid
 		foreach (var cell in this.cells)
 		{
 			cell.SetMark(flag);
-			var cellX = cell.i * collisionGrid.cellSize;
-			var cellY = cell.j * collisionGrid.cellSize;
+			var cellX = cell.col * collisionGrid.cellSize;
+			var cellY = cell.row * collisionGrid.cellSize;
 
 			var col1 = (int)Math.Floor(cellX / 1f);
 			var col2 = (int)Math.Ceiling((cellX + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
@@ -264,7 +276,7 @@ public sealed partial class CollisionGrid
 		var boundsSettled = false;
 		foreach (var cell in targets)
 		{
-			if (cell.i == 99 && cell.j == 110)
+			if (cell.col == 99 && cell.row == 110)
 			{
 				Debug.Log($"cell.mergedUnits.Count:[{cell.mergedUnits.Count}]]");
 			}
@@ -273,20 +285,20 @@ public sealed partial class CollisionGrid
 			{
 				boundsSettled = true;
 
-				bounds.min = new Vector3(cell.i * this.cellSize, 0, cell.j * this.cellSize);
+				bounds.min = new Vector3(cell.col * this.cellSize, 0, cell.row * this.cellSize);
 				bounds.max = bounds.min;
 				bounds.center = bounds.min + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
 			}
 			else
 			{
-				if (cell.i * this.cellSize < bounds.min.x)
-					bounds.min = new Vector3(cell.i * this.cellSize, bounds.min.y, bounds.min.z);
-				else if (cell.i * this.cellSize > bounds.max.x)
-					bounds.max = new Vector3(cell.i * this.cellSize, bounds.max.y, bounds.max.z);
-				if (cell.j * this.cellSize < bounds.min.z)
-					bounds.min = new Vector3(bounds.min.x, bounds.min.y, cell.j * this.cellSize);
-				else if (cell.j * this.cellSize > bounds.max.z)
-					bounds.max = new Vector3(bounds.max.x, bounds.max.y, cell.j * this.cellSize);
+				if (cell.col * this.cellSize < bounds.min.x)
+					bounds.min = new Vector3(cell.col * this.cellSize, bounds.min.y, bounds.min.z);
+				else if (cell.col * this.cellSize > bounds.max.x)
+					bounds.max = new Vector3(cell.col * this.cellSize, bounds.max.y, bounds.max.z);
+				if (cell.row * this.cellSize < bounds.min.z)
+					bounds.min = new Vector3(bounds.min.x, bounds.min.y, cell.row * this.cellSize);
+				else if (cell.row * this.cellSize > bounds.max.z)
+					bounds.max = new Vector3(bounds.max.x, bounds.max.y, cell.row * this.cellSize);
 
 
 				bounds.center = (bounds.min + bounds.max) * .5f + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
@@ -312,10 +324,10 @@ public sealed partial class CollisionGrid
 
 				var cell = this.cells[GetCellId_internal(this, i, j)];
 
-				if (100 - 10 <= cell.i && cell.i <= 110 && 100 - 10 <= cell.j && cell.j <= 110)
-					Debug.LogWarning(cell.i + ", " + cell.j + ", mark=" + cell.mark + ", mergedUnits.Count=" + cell.mergedUnits.Count);
+				if (100 - 10 <= cell.col && cell.col <= 110 && 100 - 10 <= cell.row && cell.row <= 110)
+					Debug.LogWarning(cell.col + ", " + cell.row + ", mark=" + cell.flags + ", mergedUnits.Count=" + cell.mergedUnits.Count);
 
-				if ((cell.mark & ~flag) == 0) continue;
+				if ((cell.flags & ~flag) == 0) continue;
 				
 				var p = CalcCellPos(cell);
 				if (IntersectCircleCircle(p.x, p.z, this.cellSize, center.x, center.z, size.x * 0.5f))

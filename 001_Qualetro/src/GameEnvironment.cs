@@ -7,8 +7,6 @@ using DG.Tweening;
 
 using UnityEngine;
 
-using UnityEngine.Serialization;
-
 using Debug = UnityEngine.Debug;
 
 #endregion
@@ -19,7 +17,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return widCanvas;
 		}
 	}
 
@@ -57,7 +55,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float temp;
-			temp = 0f;
+			temp = safeRadius;
 
 			return temp;
 		}
@@ -68,7 +66,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float temp;
-			temp = 0f;
+			temp = unitSpawnRadius.min;
 
 			return temp;
 		}
@@ -79,7 +77,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float temp;
-			temp = 0f;
+			temp = unitSpawnRadius.max;
 
 			return temp;
 		}
@@ -90,7 +88,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float temp;
-			temp = 0f;
+			temp = commonUnitSpawnRadius.min;
 
 			return temp;
 		}
@@ -101,7 +99,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float temp;
-			temp = 0f;
+			temp = commonUnitSpawnRadius.max;
 
 			return temp;
 		}
@@ -112,7 +110,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _initialBalls;
 			return temp;
 		}
 	} // get, initialBalls
@@ -122,7 +120,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _initialGoalA;
 			return temp;
 		}
 	} // get, initialGoalA
@@ -132,7 +130,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _initialGoalB;
 			return temp;
 		}
 	} // get, initialGoalB
@@ -142,7 +140,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _condGoalIncrBallLevel;
 			return temp;
 		}
 	} // get, condGoalIncrBallLevel
@@ -152,7 +150,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _blockLevelMinDecr;
 			return temp;
 		}
 	} // get, blockLevelMinDecr
@@ -162,7 +160,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _initialBallLevelMin;
 			return temp;
 		}
 	} // get, initialBallLevelMin
@@ -172,7 +170,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int temp;
-			temp = 0;
+			temp = _initialBallLevelMax;
 			return temp;
 		}
 	} // get, initialBallLevelMax
@@ -182,7 +180,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			bool temp;
-			temp = false;
+			temp = _useCustomMass;
 			return temp;
 		}
 	} // get, useCustomMass
@@ -190,7 +188,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	public float GetCustomMass(UnitType type, int level, int index)
 	{
 		float temp;
-		temp = 0f;
+		temp = (type == UnitType.Garbge) ? customGarbgeMass[index] : customBallMass[level];
 
 		return temp;
 	} // method, GetCustomMass
@@ -199,7 +197,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _onStageClear.link;
 		}
 	} // get, onStageClear
 
@@ -207,7 +205,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _onCombo.link;
 		}
 	} // get, onCombo
 
@@ -215,7 +213,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _onChest.link;
 		}
 	} // get, onChest
 
@@ -230,6 +228,16 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	void Awake()
 	{
+		_onStageClear = new Qualetro.Relays.Relay();
+		_onCombo = new Qualetro.Relays.Relay<int>();
+		_onChest = new Qualetro.Relays.Relay();
+		forceEffectors = new List<ForceEffector>();
+		vfxList = new List<VfxParticleBase>();
+		cam = cameraRoot.GetComponentInChildren<Camera>();
+		camBody = cam != null ? cam.transform : cameraRoot;
+		cameraRootPos = cameraRoot.position;
+		cameraY = camBody.localPosition.y;
+		isFixedUpdateEffector = effectorUpdateMode == EffectorUpdateMode.FixedUpdate;
 	} // method, Awake
 
 	public float spawnFirstDelay
@@ -237,7 +245,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float delayFirst_temp;
-			delayFirst_temp = 0;
+			delayFirst_temp = _spawnFirstDelay;
 			return delayFirst_temp;
 		}
 	} // get, spawnFirstDelay
@@ -247,7 +255,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			float delayStep_temp;
-			delayStep_temp = 0;
+			delayStep_temp = _spawnStepDelay;
 			return delayStep_temp;
 		}
 	} // get, spawnStepDelay
@@ -257,7 +265,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		get
 		{
 			int spawnAmount_temp;
-			spawnAmount_temp = 0;
+			spawnAmount_temp = _spawnAmount;
 			return spawnAmount_temp;
 		}
 	} // get, spawnAmount
@@ -265,7 +273,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	public float GetSpawnDelay(float last = 0f)
 	{
 		float temp;
-		temp = 0f;
+		temp = (last == 0f) ? spawnDelayBase : Mathf.Max(spawnDelayMin, last + spawnDelayIncr);
 
 		return temp;
 	} // method, GetSpawnDelay
@@ -273,18 +281,27 @@ public sealed class GameEnvironment : MonoBehaviour
 	public bool IsInsideSafeArea(Ball unit)
 	{
 		bool temp;
-		temp = false;
+		temp = unit.SetInside(new Vector2(unit.x, unit.z).magnitude <= safeRadius);
 
 		return temp;
 	} // method, IsInsideSafeArea
 
 	public void ForceRepositionInInitialSpawnArea(Ball unit)
 	{
+		Vector3 p = unit.transform.position;
+		float r = initialSpawnRadius * initialSpawnRadiusScale;
+		float d = new Vector2(p.x, p.z).magnitude;
+		if (d > r)
+		{
+			unit.transform.position = new Vector3(p.x * r / d, p.y, p.z * r / d);
+		}
 	} // method, ForceRepositionInInitialSpawnArea
 
 	public Vector3 GetUnitSpawnPos()
 	{
-		Vector3 temp = default(Vector3);
+		float a = Random.Range(0f, RAD360);
+		float r = Random.Range(unitSpawnRadius.min, unitSpawnRadius.max);
+		Vector3 temp = new Vector3(Mathf.Cos(a) * r, 0f, Mathf.Sin(a) * r);
 
 		return temp;
 	} // method, GetUnitSpawnPos
@@ -298,7 +315,7 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public Vector3 GetNextUnitSpawnPos()
 	{
-		Vector3 temp = default(Vector3);
+		Vector3 temp = new Vector3(-Mathf.Sin(cameraAngleR), 0f, -Mathf.Cos(cameraAngleR)) * shootRadius;
 
 		return temp;
 	} // method, GetNextUnitSpawnPos
@@ -328,38 +345,84 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void SetGoal(int goal)
 	{
+		this.goal = goal;
+		goalFlag.sharedMaterial = Resources.Load<Material>(Constants.UNITS[goal].blockMaterial);
+		goalNum.sharedMaterial = Resources.Load<Material>(Constants.UNITS[goal].numberMaterial);
 	} // method, SetGoal
 
 	public void UpdateProgress(int[] units, int offset = 0)
 	{
+		float p = MergeUtil.CalcNextUnitLevelProgress(goal + offset, units);
+		p = (p <= 0f) ? progressZero : Mathf.Max(progressMin, p);
+		widProgress.DOKill();
+		tweenProgress = DOTween.Sequence().Append(widProgress.DOScale(new Vector3(p, 1f, 1f), tweenProgressDuration).SetEase(tweenProgressEase));
 	} // method, UpdateProgress
 
 	public void PlayPoleAnim(PoleAnimState state, System.Action onFinished = null)
 	{
+		switch (state)
+		{
+			case PoleAnimState.Hide:
+				animClearStage.Play(stateFlagHide, onFinished);
+				break;
+			case PoleAnimState.Show:
+				animClearStage.Play(stateFlagShow, onFinished);
+				break;
+			case PoleAnimState.Init:
+				animClearStage.Play(stateClearStageInit, onFinished);
+				break;
+			case PoleAnimState.Clear:
+				animClearStage.Play(stateClearStageShow, onFinished);
+				_onStageClear.Dispatch();
+				break;
+		}
 	} // method, PlayPoleAnim
 
 	public void ResetCamera()
 	{
+		cameraAngleR = cameraAngleT = cameraAngleC = 0f;
+		deadCameraRotateScale = deadCameraRotateScaleMin;
+		cameraRoot.position = cameraRootPos;
+		UpdateCamera(null);
 	} // method, ResetCamera
 
 	public void DragCamera(float delta)
 	{
+		cameraAngleT += delta * cameraRotateAmount;
 	} // method, DragCamera
 
 	public void UpdateCamera(Ball unit, bool isDead = false)
 	{
+		cameraAngleR += (cameraAngleT - cameraAngleR) * cameraRotateFactor;
+		cameraRoot.rotation = Quaternion.Euler(0f, cameraAngleR / RAD1, 0f);
+		camBody.localPosition = new Vector3(0f, cameraY, -cameraRotationRadius);
+		camBody.rotation = Quaternion.LookRotation(cameraLookAt.position - camBody.position);
+		goalFlagRoot.rotation = Quaternion.Euler(0f, cameraAngleR / RAD1 + goalFlagRotationOffsetY, 0f);
 	} // method, UpdateCamera
 
 	public void ToggleArea(bool isSafe)
 	{
+		widSafeArea.gameObject.SetActive(isSafe);
+		widDeadArea.gameObject.SetActive(!isSafe);
 	} // method, ToggleArea
 
 	public void ToggleShootGuide(bool enabled, Ball unit)
 	{
+		shootGuideEnabled = enabled && unit != null;
+		widShootGuide.gameObject.SetActive(shootGuideEnabled);
+		shootGuideSizeCurr = shootGuideSize;
+		UpdateShootGuide(unit);
 	} // method, ToggleShootGuide
 
 	public void UpdateShootGuide(Ball unit)
 	{
+		if (!shootGuideEnabled)
+		{
+			return;
+		}
+		widShootGuide.position = unit.transform.position;
+		widShootGuide.rotation = Quaternion.Euler(0f, cameraAngleR / RAD1, 0f);
+		widShootGuide.localScale = new Vector3(shootGuideSizeCurr.x * unit.size, 1f, shootGuideSizeCurr.y);
 	} // method, UpdateShootGuide
 
 	public void ResetForceEffectors()
@@ -380,13 +443,21 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void AddForceToHittedBalls(Ball b0, Ball b1, bool isInitialState = false)
 	{
+		Vector3 n = b1.transform.position - b0.transform.position;
+		n.y = 0f;
+		n = (n.sqrMagnitude > 0f) ? n.normalized : Vector3.right;
+		float v = isInitialState ? 0f : Vector3.Dot(b0.body.velocity - b1.body.velocity, n) * velocityScale;
+		b1.body.AddForce(n * Mathf.Max(hitVelocityMin, v * hitVelocityScale), ForceMode.VelocityChange);
+		b1.body.AddForce(n * Mathf.Max(hitForceMin, v * hitForceScale), ForceMode.Impulse);
+		b0.body.AddForce(-n * Mathf.Max(hitVelocityMin, v * hitVelocityDownScale), ForceMode.VelocityChange);
+		b0.body.AddForce(-n * Mathf.Max(hitForceMin, v * hitForceDownScale), ForceMode.Impulse);
 	} // method, AddForceToHittedBalls
 
 	#region ========== Shoot ==========
 
 	public Vector3 GetShootForce(Vector3 force, float radius)
 	{
-		Vector3 temp = default(Vector3);
+		Vector3 temp = force.normalized * (shootForce * Mathf.Pow(force.magnitude, shootForceExponent) * radius);
 
 		return temp;
 	} // method, GetShootForce
@@ -397,7 +468,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		{
 			int shootDelayMax_temp;
 			
-			shootDelayMax_temp = 0;
+			shootDelayMax_temp = _shootDelayMax;
 
 			return shootDelayMax_temp;
 		}
@@ -409,7 +480,7 @@ public sealed class GameEnvironment : MonoBehaviour
 		{
 			int shootDelayCancel_temp;
 			
-			shootDelayCancel_temp = 0;
+			shootDelayCancel_temp = _shootDelayCancel;
 
 			return shootDelayCancel_temp;
 		}
@@ -418,7 +489,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	public int GetMergeDelay(bool isInitial = false)
 	{
 		int temp;
-		temp = 0;
+		temp = isInitial ? initialMergeDelayMax : mergeDelayMax;
 
 		return temp;
 	} // method, GetMergeDelay
@@ -450,21 +521,30 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void ResetCombo()
 	{
+		comboCount = 0;
+		comboRemainTime = 0f;
 	} // method, ResetCombo
 
 	public int GetCombo()
 	{
 		int temp;
-		temp = 0;
+		temp = comboCount;
 		return temp;
 	} // method, GetCombo
 
 	public void IncrCombo()
 	{
+		comboCount++;
+		comboRemainTime = comboDelay;
+		_onCombo.Dispatch(comboCount);
 	} // method, IncrCombo
 
 	public void UpdateCombo()
 	{
+		if (comboCount > 0 && (comboRemainTime -= Time.deltaTime) <= 0f)
+		{
+			ResetCombo();
+		}
 	} // method, UpdateCombo
 
 	public void SpawnScoreEffect(Transform pivotMessage, int amount, Ball unit)
@@ -725,7 +805,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	Qualetro.Relays.Relay<int> _onCombo;
 	Qualetro.Relays.Relay _onChest;
 
-	Camera cam;
+	public Camera cam { get; private set; }
 	Transform camBody;
 
 	float cameraAngleR;
@@ -739,7 +819,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	float deadCameraRotateScale;
 
 	List<ForceEffector> forceEffectors;
-	int goal;
+	public int goal { get; private set; }
 
 	bool shootGuideEnabled;
 	Vector2 shootGuideSizeCurr;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using App;
 using DG.Tweening;
 using UniRx.Async;
 using UnityEngine;
@@ -10,7 +9,7 @@ public class GameModel
 
 	private GameEnvironment env;
 
-	private CollisionGroup collisions;
+	public CollisionGroup collisions { get; private set; }
 
 	public PanelItemUse panelItemUse;
 
@@ -28,22 +27,34 @@ public class GameModel
 		private set;
 	}
 
+	public GameModel(GameEnvironment env, CollisionGroup collisions)
+	{
+		this.env = env;
+		this.collisions = collisions;
+	}
+
 	public CollisionCell GetNormalUnitSpawnPos()
 	{
-		return null;
+		return collisions.GetEmptyCell(env.unitSpawnRadiusMax, env.unitSpawnRadiusMin);
 	}
 
 	public Vector3 GetCommonUnitSpawnPos(float maxDistance)
 	{
-		return Vector3.zero;
+		return env.GetCommonUnitSpawnPos(maxDistance);
 	}
 
 	public void UpdateCollisions(float deltaTime, List<Ball> units)
 	{
+		collisions.Update(deltaTime, units);
 	}
 
 	public void SetShootedUnit(Ball unit)
 	{
+		shootedUnit = unit;
+		if (unit != null)
+		{
+			unit.state = UnitState.Shooted;
+		}
 	}
 
 	public bool isItemMode

@@ -5,6 +5,15 @@ public static class MergeUtil
 {
 	public static float CalcNextUnitLevelProgress(int target, int[] levels)
 	{
-		return 0f;
+		BigInteger sum = BigInteger.Zero;
+		foreach (int level in levels)
+		{
+			if (level >= target)
+			{
+				return 1f;
+			}
+			sum += Constants.POW_2[level];
+		}
+		return sum >= Constants.POW_2[target] ? 1f : (float)((double)sum / (double)Constants.POW_2[target]);
 	}
 }

@@ -54,8 +54,9 @@ public sealed class PrefabPool : Qualetro.SingletonMB<PrefabPool>
 			"VFX_Effect/VfxCoinGet",
 			"VFX_Effect/VfxChestGet",
 			"VFX_Effect/VfxDummyExplode"
-		}.Concat(from v in WareUtil.ListAllBalls()
-			select BG.assetPathDict[v]).ToList();
+		}.Concat((from v in UnitStyles.Instance.ids
+			from level in Enumerable.Range(0, Constants.UNIT_LEVEL_MAX + 1)
+			select UnitStyles.Instance[v].GetUnitPrefab(UnitType.Ball, level)).Distinct()).ToList();
 		uniquePrefabs = new Dictionary<string, GameObject>();
 		foreach (Qualetro.StringKeyValuePair<GameObject> bg in Resources.Load<Qualetro.PostprocessPrefabList>("PostprocessPrefabList").list)
 		{
@@ -65,18 +66,44 @@ public sealed class PrefabPool : Qualetro.SingletonMB<PrefabPool>
 
 	public void InitPool(string[] prefabs, int poolSize = 3)
 	{
+		foreach (string prefab in prefabs)
+		{
+			AddPool(prefab, poolSize);
+		}
 	}
 
 	public void AddPool(string prefab, int poolSize = 3, bool isCommon = false)
 	{
+		if (isCommon && !commonPrefabs.Contains(prefab))
+		{
+			commonPrefabs.Add(prefab);
+		}
+		if (string.IsNullOrEmpty(prefab) || pool.ContainsKey(prefab))
+		{
+			return;
+		}
+		GameObject go;
+		if (!uniquePrefabs.TryGetValue(prefab, out go))
+		{
+			go = Resources.Load<GameObject>(prefab);
+		}
+		if (go != null)
+		{
+			pool.Add(prefab, go);
+		}
 	}
 
 	public void Clear()
 	{
+		foreach (string prefab in pool.Keys.Except(commonPrefabs).ToList())
+		{
+			pool.Remove(prefab);
+		}
 	}
 
 	public GameObject SpawnPrefab(string prefabPath, Transform parent, int poolSize = 3)
 	{
-		return null;
+		AddPool(prefabPath, poolSize);
+		return Instantiate(pool[prefabPath], parent);
 	}
 }

@@ -26,6 +26,7 @@ public sealed class SceneGame : SceneBase
 
     protected override void OnAwake()
     {
+        navigationController.OpenPanel<PanelGame>();
         GameManager.Instance.BootstrapGame(false, true);
     }
 

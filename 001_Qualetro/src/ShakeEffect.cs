@@ -77,7 +77,7 @@ public sealed class ShakeEffect : ScriptableObject
 				b.transform.DOBlendableMoveBy(upForce, shakeCameraDuration / 3f, false).SetEase(Ease.InSine);
 			}
 		});
-		Player.Sound.PlaySe("添付音源/SE/se_shake");
+		Qualetro.AudioToolkitUtil.PlaySFX("添付音源/SE/se_shake");
 		Vector3 cameraStrength = shakeCameraStrength;
 		cameraStrength.x *= shakeForceScale;
 		cameraStrength.y *= shakeForceScale;
@@ -97,7 +97,7 @@ public sealed class ShakeEffect : ScriptableObject
 			select v).ToList().ForEach(delegate(Ball b)
 		{
 			Vector2 position = new Vector2(b.transform.position.x, b.transform.position.y);
-			float distance = Vector2.Distance(position, new Vector2(Player.WareManager.game.collisions.center.x, Player.WareManager.game.collisions.center.y)) + 1f;
+			float distance = Vector2.Distance(position, new Vector2(GameManager.Instance.game.collisions.center.x, GameManager.Instance.game.collisions.center.y)) + 1f;
 			float forceX = shakeCameraStrength.x / distance;
 			float forceY = shakeCameraStrength.y / distance;
 			Vector3 force = new Vector3(forceX, forceY, 0f);
@@ -109,7 +109,7 @@ public sealed class ShakeEffect : ScriptableObject
 				b.transform.DOBlendableMoveBy(upForce, shakeCameraDuration / 3f, false).SetEase(Ease.InSine);
 			}
 		});
-		Player.Sound.PlaySe("添付音源/SE/se_shake");
+		Qualetro.AudioToolkitUtil.PlaySFX("添付音源/SE/se_shake");
 		Vector3 cameraStrength = shakeCameraStrength;
 		cameraStrength.x *= shakeForceScale;
 		cameraStrength.y *= shakeForceScale;

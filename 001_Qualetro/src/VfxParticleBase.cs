@@ -12,7 +12,7 @@ public abstract class VfxParticleBase : MonoBehaviour
 	{
 		if (removeFromEnv && this.env != null)
 		{
-			this.env.Remove(this);
+			this.env.RemoveVfx(this);
 		}
 		UnityEngine.Object.DestroyImmediate(base.gameObject);
 	}
@@ -25,7 +25,7 @@ public abstract class VfxParticleBase : MonoBehaviour
 
 	public virtual VfxParticleBase SetScale(float scale = 1f)
 	{
-		base.transform.SetScaleAll(scale);
+		base.transform.localScale = Vector3.one * scale;
 		return this;
 	}
 

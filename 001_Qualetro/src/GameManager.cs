@@ -1,0 +1,313 @@
+using System.Collections.Generic;
+using System.Linq;
+using Qualetro;
+using UnityEngine;
+
+/// <summary>
+/// Drives a stage of the Game scene: the bootstrap, the frame, the shot, hits and merges, pause and the clear.
+/// </summary>
+public sealed class GameManager : MonoBehaviour
+{
+	private static GameManager _instance;
+
+	public static GameManager Instance => _instance != null ? _instance : (_instance = FindObjectOfType<GameManager>());
+
+	[SerializeField]
+	private GameEnvironment env;
+
+	private CollisionGroup collisions;
+
+	private int shootCount;
+
+	private int shootFrames;
+
+	private float spawnTime;
+
+	private float spawnDelay;
+
+	private int spawnLeft;
+
+	private bool aiming;
+
+	private Vector2 aim;
+
+	private bool cleared;
+
+	public GameModel game { get; private set; }
+
+	public List<Ball> units { get; } = new List<Ball>();
+
+	public int goal => env.goal;
+
+	public void BootstrapGame(bool restoreStage, bool resetScore)
+	{
+		if (Game.unitStyle == null)
+		{
+			Game.unitStyle = UnitStyles.Instance[0];
+		}
+		PrefabPool.Instance.InitPool(CommonUnitStyles.Instance.prefabs.Concat(Enumerable.Range(0, Constants.UNIT_LEVEL_MAX + 1)
+			.Select(level => Game.unitStyle.GetUnitPrefab(UnitType.Ball, level))).ToArray());
+		collisions = new CollisionGroup(env.safeRadiusMax, GameSettings.Instance.collisionGridScale, GameSettings.Instance.collisionCellSize, GameSettings.Instance.collisionGridUpdatedTick);
+		game = new GameModel(env, collisions);
+		env.onStageClear.AddListener(OnStageClear);
+		if (resetScore)
+		{
+			DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 0);
+		}
+		env.ResetCamera();
+		env.ToggleArea(true);
+		StartStage(env.initialGoalA);
+		for (int i = 0; i < env.initialBalls; i++)
+		{
+			Ball ball = SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), GetSpawnPos(), Ball.ANIM_STATE_DROP_INITIAL, env.GetMergeDelay(true));
+			env.ForceRepositionInInitialSpawnArea(ball);
+		}
+		env.UpdateProgress(GetLevels());
+		env.StartChestTime();
+		spawnTime = env.spawnFirstDelay;
+		spawnLeft = env.spawnAmount;
+		spawnDelay = 0f;
+		SpawnNextUnit();
+		Game.isStarted = true;
+	}
+
+	public void StartStage(int goal)
+	{
+		cleared = false;
+		Game.stageId = goal;
+		env.SetGoal(goal);
+		env.ResetCombo();
+		env.PlayPoleAnim(GameEnvironment.PoleAnimState.Init, () => env.PlayPoleAnim(GameEnvironment.PoleAnimState.Show));
+	}
+
+	public void GamePause()
+	{
+		G.isPaused = true;
+		units.ForEach(u => u.Freeze());
+	}
+
+	public void GameResume()
+	{
+		G.isPaused = false;
+		units.ForEach(u => u.Unfreeze());
+	}
+
+	private void OnEnable()
+	{
+		FallThroughCatcher.Instance.onPressStart += OnPressStart;
+		FallThroughCatcher.Instance.onDrag += OnDrag;
+		FallThroughCatcher.Instance.onPressEnd += OnPressEnd;
+	}
+
+	private void OnDisable()
+	{
+		if (!FallThroughCatcher.IsExistInstance())
+		{
+			return;
+		}
+		FallThroughCatcher.Instance.onPressStart -= OnPressStart;
+		FallThroughCatcher.Instance.onDrag -= OnDrag;
+		FallThroughCatcher.Instance.onPressEnd -= OnPressEnd;
+	}
+
+	private void OnDestroy()
+	{
+		if (game != null)
+		{
+			env.onStageClear.RemoveListener(OnStageClear);
+		}
+	}
+
+	private void Update()
+	{
+		if (G.isPaused || game == null)
+		{
+			return;
+		}
+		env.UpdateChestTime();
+		env.UpdateCombo();
+		if ((spawnTime -= Time.deltaTime) <= 0f)
+		{
+			SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), GetSpawnPos(), Ball.ANIM_STATE_DROP, 0);
+			spawnTime = (spawnLeft-- > 0) ? env.spawnStepDelay : (spawnDelay = env.GetSpawnDelay(spawnDelay));
+		}
+		if (!env.isFixedUpdateEffector)
+		{
+			env.ApplyEffectorForce(units);
+		}
+		env.UpdateCamera(game.currUnit);
+		if (game.currUnit != null)
+		{
+			game.currUnit.transform.position = env.GetNextUnitSpawnPos();
+		}
+		if (aiming)
+		{
+			env.UpdateShootGuide(game.currUnit);
+		}
+	}
+
+	private void FixedUpdate()
+	{
+		if (G.isPaused || game == null)
+		{
+			return;
+		}
+		units.RemoveAll(u => u == null || u.willRemove);
+		game.UpdateCollisions(Time.fixedDeltaTime, units);
+		if (env.isFixedUpdateEffector)
+		{
+			env.ApplyEffectorForce(units);
+		}
+		if (shootFrames > 0 && --shootFrames == 0)
+		{
+			SpawnNextUnit();
+		}
+	}
+
+	private Vector3 GetSpawnPos()
+	{
+		CollisionCell cell = game.GetNormalUnitSpawnPos();
+		return (cell == null) ? env.GetUnitSpawnPos() : cell.posR + new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f)) * GameSettings.Instance.unitSpawnJitterSize;
+	}
+
+	private int[] GetLevels()
+	{
+		return units.Where(u => u.type == UnitType.Ball && !u.willRemove).Select(u => u.level).ToArray();
+	}
+
+	public Ball SpawnBall(int level, Vector3 pos, string anim, int delay, UnitType type = UnitType.Ball)
+	{
+		Ball ball = PrefabPool.Instance.SpawnPrefab(Game.unitStyle.GetUnitPrefab(type, level), env.transform).GetComponent<Ball>();
+		ball.transform.position = pos;
+		ball.Init(level, OnHitted, OnMerged, delay);
+		ball.PlayAnim(anim);
+		units.Add(ball);
+		collisions.SetDirty();
+		return ball;
+	}
+
+	private void SpawnNextUnit()
+	{
+		shootFrames = 0;
+		Ball ball = SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), env.GetNextUnitSpawnPos(), Ball.ANIM_STATE_SPAWN, 0);
+		ball.onFirstSpot = true;
+		ball.body.isKinematic = true;
+		game.currUnit = ball;
+	}
+
+	private void OnPressStart()
+	{
+		if (G.isPaused || game?.currUnit == null || !IsTouchOn(game.currUnit))
+		{
+			if (game != null && shootFrames > 0 && env.shootDelayMax - shootFrames >= env.shootDelayCancel)
+			{
+				SpawnNextUnit();
+			}
+			return;
+		}
+		aiming = true;
+		aim = Vector2.zero;
+		env.ToggleShootGuide(true, game.currUnit);
+	}
+
+	private bool IsTouchOn(Ball unit)
+	{
+		Vector3 center = env.cam.WorldToScreenPoint(unit.transform.position);
+		Vector3 edge = env.cam.WorldToScreenPoint(unit.transform.position + env.cam.transform.rotation * Vector3.right * unit.radius);
+		return (UICamera.lastEventPosition - new Vector2(center.x, center.y)).magnitude <= (edge - center).magnitude;
+	}
+
+	private void OnDrag(Vector2 delta)
+	{
+		if (aiming)
+		{
+			aim += delta;
+		}
+		else
+		{
+			env.DragCamera(delta.x);
+		}
+	}
+
+	private void OnPressEnd()
+	{
+		if (!aiming)
+		{
+			return;
+		}
+		aiming = false;
+		env.ToggleShootGuide(false, game.currUnit);
+		Vector3 forward = -env.GetNextUnitSpawnPos().normalized;
+		Vector3 right = new Vector3(forward.z, 0f, -forward.x);
+		Vector3 pull = right * -aim.x + forward * -aim.y;
+		if (Vector3.Dot(pull, forward) <= 0f || G.isPaused)
+		{
+			return;
+		}
+		Ball unit = game.currUnit;
+		unit.onFirstSpot = false;
+		unit.body.isKinematic = false;
+		unit.body.AddForce(env.GetShootForce(pull, unit.radius), ForceMode.Impulse);
+		game.SetShootedUnit(unit);
+		game.currUnit = null;
+		shootCount++;
+		shootFrames = Mathf.Max(1, env.shootDelayMax);
+	}
+
+	private void OnHitted(Ball b0, Ball b1)
+	{
+		env.AddForceToHittedBalls(b0, b1);
+		Ball coin = (b0.type == UnitType.Coin) ? b0 : (b1.type == UnitType.Coin) ? b1 : null;
+		if (coin != null && !coin.willRemove)
+		{
+			coin.willRemove = true;
+			Destroy(coin.gameObject);
+			AddData(BindingDataType.COIN, coin.level + 1);
+		}
+	}
+
+	private void OnMerged(Ball a, Ball b)
+	{
+		a.willRemove = b.willRemove = true;
+		Destroy(a.gameObject);
+		Destroy(b.gameObject);
+		int level = a.level + 1;
+		Vector3 pos = (a.transform.position + b.transform.position) * 0.5f;
+		Ball ball = SpawnBall(level, pos, Ball.ANIM_STATE_MERGE, env.GetMergeDelay());
+		ball.body.velocity = (a.body.velocity + b.body.velocity) * 0.5f;
+		env.SpawnVfxEffect(VfxEffectType.Merge, pos, level);
+		env.IncrCombo();
+		int combo = env.GetCombo();
+		if (combo > 1)
+		{
+			env.SpawnComboTextEffect(ball.transform, combo, ball);
+			env.SpawnComboEffect(ball.transform);
+			env.Shake(units, GameEnvironment.ShakeEffectType.Level, combo, true);
+		}
+		int amount = (int)Constants.POW_2[level];
+		int score = AddData(BindingDataType.SCORE_NOW, amount);
+		if (score > (int)DataContext.Instance.GetData(BindingDataType.SCORE_BEST).Value)
+		{
+			DataContext.Instance.SetData(BindingDataType.SCORE_BEST, score);
+		}
+		env.SpawnScoreEffect(ball.transform, amount, ball);
+		env.UpdateProgress(GetLevels());
+		if (level >= env.goal && !cleared)
+		{
+			cleared = true;
+			env.PlayPoleAnim(GameEnvironment.PoleAnimState.Clear);
+		}
+	}
+
+	private static int AddData(string key, int amount)
+	{
+		int value = (int)DataContext.Instance.GetData(key).Value + amount;
+		DataContext.Instance.SetData(key, value);
+		return value;
+	}
+
+	private void OnStageClear()
+	{
+		env.StopChestTime();
+	}
+}

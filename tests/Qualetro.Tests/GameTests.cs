@@ -1,0 +1,195 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Qualetro.Tests
+{
+    public class GameTests : EngineTest
+    {
+        private const string EmptyTable = "{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialBallLevelMax\": 0}";
+
+        /// The Game scene as the start builds it, the table's description overwritten by <paramref name="table"/>, and the
+        /// stage bootstrapped as SceneGame's Awake does.
+        private static GameManager LoadStage(string table = null)
+        {
+            G.isPaused = false;
+            EngineHost.RegisterScene(SceneType.GAME, () =>
+            {
+                Example.Program.BuildGameScene();
+                JsonUtility.FromJsonOverwrite(table, Object.FindObjectOfType<GameEnvironment>());
+            });
+            EngineHost.LoadScene(SceneType.GAME);
+            GameManager.Instance.BootstrapGame(false, true);
+            EngineHost.RunFrame();
+            return GameManager.Instance;
+        }
+
+        private static Ball Spawn(int level, float x, float z, UnitType type = UnitType.Ball)
+            => GameManager.Instance.SpawnBall(level, new Vector3(x, 0f, z), Ball.ANIM_STATE_DROP, 0, type);
+
+        private static int Data(string key) => (int)DataContext.Instance.GetData(key).Value;
+
+        [Fact]
+        public void LoadingTheGameSceneStartsAStage()
+        {
+            GameManager game = LoadStage();
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+
+            Assert.Equal(5, game.goal);
+            Ball[] table = game.units.Where(u => !u.onFirstSpot).ToArray();
+            Assert.Equal(8, table.Length);
+            Assert.All(table, b => Assert.InRange(b.level, 0, 2));
+            Assert.All(table, b => Assert.True(env.IsInsideSafeArea(b)));
+            Assert.All(table, a => Assert.All(table.Where(b => b != a), b => Assert.True((a.transform.position - b.transform.position).magnitude > a.radius + b.radius)));
+            Ball first = game.game.currUnit;
+            Assert.True(first.onFirstSpot);
+            Assert.Equal(env.GetNextUnitSpawnPos(), first.transform.position);
+            Assert.Equal(0, Data(BindingDataType.SCORE_NOW));
+        }
+
+        [Fact]
+        public void PressDragAndReleaseShootTheWaitingBallAndTheNextOneFollows()
+        {
+            GameManager game = LoadStage("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 2}");
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            Ball ball = game.game.currUnit;
+            GameObject catcher = FallThroughCatcher.Instance.gameObject;
+
+            Vector3 onBall = env.cam.WorldToScreenPoint(ball.transform.position);
+            UICamera.lastEventPosition = new Vector2(onBall.x, onBall.y);
+            UICamera.Notify(catcher, "OnPress", true);
+            UICamera.Notify(catcher, "OnDrag", new Vector2(0f, -200f));
+            UICamera.Notify(catcher, "OnPress", false);
+            EngineHost.RunFrame();
+
+            Vector3 expected = env.GetShootForce(Vector3.forward * 200f, ball.radius) * (1f - ball.body.drag * Time.fixedDeltaTime) / ball.body.mass;
+            Assert.Equal(expected.z, ball.body.velocity.z, 3);
+            Assert.Equal(0f, ball.body.velocity.x, 3);
+            Assert.Same(ball, game.game.shootedUnit);
+            Assert.Equal(UnitState.Shooted, ball.state);
+            Assert.Null(game.game.currUnit);
+
+            EngineHost.RunSeconds(1.1f);
+            Assert.NotNull(game.game.currUnit);
+            Assert.NotSame(ball, game.game.currUnit);
+            Assert.Equal(2, game.units.Count);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(3, game.units.Count);
+
+            // a drag that starts off the ball turns the camera instead
+            Vector3 spot = env.GetNextUnitSpawnPos();
+            UICamera.lastEventPosition = Vector2.zero;
+            UICamera.Notify(catcher, "OnPress", true);
+            UICamera.Notify(catcher, "OnDrag", new Vector2(100f, 0f));
+            UICamera.Notify(catcher, "OnPress", false);
+            EngineHost.RunSeconds(1f);
+            Assert.True(game.game.currUnit.onFirstSpot);
+            Assert.NotEqual(spot, env.GetNextUnitSpawnPos());
+            Assert.Equal(env.GetNextUnitSpawnPos(), game.game.currUnit.transform.position);
+        }
+
+        [Fact]
+        public void TwoBallsOfOneLevelInContactMergeScoreAndBuildACombo()
+        {
+            GameManager game = LoadStage(EmptyTable);
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            Spawn(1, -0.45f, 0f);
+            Spawn(1, 0.45f, 0f);
+            Spawn(2, -0.5f, 2f);
+            Spawn(2, 0.5f, 2f);
+
+            EngineHost.RunSeconds(0.1f);
+            Assert.Equal(5, game.units.Count);
+            EngineHost.RunSeconds(0.5f);
+
+            Ball[] table = game.units.Where(u => !u.onFirstSpot).OrderBy(u => u.level).ToArray();
+            Assert.Equal(new[] { 2, 3 }, table.Select(b => b.level));
+            Assert.Equal(Vector3.zero, table[0].transform.position);
+            Assert.Equal(new Vector3(0f, 0f, 2f), table[1].transform.position);
+            Assert.Equal(4 + 8, Data(BindingDataType.SCORE_NOW));
+            Assert.Equal(2, env.GetCombo());
+            float progress = MergeUtil.CalcNextUnitLevelProgress(game.goal, game.units.Select(u => u.level).ToArray());
+            Assert.Equal(progress, env.transform.Find("widProgress").localScale.x, 3);
+
+            EngineHost.RunSeconds(2.5f);
+            Assert.Equal(0, env.GetCombo());
+        }
+
+        [Fact]
+        public void BallsOfDifferentLevelsArePushedApartAndACoinHitGivesCoins()
+        {
+            GameManager game = LoadStage(EmptyTable);
+            DataContext.Instance.SetData(BindingDataType.COIN, 10);
+            Ball small = Spawn(0, 0f, 0f);
+            Ball big = Spawn(1, 0.8f, 0f);
+            Ball coin = Spawn(0, 0f, 3f, UnitType.Coin);
+            Spawn(0, 0.5f, 3f);
+
+            EngineHost.RunSeconds(0.5f);
+            Assert.True(big.transform.position.x > 1f);
+            Assert.True(small.transform.position.x < -0.2f);
+            Assert.True(coin == null);
+            Assert.Equal(11, Data(BindingDataType.COIN));
+        }
+
+        [Fact]
+        public void AMergeThatReachesTheGoalClearsTheStage()
+        {
+            GameManager game = LoadStage("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}");
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            int clears = 0;
+            env.onStageClear.AddListener(() => clears++);
+            Spawn(1, -0.45f, 0f);
+            Spawn(1, 0.45f, 0f);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(0, clears);
+
+            Spawn(2, -0.45f, 2f);
+            Spawn(2, 0.45f, 2f);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(1, clears);
+            Assert.Contains(game.units, u => u.level == 3);
+        }
+
+        [Fact]
+        public void PauseFreezesTheBallsAndResumeGivesBackTheirVelocities()
+        {
+            GameManager game = LoadStage(EmptyTable);
+            Ball ball = Spawn(0, 0f, 0f);
+            ball.body.velocity = new Vector3(1f, 0f, 0f);
+
+            game.GamePause();
+            EngineHost.RunSeconds(0.5f);
+            Assert.True(G.isPaused);
+            Assert.Equal(Vector3.zero, ball.transform.position);
+            Assert.Equal(Vector3.zero, ball.body.velocity);
+
+            game.GameResume();
+            Assert.False(G.isPaused);
+            Assert.Equal(new Vector3(1f, 0f, 0f), ball.body.velocity);
+            EngineHost.RunSeconds(0.1f);
+            Assert.True(ball.transform.position.x > 0f);
+        }
+
+        [Fact]
+        public void EmptyCellsLieInTheSpawnRingAndAreNotHandedOutTwice()
+        {
+            CollisionGroup group = new CollisionGroup(5f, 0.1f, 16, 5);
+            CollisionCell[] cells = Enumerable.Range(0, 100).Select(_ => group.GetEmptyCell(3.5f, 0.5f)).TakeWhile(c => c != null).ToArray();
+
+            Assert.NotEmpty(cells);
+            Assert.Equal(cells.Length, cells.Distinct().Count());
+            Assert.All(cells, c => Assert.InRange(new Vector2(c.posR.x, c.posR.z).magnitude, 0.5f, 3.5f));
+            Assert.Null(group.GetEmptyCell(3.5f, 0.5f));
+        }
+
+        [Fact]
+        public void ProgressCountsTheLevelsBelowTheGoal()
+        {
+            Assert.Equal(0f, MergeUtil.CalcNextUnitLevelProgress(5, new int[0]));
+            Assert.Equal((2 + 4 + 4) / 32f, MergeUtil.CalcNextUnitLevelProgress(5, new[] { 1, 2, 2 }));
+            Assert.Equal(1f, MergeUtil.CalcNextUnitLevelProgress(3, new[] { 2, 2, 2 }));
+            Assert.Equal(1f, MergeUtil.CalcNextUnitLevelProgress(3, new[] { 0, 4 }));
+        }
+    }
+}

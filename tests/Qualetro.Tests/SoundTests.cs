@@ -55,5 +55,36 @@ namespace Qualetro.Tests
             changer.enabled = false;
             Assert.Equal(1f, Playing("bgm_title").volume);
         }
+    
+        [Fact]
+        public void ClickVibratesOnceOnlyWithVibrationOn()
+        {
+            VibrationPlayUI button = Add<VibrationPlayUI>("{\"trigger\":1}");
+            int before = Handheld.vibrations;
+
+            Set(BindingDataType.SETTING_USE_VIBRATE, false);
+            UICamera.Notify(button.gameObject, "OnClick", null);
+            Assert.Equal(before, Handheld.vibrations);
+
+            Set(BindingDataType.SETTING_USE_VIBRATE, true);
+            UICamera.Notify(button.gameObject, "OnClick", null);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(before + 1, Handheld.vibrations);
+        }
+
+        [Fact]
+        public void RepeatVibratesTheGivenExtraTimesAtItsPace()
+        {
+            Set(BindingDataType.SETTING_USE_VIBRATE, true);
+            VibrationPlayUI button = Add<VibrationPlayUI>("{\"trigger\":4,\"repeat\":true,\"repeatDuration\":0.5,\"repeatAmount\":2}");
+            int before = Handheld.vibrations;
+
+            UICamera.Notify(button.gameObject, "OnPress", true);
+            UICamera.Notify(button.gameObject, "OnPress", false);
+            EngineHost.RunSeconds(0.6f);
+            Assert.Equal(before + 2, Handheld.vibrations);
+            EngineHost.RunSeconds(2f);
+            Assert.Equal(before + 3, Handheld.vibrations);
+        }
     }
 }

@@ -5,9 +5,12 @@ namespace Qualetro
 	public sealed class VibrationControl
 	{
 		/// <summary>
-		/// Public static flag, shared by every caller and writable from anywhere.
+		/// Follows the vibration setting.
 		/// </summary>
-		public static bool enabled;
+		public static bool enabled
+		{
+			get { return ((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.SETTING_USE_VIBRATE)).Value; }
+		}
 
 		public static void Cancel()
 		{
@@ -18,6 +21,11 @@ namespace Qualetro
 		/// </summary>
 		public static void Vibrate(VibrationStyle style = VibrationStyle.DEFAULT)
 		{
+			if (!enabled)
+			{
+				return;
+			}
+			Handheld.Vibrate();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Qualetro
 {
@@ -70,28 +71,61 @@ namespace Qualetro
 
 		private int repeatCount;
 
-		private bool isTouchAction => default(bool);
+		private bool isTouchAction => trigger > Trigger.None && trigger < Trigger.OnChange;
 
-		private bool canPlay => default(bool);
+		private bool canPlay => VibrationControl.enabled && (!isTouchAction || isActiveAndEnabled);
 
 		public void Play()
 		{
+			if (!canPlay)
+			{
+				return;
+			}
+			KillDelayCall();
+			if (!passCheckEnabled || UICamera.EnabledCount > 0)
+			{
+				_Play();
+				return;
+			}
+			delayCall = Task.Delay(eventDelay, _Play);
 		}
 
 		private void _Play()
 		{
+			VibrationControl.Vibrate(target);
+			repeatCount = 0;
+			if (repeat)
+			{
+				Repeat();
+			}
 		}
 
 		private void Repeat()
 		{
+			if (repeatCount >= repeatAmount)
+			{
+				return;
+			}
+			repeatCount++;
+			delayCall = Task.Delay(repeatDuration, () =>
+			{
+				VibrationControl.Vibrate(target);
+				Repeat();
+			});
 		}
 
 		private void OnDestroy()
 		{
+			KillDelayCall();
 		}
 
 		private void KillDelayCall()
 		{
+			if (delayCall != null)
+			{
+				delayCall.Stop();
+				delayCall = null;
+			}
 		}
 
 		/// <summary>
@@ -99,23 +133,56 @@ namespace Qualetro
 		/// </summary>
 		private void Awake()
 		{
+			if (trigger == Trigger.OnAwake)
+			{
+				Play();
+			}
 		}
 
 		private void Start()
 		{
+			StartCoroutine(DoLazyStart());
 		}
 
 		private IEnumerator DoLazyStart()
 		{
-			return null;
+			yield return null;
+			if (trigger == Trigger.OnStart)
+			{
+				Play();
+			}
+			if (trigger == Trigger.OnChange)
+			{
+				switch (GetComponent<Selectable>())
+				{
+					case Toggle toggle:
+						toggle.onValueChanged.AddListener((_) => OnChangeBool());
+						break;
+					case Slider slider:
+						slider.onValueChanged.AddListener((_) => OnChangeFloat());
+						break;
+				}
+			}
+			if (trigger == Trigger.OnUITweenEnd && uiTween != null)
+			{
+				EventDelegate.Add(uiTween.onFinished, OnTweenFinished);
+			}
 		}
 
 		private void OnEnable()
 		{
+			if (trigger == Trigger.OnEnable)
+			{
+				Play();
+			}
 		}
 
 		private void OnDisable()
 		{
+			if (trigger == Trigger.OnDisable)
+			{
+				Play();
+			}
 		}
 
 		/// <summary>
@@ -124,14 +191,27 @@ namespace Qualetro
 		/// </summary>
 		private void OnHover(bool isOver)
 		{
+			if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && this.isOver && trigger == Trigger.OnMouseOut))
+			{
+				Play();
+			}
+			this.isOver = isOver;
 		}
 
 		private void OnPress(bool isPressed)
 		{
+			if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))
+			{
+				Play();
+			}
 		}
 
 		private void OnClick()
 		{
+			if (trigger == Trigger.OnClick)
+			{
+				Play();
+			}
 		}
 
 		private void OnSelect(bool isSelected)
@@ -140,14 +220,26 @@ namespace Qualetro
 
 		private void OnChangeBool()
 		{
+			if (!checkChangedValue || GetComponent<Toggle>().isOn == changedValueBool)
+			{
+				Play();
+			}
 		}
 
 		private void OnChangeFloat()
 		{
+			if (!checkChangedValue || GetComponent<Slider>().value.Equals(changedValueFloat))
+			{
+				Play();
+			}
 		}
 
 		private void OnTweenFinished()
 		{
+			if (trigger == Trigger.OnUITweenEnd)
+			{
+				Play();
+			}
 		}
 	}
 }

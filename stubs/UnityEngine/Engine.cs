@@ -78,7 +78,7 @@ namespace UnityEngine
             {
                 foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
                 {
-                    if (required != null && !required.IsAbstract && go.GetComponent(required) == null)
+                    if (required != null && required != type && !required.IsAbstract && go.GetComponent(required) == null)
                     {
                         AddComponent(go, required);
                     }

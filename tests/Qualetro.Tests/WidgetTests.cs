@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Essential.CascadeWindow;
 using UnityEngine;
 using Xunit;
@@ -8,6 +10,67 @@ namespace Qualetro.Tests
 {
     public class WidgetTests : EngineTest
     {
+        /// Loads a scene of one object carrying T; setup sets its fields before Awake, as a scene file would.
+        private static T Load<T>(Action<T> setup = null) where T : Component
+        {
+            T comp = null;
+            EngineHost.RegisterScene("Widgets", () => setup?.Invoke(comp = new GameObject(typeof(T).Name).AddComponent<T>()));
+            EngineHost.LoadScene("Widgets");
+            return comp;
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            Type type = target.GetType();
+            while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            {
+                type = type.BaseType;
+            }
+            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        [Fact]
+        public void TransitionFadesOverItsDurationsAndLoadingMaskCallsBack()
+        {
+            TranstionController fader = Load<TranstionController>(t =>
+            {
+                t.gameObject.AddComponent<UISprite>();
+                Set(t, "tweenColor", t.gameObject.AddComponent<TweenColor>());
+                Set(t, "enterDuration", 0.5f);
+                Set(t, "exitDuration", 1f);
+            });
+            UISprite cover = fader.GetComponent<UISprite>();
+            List<string> done = new List<string>();
+            Assert.Equal(0f, cover.alpha);
+
+            fader.Enter(() => done.Add("entered"));
+            EngineHost.RunSeconds(0.25f);
+            Assert.InRange(cover.alpha, 0.3f, 0.7f);
+            Assert.Empty(done);
+            EngineHost.RunSeconds(0.3f);
+            Assert.Equal(1f, cover.alpha);
+            fader.Exit(() => done.Add("exited"));
+            EngineHost.RunSeconds(0.9f);
+            Assert.Equal(new[] { "entered" }, done);
+            EngineHost.RunSeconds(0.2f);
+            Assert.Equal(0f, cover.alpha);
+            Assert.Equal(new[] { "entered", "exited" }, done);
+
+            LoadingController loading = Load<LoadingController>(l => Set(l, "animMask", l.gameObject.AddComponent<TweenColor>()));
+            GameObject spinner = loading.transform.Find("widLoading").gameObject;
+            spinner.SetActive(false);
+            loading.Open(() => done.Add("opened"));
+            Assert.Equal(LoadingState.Opening, loading.state);
+            EngineHost.RunSeconds(1.1f);
+            Assert.Equal(LoadingState.Opened, loading.state);
+            Assert.True(spinner.activeSelf);
+            loading.Close(() => done.Add("closed"));
+            Assert.False(spinner.activeSelf);
+            EngineHost.RunSeconds(1.1f);
+            Assert.Equal(LoadingState.Closed, loading.state);
+            Assert.Equal(new[] { "entered", "exited", "opened", "closed" }, done);
+        }
+
         [Fact]
         public void FallThroughCatcherPassesPressDragAndReleaseOn()
         {
@@ -28,6 +91,83 @@ namespace Qualetro.Tests
             Assert.False(catcher.isPressing);
             Assert.False(catcher.isRunningDrag);
             Assert.Equal(new[] { "press " + new Vector2(100f, 200f), "drag " + new Vector2(5f, -3f), "release " + new Vector2(105f, 197f) }, seen);
+        }
+
+        [Fact]
+        public void SpriteAnimationPlaysItsFramesInOrderAndLoopsOrStops()
+        {
+            UISpriteAnimationEx anim = Load<UISpriteAnimationEx>(a =>
+            {
+                UISprite sprite = a.gameObject.AddComponent<UISprite>();
+                sprite.spriteName = "a";
+                Set(a, "sprTarget", sprite);
+                Set(a, "fps", 10);
+                Set(a, "frames", new[] { "a", "b", "c" }.Select(n => new UISpriteAnimationInfo { frame = n }).ToList());
+            });
+            UISprite target = anim.GetComponent<UISprite>();
+            int completed = 0;
+            anim.onComplete += () => completed++;
+            List<string> names = new List<string>();
+
+            anim.Play();
+            EngineHost.RunSeconds(0.05f);
+            for (int i = 0; i < 4; i++)
+            {
+                EngineHost.RunSeconds(0.1f);
+                names.Add(target.spriteName);
+            }
+            Assert.Equal(new[] { "b", "c", "a", "b" }, names);
+            Assert.Equal(1, completed);
+            Assert.True(anim.isPlaying);
+
+            // Without looping it stops on the last frame.
+            anim.loop = false;
+            anim.Play();
+            EngineHost.RunSeconds(0.35f);
+            Assert.False(anim.isPlaying);
+            Assert.Equal("c", target.spriteName);
+            Assert.Equal(2, completed);
+        }
+
+        [Fact]
+        public void RandomPlayersStartAfterADelayWithinTheirRange()
+        {
+            Sprite first = Resources.Load<Sprite>("first"), last = Resources.Load<Sprite>("last");
+            SpriteAnimationRandomPlay sprites = Load<SpriteAnimationRandomPlay>(r =>
+            {
+                SpriteAnimation anim = r.gameObject.AddComponent<SpriteAnimation>();
+                Set(anim, "frames", new List<SpriteAnimationInfo> { new SpriteAnimationInfo { frame = first, duration = 0.6f }, new SpriteAnimationInfo { frame = last, duration = 0.6f } });
+                Set(r, "anim", anim);
+                Set(r, "delayRangeMin", 0.5f);
+                Set(r, "delayRangeMax", 1f);
+                Set(r, "disableOnEnd", true);
+            });
+            EngineHost.RunSeconds(0.45f);
+            Assert.Null(sprites.target.sprite);
+            EngineHost.RunSeconds(0.6f);
+            Assert.NotNull(sprites.target.sprite);
+            // At the end the sprite hides until the next play, again after a delay in the range.
+            EngineHost.RunSeconds(1.2f);
+            Assert.False(sprites.target.enabled);
+            EngineHost.RunSeconds(1f);
+            Assert.True(sprites.target.enabled);
+
+            UITweenRandomPlay tweens = Load<UITweenRandomPlay>(r =>
+            {
+                Set(r, "tween", r.gameObject.AddComponent<TweenPositionX>());
+                Set(r, "delayRangeMin", 0.5f);
+                Set(r, "delayRangeMax", 1f);
+            });
+            UITweener tween = tweens.GetComponent<TweenPositionX>();
+            tween.duration = 1.2f;
+            EngineHost.RunSeconds(0.45f);
+            Assert.False(tween.enabled);
+            EngineHost.RunSeconds(0.6f);
+            Assert.True(tween.enabled);
+            EngineHost.RunSeconds(1.2f);
+            Assert.False(tween.enabled);
+            EngineHost.RunSeconds(1f);
+            Assert.True(tween.enabled);
         }
 
         private sealed class NumberItem : ScrollViewItemBase

@@ -1,5 +1,4 @@
 using System;
-using ObleRen.BillionairePenguin.Scripts;
 using UnityEngine;
 
 namespace Qualetro

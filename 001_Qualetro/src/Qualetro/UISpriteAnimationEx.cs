@@ -117,7 +117,7 @@ namespace Qualetro
             }
             if (this.isPlaying)
             {
-                this.sprTarget.spriteName = this.totalFrames == 0 ? this.namePrefix : frames[idx].spriteName;
+                this.sprTarget.spriteName = this.totalFrames == 0 ? this.namePrefix : frames[idx].frame;
                 if (this.useSnap)
                     this.sprTarget.MakePixelPerfect();
                 if (this.useFrameDuration)
@@ -163,7 +163,7 @@ namespace Qualetro
                 throw new Exception("Out of range. " + frame);
             this.idx = frame;
             Pause();
-            this.sprTarget.spriteName = frames[idx].spriteName;
+            this.sprTarget.spriteName = frames[idx].frame;
         }
 
         public void Pause()
@@ -213,7 +213,7 @@ namespace Qualetro
                 {
                     var sprite = this.sprTarget.atlas.GetSprite(name);
                     var duration = sprite != null && sprite.paddingBottom != 0 ? sprite.paddingBottom / 100.0f : defaultDuration;
-                    return new UISpriteAnimationInfo(name, duration / this.speed);
+                    return new UISpriteAnimationInfo { frame = name, duration = duration / this.speed };
                 }));
                 sprTarget.atlas = atlas;
                 sprTarget.spriteName = text;

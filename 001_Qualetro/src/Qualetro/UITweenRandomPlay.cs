@@ -53,6 +53,22 @@ namespace Qualetro
                 this.tween.onFinished = new List<EventDelegate>();
         }
 
+        private void OnEnd()
+        {
+            // Each time the tween has played through, it plays again after a new random delay.
+            EventDelegate.Add(tween.onFinished, delegate
+            {
+                delayCall = CoroutineManager.DelayFrame(delegate
+                {
+                    if (!tween)
+                        return;
+                    tween.ResetToBeginning();
+                    tween.enabled = true;
+                    OnEnd();
+                }, Mathf.CeilToInt(Random.Range(delayRangeMin, delayRangeMax) * 60), PlayerLoopTiming.Update);
+            }, true);
+        }
+
         private void KillDelayCall()
         {
             if (this.delayCall != null)

@@ -16,7 +16,7 @@ namespace Qualetro {
 
     public event DataContext.ValueChangedDelegate onValueChanged;
 
-    public DataProvider(string key, Func<string, T, SafeData.SyncMode, T> read, Action<string, T, SafeData.SyncMode> write, T defaultValue = default(T)) {
+    public DataProvider(string key, Func<string, T, SafeData.SyncMode, T> read, Action<string, T, SafeData.SyncMode> write, T defaultValue) {
       this.key = key;
       this.defaultValue = defaultValue;
       this.read = read;

@@ -69,6 +69,7 @@ public sealed class GameManager : MonoBehaviour
 		spawnDelay = 0f;
 		SpawnNextUnit();
 		Game.isStarted = true;
+		AnalyticHelper.ReportGameStart(Game.mode, Game.stageId);
 	}
 
 	public void StartStage(int goal)
@@ -77,6 +78,7 @@ public sealed class GameManager : MonoBehaviour
 		Game.stageId = goal;
 		env.SetGoal(goal);
 		env.ResetCombo();
+		AudioToolkitUtil.PlaySFX("se_level_start");
 		env.PlayPoleAnim(GameEnvironment.PoleAnimState.Init, () => env.PlayPoleAnim(GameEnvironment.PoleAnimState.Show));
 	}
 
@@ -257,6 +259,7 @@ public sealed class GameManager : MonoBehaviour
 	private void OnHitted(Ball b0, Ball b1)
 	{
 		env.AddForceToHittedBalls(b0, b1);
+		AudioToolkitUtil.PlaySFX("se_hit");
 		Ball coin = (b0.type == UnitType.Coin) ? b0 : (b1.type == UnitType.Coin) ? b1 : null;
 		if (coin != null && !coin.willRemove)
 		{
@@ -276,6 +279,7 @@ public sealed class GameManager : MonoBehaviour
 		Ball ball = SpawnBall(level, pos, Ball.ANIM_STATE_MERGE, env.GetMergeDelay());
 		ball.body.velocity = (a.body.velocity + b.body.velocity) * 0.5f;
 		env.SpawnVfxEffect(VfxEffectType.Merge, pos, level);
+		AudioToolkitUtil.PlaySFX("se_merge");
 		env.IncrCombo();
 		int combo = env.GetCombo();
 		if (combo > 1)
@@ -309,5 +313,7 @@ public sealed class GameManager : MonoBehaviour
 	private void OnStageClear()
 	{
 		env.StopChestTime();
+		AudioToolkitUtil.PlaySFX("se_goal_clear");
+		AnalyticHelper.ReportGameClear(Game.mode, env.goal);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,9 @@ namespace Qualetro.Tests
         [Fact]
         public void LoadingTheGameSceneStartsAStage()
         {
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
             GameManager game = LoadStage();
             GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
 
@@ -45,6 +49,7 @@ namespace Qualetro.Tests
             Assert.True(first.onFirstSpot);
             Assert.Equal(env.GetNextUnitSpawnPos(), first.transform.position);
             Assert.Equal(0, Data(BindingDataType.SCORE_NOW));
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_START mode=Default"));
         }
 
         [Fact]
@@ -139,6 +144,9 @@ namespace Qualetro.Tests
             GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
             int clears = 0;
             env.onStageClear.AddListener(() => clears++);
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
             Spawn(1, -0.45f, 0f);
             Spawn(1, 0.45f, 0f);
             EngineHost.RunSeconds(1f);
@@ -148,6 +156,7 @@ namespace Qualetro.Tests
             Spawn(2, 0.45f, 2f);
             EngineHost.RunSeconds(1f);
             Assert.Equal(1, clears);
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_CLEAR mode=Default, difficult=0, currentStage=3"));
             Assert.Contains(game.units, u => u.level == 3);
         }
 

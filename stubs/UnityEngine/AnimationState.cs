@@ -4,7 +4,6 @@ namespace UnityEngine
     public sealed class AnimationState
     {
         private readonly Animation owner;
-        private readonly AnimationClip clip;
         private float startTime;
         private float startClock;
         private float speedValue = 1f;
@@ -18,6 +17,8 @@ namespace UnityEngine
         }
 
         public string name { get; }
+
+        public AnimationClip clip { get; }
 
         public float length => clip.length;
 

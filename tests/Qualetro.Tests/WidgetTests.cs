@@ -30,6 +30,47 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ToastShowsItsMessageWithAnimationAndSoundAndStopRestoresIt()
+        {
+            DataContext.Instance.SetData(BindingDataType.SETTING_USE_SFX, true);
+            ToastMessageAnim toast = Load<ToastMessageAnim>(t =>
+            {
+                AnimationClip clip = Resources.Load<AnimationClip>("toast");
+                Set(clip, "<length>k__BackingField", 0.5f);
+                Animation animation = t.gameObject.AddComponent<Animation>();
+                Set(animation, "m_Animation", clip);
+                AnimationEndListener listener = t.gameObject.AddComponent<AnimationEndListener>();
+                Set(listener, "anim", animation);
+                Set(t, "anim", listener);
+                Set(t, "sound", "ui_toast");
+            });
+            Animation animation = toast.GetComponent<Animation>();
+            toast.transform.localPosition = new Vector3(0f, 300f, 0f);
+            int ended = 0;
+
+            toast.SetMessage("Saved");
+            toast.Show(() => ended++);
+            EngineHost.RunFrame();
+            Assert.Equal("Saved", toast.transform.Find("lblMessage").GetComponent<UILabel>().text);
+            Assert.True(animation.IsPlaying("toast"));
+            Assert.Contains(AudioToolkitManager.Instance.GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.name == "ui_toast");
+            EngineHost.RunSeconds(0.5f);
+            Assert.Equal(1, ended);
+            Assert.False(animation.IsPlaying("toast"));
+
+            // Stopped halfway, it is back where it was shown, unscaled, and calls nobody.
+            toast.Show(() => ended++);
+            toast.transform.localPosition = new Vector3(40f, 320f, 0f);
+            toast.transform.localScale = new Vector3(2f, 2f, 1f);
+            toast.Stop();
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(new Vector3(0f, 300f, 0f), toast.transform.localPosition);
+            Assert.Equal(Vector3.one, toast.transform.localScale);
+            Assert.False(animation.IsPlaying("toast"));
+            Assert.Equal(1, ended);
+        }
+
+        [Fact]
         public void TransitionFadesOverItsDurationsAndLoadingMaskCallsBack()
         {
             TranstionController fader = Load<TranstionController>(t =>

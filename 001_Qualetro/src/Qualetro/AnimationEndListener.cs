@@ -70,6 +70,8 @@ namespace Qualetro
         /// </summary>
         private void OnDestroy()
         {
+            KillDelayCall();
+            KillSequence();
         }
 
         /// <summary>
@@ -77,6 +79,11 @@ namespace Qualetro
         /// </summary>
         private void KillDelayCall()
         {
+            if (delayCall != null)
+            {
+                delayCall.Stop();
+                delayCall = null;
+            }
         }
 
         /// <summary>
@@ -84,6 +91,7 @@ namespace Qualetro
         /// </summary>
         private void KillSequence()
         {
+            sequence = null;
         }
 
         /// <summary>
@@ -91,6 +99,12 @@ namespace Qualetro
         /// </summary>
         public void AddEndEventTo(AnimationClip clip, Action onEnd = null)
         {
+            // The stand-in for a clip's end event: a delayed call when the clip's state, at its time and speed, reaches the end
+            // (at once for a clip the animation lacks, which it cannot play).
+            var state = clip != null ? targetAnimation[clip.name] : null;
+            KillDelayCall();
+            this.onEnd = onEnd;
+            delayCall = Task.Delay(state != null ? (state.length - state.time) / state.speed : 0f, OnEnd);
         }
 
         /// <summary>
@@ -98,6 +112,15 @@ namespace Qualetro
         /// </summary>
         private void OnEnd()
         {
+            delayCall = null;
+            var action = onEnd;
+            onEnd = null;
+            if (action != null)
+                action();
+            if (onEndAction == ActionPreset.Deactivate)
+                gameObject.SetActive(false);
+            else if (onEndAction == ActionPreset.Destroy)
+                Destroy(gameObject);
         }
 
         /// <summary>
@@ -105,6 +128,7 @@ namespace Qualetro
         /// </summary>
         public void Play(Action onEnd = null)
         {
+            Play(targetClip.name, onEnd, 1.0f);
         }
 
         /// <summary>
@@ -112,6 +136,7 @@ namespace Qualetro
         /// </summary>
         public void Play(string name, Action onEnd = null)
         {
+            Play(name, onEnd, 1.0f);
         }
 
         /// <summary>
@@ -119,6 +144,7 @@ namespace Qualetro
         /// </summary>
         public void Play(Action onEnd, float speed)
         {
+            Play(targetClip.name, onEnd, speed);
         }
 
         /// <summary>
@@ -126,6 +152,13 @@ namespace Qualetro
         /// </summary>
         public void Play(string name, Action onEnd, float speed)
         {
+            KillSequence();
+            var state = targetAnimation[name];
+            if (state != null)
+                state.speed = speed;
+            targetAnimation.Play(name);
+            lastPlayedClip = name;
+            AddEndEventTo(state != null ? state.clip : null, onEnd);
         }
 
         /// <summary>
@@ -133,6 +166,7 @@ namespace Qualetro
         /// </summary>
         public void Play(float delay, Action onEnd = null, float speed = 1.0f)
         {
+            Play(delay, targetClip.name, onEnd, speed);
         }
 
         /// <summary>
@@ -140,6 +174,13 @@ namespace Qualetro
         /// </summary>
         public void Play(float delay, string name, Action onEnd = null, float speed = 1.0f)
         {
+            KillDelayCall();
+            KillSequence();
+            delayCall = Task.Delay(delay, () =>
+            {
+                delayCall = null;
+                Play(name, onEnd, speed);
+            });
         }
 
         /// <summary>
@@ -147,6 +188,7 @@ namespace Qualetro
         /// </summary>
         public void PlaySequence(List<string> names, Action onEnd = null, float speed = 1.0f)
         {
+            PlaySequence(0f, names, onEnd, speed);
         }
 
         /// <summary>
@@ -154,6 +196,9 @@ namespace Qualetro
         /// </summary>
         public void PlaySequence(float delay, List<string> names, Action onEnd = null, float speed = 1.0f)
         {
+            KillDelayCall();
+            sequence = new List<string>(names);
+            OnSequenceStep(onEnd, true, delay, speed);
         }
 
         /// <summary>
@@ -161,6 +206,30 @@ namespace Qualetro
         /// </summary>
         private void OnSequenceStep(Action onEnd, bool isFirst = false, float delay = 0f, float speed = 1.0f)
         {
+            if (sequence == null || sequence.Count == 0)
+            {
+                sequence = null;
+                if (onEnd != null)
+                    onEnd();
+                return;
+            }
+            var rest = sequence;
+            var name = rest[0];
+            rest.RemoveAt(0);
+            Action next = () => OnSequenceStep(onEnd, false, 0f, speed);
+            if (isFirst && delay > 0f)
+                Play(delay, name, next, speed);
+            else
+                Play(name, next, speed);
+            sequence = rest;
+        }
+
+        /// <summary>
+        /// 애니메이션을 처음부터 재생합니다.
+        /// </summary>
+        public void PlayFromStart(Action onEnd = null)
+        {
+            Resume(0f, onEnd);
         }
 
         /// <summary>
@@ -168,6 +237,7 @@ namespace Qualetro
         /// </summary>
         public void Resume(float progress, Action onEnd = null, float speed = 1.0f)
         {
+            Resume(progress, targetClip.name, onEnd, speed);
         }
 
         /// <summary>
@@ -175,6 +245,13 @@ namespace Qualetro
         /// </summary>
         public void Resume(float progress, string name, Action onEnd = null, float speed = 1.0f)
         {
+            KillSequence();
+            var state = targetAnimation[name];
+            state.time = progress * state.length;
+            state.speed = speed;
+            targetAnimation.Play(name);
+            lastPlayedClip = name;
+            AddEndEventTo(state.clip, onEnd);
         }
 
         /// <summary>
@@ -182,6 +259,10 @@ namespace Qualetro
         /// </summary>
         public void Stop()
         {
+            KillDelayCall();
+            KillSequence();
+            onEnd = null;
+            targetAnimation.Stop();
         }
     }
 }

@@ -18,5 +18,27 @@ namespace Qualetro
 			get;
 			protected set;
 		}
+
+		public void SetMessage(string message)
+		{
+			lblMessage.text = message;
+		}
+
+		public virtual void Show(Action onEnded = null)
+		{
+			this.onEnded = onEnded;
+			isEnded = false;
+			gameObject.SetActive(true);
+		}
+
+		public virtual void Stop()
+		{
+			isEnded = true;
+			gameObject.SetActive(false);
+			Action action = onEnded;
+			onEnded = null;
+			if (action != null)
+				action();
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using ObleRen.BillionairePenguin.Utility.Sound;
 using UnityEngine;
 
 namespace Qualetro
@@ -14,11 +13,13 @@ namespace Qualetro
 		[SerializeField]
 		[Space]
 		private Vector3 pos;
+		[SerializeField]
+		private string sound;
 		private Task delayCall;
 
 		public override void Show([Optional] Action onEnded)
 		{
-			delayCall = new Task(() => { SoundManager.Instance.PlaySound(Sound, gameObject.transform.position); });
+			delayCall = new Task(() => { AudioToolkitUtil.PlaySFX(sound); });
 			pos = gameObject.transform.localPosition;
 			pos.y = transform.localPosition.y;
 			gameObject.transform.localRotation = Quaternion.identity;

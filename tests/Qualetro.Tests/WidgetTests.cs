@@ -211,6 +211,28 @@ namespace Qualetro.Tests
             Assert.True(tween.enabled);
         }
 
+        [Fact]
+        public void ScrollSoundPlaysWhenTheNextItemReachesThePivot()
+        {
+            DataContext.Instance.SetData(BindingDataType.SETTING_USE_SFX, true);
+            UIScrollViewSFX sfx = Load<UIScrollViewSFX>(s =>
+            {
+                Set(s, "target", new AudioToolkitItemInfo { itemId = "ui_scroll" });
+                Set(s, "rangeH", 30f);
+            });
+            List<Transform> items = Enumerable.Range(0, 3).Select(i => new GameObject("Item" + i).transform).ToList();
+            items.ForEach(t => t.position = new Vector3(items.IndexOf(t) * 100f, 0f, 0f));
+            bool Playing() => AudioToolkitManager.Instance.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.name == "ui_scroll");
+
+            sfx.Init(items, items[0]);
+            items.ForEach(t => t.position -= new Vector3(50f, 0f, 0f));
+            EngineHost.RunFrame();
+            Assert.False(Playing());
+            items.ForEach(t => t.position -= new Vector3(50f, 0f, 0f));
+            EngineHost.RunFrame();
+            Assert.True(Playing());
+        }
+
         private sealed class NumberItem : ScrollViewItemBase
         {
         }

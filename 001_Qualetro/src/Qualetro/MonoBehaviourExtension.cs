@@ -9,6 +9,11 @@ namespace Qualetro
 {
     public static class MonoBehaviourExtension
     {
+        public static void Log(this MonoBehaviour mo, string message)
+        {
+            Debug.Log(message, mo);
+        }
+
         public static bool Has<T>(this MonoBehaviour mo) where T : Component
         {
             return mo.GetComponent<T>() != null ? true : false;

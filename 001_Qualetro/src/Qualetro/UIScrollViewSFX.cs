@@ -34,6 +34,8 @@ namespace Qualetro
 			this.itemList = itemList;
 			prevItem = item;
 			currItem = item;
+			checkH = rangeH > 0f;
+			checkV = rangeV > 0f;
 
 			if (update == null)
 			{
@@ -50,6 +52,17 @@ namespace Qualetro
 					if (currItem.gameObject.activeInHierarchy)
 					{
 						var check = IsInTarget(currItem);
+						if (!check)
+						{
+							// The item at the pivot has left it: the sound is for the next one to reach it.
+							var next = itemList.Find(IsInTarget);
+							check = next == null;
+							if (next != null)
+							{
+								prevItem = currItem;
+								currItem = next;
+							}
+						}
 
 						if (checkH)
 						{

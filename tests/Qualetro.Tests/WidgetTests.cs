@@ -233,6 +233,40 @@ namespace Qualetro.Tests
             Assert.True(Playing());
         }
 
+        [Fact]
+        public void CoinBurstCountsUpAsTheCoinsFlyAndCallsBackAfterThem()
+        {
+            WidgetCoinBurst burst = Load<WidgetCoinBurst>(w =>
+            {
+                ParticleBurstControl coins = w.gameObject.AddComponent<ParticleBurstControl>();
+                Set(coins, "particle", w.gameObject.AddComponent<ParticleSystem>());
+                Set(w, "coinBurst", coins);
+                Set(w, "burstEndDelay", 0.5f);
+            });
+            UILabel label = burst.transform.Find("lblCoin").GetComponent<UILabel>();
+            int done = 0;
+            burst.SetFormatter(n => n + " G");
+            burst.Init(100, 50);
+            Assert.Equal("100 G", label.text);
+
+            burst.Play(() => done++);
+            EngineHost.RunSeconds(0.5f);
+            Assert.InRange(int.Parse(label.text.Split(' ')[0]), 101, 149);
+            EngineHost.RunSeconds(0.6f);
+            Assert.Equal("150 G", label.text);
+            Assert.Equal(0, done);
+            EngineHost.RunSeconds(0.5f);
+            Assert.Equal(1, done);
+            Assert.False(burst.isPlaying);
+
+            // Stopped early, it shows the total and calls back at once.
+            burst.Init(150, 10);
+            burst.Play(() => done++);
+            burst.Stop();
+            Assert.Equal("160 G", label.text);
+            Assert.Equal(2, done);
+        }
+
         private sealed class NumberItem : ScrollViewItemBase
         {
         }

@@ -267,6 +267,36 @@ namespace Qualetro.Tests
             Assert.Equal(2, done);
         }
 
+        [Fact]
+        public void BarsMoveToTheirTargetAndNumbersFollowTheirTemplate()
+        {
+            UIProgressBar bar = new GameObject("Bar").AddComponent<UIProgressBar>();
+            int finished = 0;
+            bar.onDragFinished = () => finished++;
+            TweenProgressBar.Begin(bar.gameObject, 0.5f, 0.2f, 0.8f);
+            EngineHost.RunSeconds(0.25f);
+            Assert.InRange(bar.value, 0.3f, 0.7f);
+            EngineHost.RunSeconds(0.3f);
+            Assert.Equal(0.8f, bar.value);
+            Assert.True(finished > 0);
+
+            // At a speed of 0.8 a second, 0.4 takes half a second.
+            UISlider slider = new GameObject("Slider").AddComponent<UISlider>();
+            slider.value = 0f;
+            TweenSlider.Begin(slider, 0.4f, 0.8f, 2f);
+            EngineHost.RunSeconds(0.4f);
+            Assert.InRange(slider.value, 0.2f, 0.39f);
+            EngineHost.RunSeconds(0.15f);
+            Assert.Equal(0.4f, slider.value);
+
+            WidgetFormattedNumber number = Load<WidgetFormattedNumber>(w => Set(w, "template", "x{0}"));
+            UILabel label = number.transform.Find("lblAmount").GetComponent<UILabel>();
+            number.Set(1234567);
+            Assert.Equal("x1.23M", label.text);
+            number.Init(999);
+            Assert.Equal("x999", label.text);
+        }
+
         private sealed class NumberItem : ScrollViewItemBase
         {
         }

@@ -10,7 +10,7 @@ namespace Qualetro.Tests
         private const string EmptyTable = "{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialBallLevelMax\": 0}";
 
         /// The Game scene as the start builds it, the table's description overwritten by <paramref name="table"/>, and the
-        /// stage bootstrapped as SceneGame's Awake does.
+        /// HUD opened and the stage bootstrapped as SceneGame's Awake does.
         private static GameManager LoadStage(string table = null)
         {
             G.isPaused = false;
@@ -20,6 +20,7 @@ namespace Qualetro.Tests
                 JsonUtility.FromJsonOverwrite(table, Object.FindObjectOfType<GameEnvironment>());
             });
             EngineHost.LoadScene(SceneType.GAME);
+            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelGame>();
             GameManager.Instance.BootstrapGame(false, true);
             EngineHost.RunFrame();
             return GameManager.Instance;
@@ -112,6 +113,7 @@ namespace Qualetro.Tests
             Assert.Equal(Vector3.zero, table[0].transform.position);
             Assert.Equal(new Vector3(0f, 0f, 2f), table[1].transform.position);
             Assert.Equal(4 + 8, Data(BindingDataType.SCORE_NOW));
+            Assert.Equal("12", Object.FindObjectOfType<PanelGame>().transform.Find("lblScore").GetComponent<UILabel>().text);
             Assert.Equal(2, env.GetCombo());
             float progress = MergeUtil.CalcNextUnitLevelProgress(game.goal, game.units.Select(u => u.level).ToArray());
             Assert.Equal(progress, env.transform.Find("widProgress").localScale.x, 3);

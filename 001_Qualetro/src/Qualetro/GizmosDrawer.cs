@@ -9,7 +9,7 @@ namespace Qualetro
 
 		public static void Enqueue(Action action)
 		{
-			Inst.q.Enqueue(action);
+			Instance.q.Enqueue(action);
 		}
 	}
 }

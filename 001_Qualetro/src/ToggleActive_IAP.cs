@@ -1,3 +1,4 @@
+using Qualetro;
 using UnityEngine;
 
 public class ToggleActive_IAP : MonoBehaviour
@@ -8,16 +9,16 @@ public class ToggleActive_IAP : MonoBehaviour
 		if (flag)
 		{
 			bool active = this.reversed
-				? (PH.AdsRemoveState != LocalProduct.ProductState.BUYED)
-				: (PH.AdsRemoveState == LocalProduct.ProductState.BUYED);
+				? !AdControl.isNoAds
+				: AdControl.isNoAds;
 			this.target.SetActive(active);
 		}
 		bool flag2 = this.targets != null;
 		if (flag2)
 		{
 			bool active = this.reversed
-				? (PH.AdsRemoveState != LocalProduct.ProductState.BUYED)
-				: (PH.AdsRemoveState == LocalProduct.ProductState.BUYED);
+				? !AdControl.isNoAds
+				: AdControl.isNoAds;
 			this.targets.ForEach(delegate(GameObject g)
 			{
 				g.SetActive(active);

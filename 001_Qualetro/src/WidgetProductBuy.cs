@@ -131,4 +131,143 @@ public partial class WidgetProductBuy : MonoBehaviour
 		}
 		this.UpdateStatus();
 	}
+
+	protected virtual void UpdateStatus()
+	{
+		this.isEnabled = this.isInit && !this.isWaitingBuy && (!this.usePredicateFunc || this.canBuy == null || this.canBuy(this.product));
+		if (this.useDisableState)
+		{
+			this.btnBuy.isEnabled = this.isEnabled;
+			foreach (GameObject gameObject in this.widEnabledChildren)
+			{
+				gameObject.SetActive(this.isEnabled);
+			}
+			foreach (GameObject gameObject2 in this.widDisabledChildren)
+			{
+				gameObject2.SetActive(!this.isEnabled);
+			}
+		}
+	}
+
+	protected static void SetLabels(UILabel label, UILabel[] labels, string text)
+	{
+		label.text = text;
+		foreach (UILabel other in labels)
+		{
+			other.text = text;
+		}
+	}
+
+	private void OnClick_Buy()
+	{
+		if (this.isWaitingBuy)
+		{
+			return;
+		}
+		if (this.onClick != null)
+		{
+			this.onClick();
+		}
+		switch (this.product.price.type)
+		{
+			case MoneyType.coin:
+				this.BuyWithCoin();
+				break;
+			case MoneyType.ad:
+				this.BuyWithAd();
+				break;
+			case MoneyType.cash:
+				this.BuyWithCash();
+				break;
+		}
+	}
+
+	private void BuyWithCoin()
+	{
+		IDataProvider<int> coin = (IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN);
+		if (coin.Value < this.product.price.amount)
+		{
+			VPanelNotEnough panel = this.OpenPanel(this.notEnoughPanelType) as VPanelNotEnough;
+			if (panel != null)
+			{
+				panel.Init(this.product);
+			}
+			return;
+		}
+		coin.SetValue(coin.Value - this.product.price.amount);
+		this.OnPaid(true, this.OnComplete_BuyProduct_Money);
+	}
+
+	private void BuyWithAd()
+	{
+		this.isWaitingBuy = true;
+		this.UpdateStatus();
+		if (this.adLocation != null)
+		{
+			AnalyticHelper.ReportRewardAdClick(this.adLocation);
+		}
+		AdControl.Instance.ShowRewardVideo(delegate(bool success)
+		{
+			if (success && this.adLocation != null)
+			{
+				AnalyticHelper.ReportRewardAdEnd(this.adLocation);
+			}
+			this.OnPaid(success, this.OnComplete_BuyProduct);
+		});
+	}
+
+	private void BuyWithCash()
+	{
+		StoreProductInfo storeProduct = this.product as StoreProductInfo;
+		string productId = (storeProduct != null) ? storeProduct.storeProductId : null;
+		float price = this.product.price.amount;
+		this.isWaitingBuy = true;
+		this.UpdateStatus();
+		PanelStoreLoading waiting = this.OpenPanel(this.storeWaitingPanelType) as PanelStoreLoading;
+		AnalyticControl.TrackPurchasing(productId, price);
+		PurchaseControl.Instance.Buy(productId, delegate(bool success)
+		{
+			if (success)
+			{
+				AnalyticControl.TrackPurchaseComplete(productId, price);
+				if (waiting != null)
+				{
+					waiting.CloseSelf();
+				}
+			}
+			else if (waiting != null)
+			{
+				waiting.OnFailed();
+			}
+			this.OnPaid(success, this.OnComplete_BuyProduct);
+		});
+	}
+
+	private void OnPaid(bool success, Action<bool> onDone)
+	{
+		this.isWaitingBuy = false;
+		if (this.onPurchased != null)
+		{
+			this.onPurchased(success);
+		}
+		if (success && this.usePurchasedSound)
+		{
+			AudioToolkitUtil.Play(this.sndPurchased);
+		}
+		UIPanelController panel = success ? this.OpenPanel(this.completeFeedbackPanelType) : null;
+		if (panel == null)
+		{
+			onDone(success);
+			return;
+		}
+		EventDelegate.Add(panel.onClosed, delegate
+		{
+			onDone(true);
+		});
+	}
+
+	private UIPanelController OpenPanel(string panelType)
+	{
+		return string.IsNullOrEmpty(panelType) ? null : base.GetComponentInParent<UINavigationController>().OpenPanel(panelType);
+	}
 }

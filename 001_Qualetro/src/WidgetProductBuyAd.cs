@@ -12,4 +12,10 @@ public class WidgetProductBuyAd : WidgetProductBuy
 	public WidgetProductBuyAd()
 	{
 	}
+
+	protected override void UpdateStatus()
+	{
+		base.UpdateStatus();
+		SetLabels(this.lblCount, this.lblCounts, this.product.amount.ToString());
+	}
 }

@@ -12,4 +12,10 @@ public class WidgetProductBuyCash : WidgetProductBuy
 	public WidgetProductBuyCash()
 	{
 	}
+
+	protected override void UpdateStatus()
+	{
+		base.UpdateStatus();
+		SetLabels(this.lblPrice, this.lblPrices, (this.product as StoreProductInfo)?.localizedPrice);
+	}
 }

@@ -12,4 +12,10 @@ public class WidgetProductBuyMoney : WidgetProductBuy
 	public WidgetProductBuyMoney()
 	{
 	}
+
+	protected override void UpdateStatus()
+	{
+		base.UpdateStatus();
+		SetLabels(this.lblPrice, this.lblPrices, this.product.price.amount.ToString());
+	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Qualetro.Tests
@@ -32,6 +33,96 @@ namespace Qualetro.Tests
             GoogleMobileAdsManager.Instance.Init(null);
             EngineHost.RunSeconds(0.1f);
             return AdControl.Instance;
+        }
+
+        // A buy widget of the given form in a scene under the panel navigation, set up for the product; its payments go to paid.
+        private static T LoadShop<T>(ProductInfo product, List<bool> paid) where T : WidgetProductBuy
+        {
+            T widget = null;
+            EngineHost.RegisterScene("Shop", () =>
+            {
+                GameObject root = new GameObject("navigationController", typeof(UINavigationController));
+                GameObject go = new GameObject("Buy");
+                go.transform.SetParent(root.transform, false);
+                widget = go.AddComponent<T>();
+                JsonUtility.FromJsonOverwrite("{\"notEnoughPanelType\":\"need_coin\",\"storeWaitingPanelType\":\"store_loading\"}", widget);
+            });
+            EngineHost.LoadScene("Shop");
+            widget.transform.Find("btnBuy").gameObject.AddComponent<BoxCollider>();
+            EngineHost.RunFrame();
+            widget.Init(product, "shop", null, paid.Add);
+            return widget;
+        }
+
+        private static void Press(WidgetProductBuy widget) => UICamera.Notify(widget.transform.Find("btnBuy").gameObject, "OnClick", null);
+
+        private static string Label(WidgetProductBuy widget, string name) => widget.transform.Find(name).GetComponent<UILabel>().text;
+
+        [Fact]
+        public void AdPressShowsARewardedVideoAndPaysOnceOnCompletion()
+        {
+            StartAds();
+            List<bool> paid = new List<bool>();
+            WidgetProductBuyAd widget = LoadShop<WidgetProductBuyAd>(new ProductInfo { type = ProductItemType.coin, amount = 100, price = Money.DEFAULT_PRICE_AD }, paid);
+            Assert.Equal("100", Label(widget, "lblCount"));
+
+            Press(widget);
+            Assert.Empty(paid);
+            Assert.False(widget.isEnabled);
+            EngineHost.RunSeconds(45f);
+            Assert.Equal(new[] { true }, paid);
+            Assert.True(widget.isEnabled);
+            Assert.Single(log, "[GoogleMobileAds] rewarded ad rewardvideo shown");
+        }
+
+        [Fact]
+        public void CoinPressSpendsThePriceOrOpensNeedCoinWhenShort()
+        {
+            Data<int>(BindingDataType.COIN).SetValue(600);
+            List<bool> paid = new List<bool>();
+            WidgetProductBuyMoney widget = LoadShop<WidgetProductBuyMoney>(new ProductInfo { type = ProductItemType.unit, amount = 1, price = new Money { type = MoneyType.coin, amount = 500 } }, paid);
+            Assert.Equal("500", Label(widget, "lblPrice"));
+
+            Press(widget);
+            Assert.Equal(100, Data<int>(BindingDataType.COIN).Value);
+            Assert.Equal(new[] { true }, paid);
+            Press(widget);
+            Assert.Equal(100, Data<int>(BindingDataType.COIN).Value);
+            Assert.Equal(new[] { true }, paid);
+            Assert.IsType<PanelNeedCoin>(UnityEngine.Object.FindObjectOfType<UINavigationController>().topPanel);
+        }
+
+        [Fact]
+        public void CashAndNoAdsPurchasesAnswerUnpaidUnlessTheStorePays()
+        {
+            AdControl ads = StartAds();
+            List<bool> paid = new List<bool>();
+            WidgetProductBuyCash widget = LoadShop<WidgetProductBuyCash>(new global::StoreProductInfo { type = ProductItemType.coin, amount = 1000, price = Money.DEFAULT_PRICE_CASH, storeProductId = "coin_1", localizedPrice = "$2.99" }, paid);
+            Assert.Equal("$2.99", Label(widget, "lblPrice"));
+
+            Press(widget);
+            PanelStoreLoading waiting = UnityEngine.Object.FindObjectOfType<PanelStoreLoading>();
+            Assert.True(waiting.transform.Find("widFailed").gameObject.activeSelf);
+            Assert.Equal(new[] { false }, paid);
+            PurchaseControl.Instance.Buy(ProductIds.PID_NO_ADS, paid.Add);
+            PurchaseControl.Instance.Restore(paid.Add);
+            Assert.Equal(new[] { false, false, true }, paid);
+            Assert.False(Data<bool>(BindingDataType.NO_ADS).Value);
+            Assert.Empty(G.pendingPurchases);
+
+            PurchasingHost.pays = product => true;
+            try
+            {
+                PurchaseControl.Instance.Buy(ProductIds.PID_NO_ADS, paid.Add);
+            }
+            finally
+            {
+                PurchasingHost.pays = product => false;
+            }
+            Assert.True(paid.Last());
+            Assert.True(Data<bool>(BindingDataType.NO_ADS).Value);
+            Assert.False(ads.isVisibleBanner);
+            Assert.False(ads.CanShowInterstitial());
         }
 
         [Fact]

@@ -44,11 +44,11 @@ namespace Qualetro
 			}
 		}
 
-		public bool isNoAds
+		public static bool isNoAds
 		{
 			get
 			{
-				return this.noAds != null && this.noAds.Value;
+				return ((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.NO_ADS)).Value;
 			}
 		}
 

@@ -80,7 +80,7 @@ namespace Qualetro
     }
     public virtual bool CanShowInterstitial()
     {
-      return this.isInited && !this.AdControl.isNoAds && !this.IsInCooltime(AdControl.AdType.Interstitial);
+      return this.isInited && !AdControl.isNoAds && !this.IsInCooltime(AdControl.AdType.Interstitial);
     }
     public virtual void ShowInterstitial([Optional] Action<bool> onComplete, int timeout = 10)
     {

@@ -1,7 +1,6 @@
-using Candlelight.UI;
-using DG.Tweening;
+using System.Collections.Generic;
+using Qualetro;
 using UnityEngine;
-using UnityEngine.UI;
 
 public sealed class PanelShop : PanelBase
 {
@@ -27,45 +26,74 @@ public sealed class PanelShop : PanelBase
 
     protected override void OnStart()
     {
-        btnCoin.Init(InAppType.Coin1, OnPurchasedGatcha);
-        btnAd.Init(InAppType.FreeCoin1, OnCompleteAd, () =>
-        {
-            UIManager.Instance.PopupRewardedAd(OnCompleteAd);
-        });
+        btnCoin.SetBuyPredicate(product => UnitStyles.Instance.GetBuyableIds().Count > 0);
+        btnCoin.Init(new ProductInfo { type = ProductItemType.unit, amount = 1, price = new Money { type = MoneyType.coin, amount = GetInt(BindingDataType.PRICE_UNIT_UNLOCK) } }, null, null, OnPurchasedGatcha);
+        btnAd.Init(new ProductInfo { type = ProductItemType.coin, amount = GetInt(BindingDataType.SHOP_AD_REWARD_AMOUNT), price = Money.DEFAULT_PRICE_AD }, PanelType.SHOP, null, OnCompleteAd);
         EventDelegate.Add(btnClose.onClick, OnClick_Close);
+        if (scrollView != null)
+        {
+            scrollView.Init();
+        }
     }
 
     protected override void OnBeforeClosing()
     {
-        OnClick_Close();
+        base.OnBeforeClosing();
     }
 
     private void OnPurchasedGatcha(bool success)
     {
         if(success)
         {
-            Metrics.Track(MetricsCategory.Iap, "complete", Metrics.GetPurchasingSku((int) InAppType.Coin1));
+            AnalyticControl.TrackBuyComplete(ProductItemType.unit.ToString(), 1, PanelType.SHOP);
             OnCompleteGatcha(success);
-        }
-        else
-        {
-
-            Main.Sjm.StartBgm(Define.BGM_TITLE);
         }
     }
 
     private void OnCompleteGatcha(bool success)
     {
-        Main.Game.OnAcquireRandomUnit(success, true);
+        OnAcquireRandomUnit(success, true);
     }
 
     private void OnCompleteAd(bool success)
     {
-        Main.Game.OnAcquireRandomUnit(success);
+        OnAcquireRandomUnit(success);
+    }
+
+    // A random skin not yet owned; the ad gives its coins when none is left to win.
+    private void OnAcquireRandomUnit(bool success, bool bought = false)
+    {
+        if (!success)
+        {
+            return;
+        }
+        List<int> ids = UnitStyles.Instance.GetBuyableIds();
+        if (ids.Count == 0)
+        {
+            if (!bought)
+            {
+                IDataProvider<int> coin = (IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN);
+                coin.SetValue(coin.Value + btnAd.product.amount);
+            }
+            return;
+        }
+        int unitId = ids[Random.Range(0, ids.Count)];
+        PlayerData.SetUnitOwned(unitId);
+        AchieveHelper.Report(DefineAchieveKeys.CAT_GATCHA, bought ? DefineAchieveKeys.ACT_GATCHA_COIN : DefineAchieveKeys.ACT_GATCHA_FREE);
+        GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_UNIT);
+        if (scrollView != null)
+        {
+            scrollView.OnAddedNewUnit();
+        }
+    }
+
+    private static int GetInt(string key)
+    {
+        return ((IDataProvider<int>)DataContext.Instance.GetData(key)).Value;
     }
 
     private void OnClick_Close()
     {
-        Close();
+        CloseSelf();
     }
 }

@@ -57,6 +57,11 @@ public static class PlayerData
 		return id == Constants.UNIT_IDS_WITH_DEFAULT[0] || Get(KEY_UNIT_OWNED + id, false);
 	}
 
+	public static void SetUnitOwned(int id)
+	{
+		Set(KEY_UNIT_OWNED + id, true);
+	}
+
 	private static int GetInt(string key)
 	{
 		return ((IDataProvider<int>)DataContext.Instance.GetData(key)).Value;

@@ -21,8 +21,21 @@ public sealed class UnitItem : ScrollViewItemBase
         for (var i = 0; i < length; i++)
         {
             var value = realData.columns[i];
-            columns[i].SetData(value);
+            columns[i].gameObject.SetActive(true);
+            columns[i].Init(value, OnChanged);
         }
+
+        for (var i = length; i < columns.Length; i++)
+        {
+            columns[i].gameObject.SetActive(false);
+        }
+    }
+
+    // A new selection changes the other rows' state too.
+    private void OnChanged()
+    {
+        scrollView.UpdateVisibleItems();
+        realData.onChanged?.Invoke();
     }
 
     public sealed class Data : DataBase

@@ -41,9 +41,9 @@ public sealed partial class UnitItemCol : MonoBehaviour
     public void Init(int unitId, Action onChanged)
     {
         this.unitId = unitId;
-        this.isUnlocked = UserDataManager.UnitManager.IsUnlocked(unitId);
-        this.isSelected = UserDataManager.UnitManager.IsSelected(unitId);
-        this.isNew = UserDataManager.UnitManager.IsNew(unitId);
+        this.isUnlocked = PlayerData.IsUnitOwned(unitId);
+        this.isSelected = (Game.unitStyle ?? UnitStyles.Instance[0]) == UnitStyles.Instance[unitId];
+        this.isNew = false;
         this.hasTexture = false;
         this.onChanged = onChanged;
 
@@ -52,10 +52,10 @@ public sealed partial class UnitItemCol : MonoBehaviour
 
     private void UpdateState()
     {
-        widLocked.SetActive(!isUnlocked);
-        widSelected.SetActive(isSelected);
-        widNormal.SetActive(!isSelected);
-        widNewMark.ForEach(w => w.SetActive(isNew));
+        widLocked.gameObject.SetActive(!isUnlocked);
+        widSelected.gameObject.SetActive(isSelected);
+        widNormal.gameObject.SetActive(!isSelected);
+        widNewMark.ForEach(w => w.gameObject.SetActive(isNew));
 
         UpdateTexture();
     }
@@ -72,11 +72,16 @@ public sealed partial class UnitItemCol : MonoBehaviour
             return;
         }
 
-        if (UserDataManager.UnitManager.SelectUnit(unitId))
-        {
-            DataManager.Instance.SetStageUnitData();
+        Game.unitStyle = UnitStyles.Instance[unitId];
+        isSelected = true;
+        UpdateState();
+        onChanged?.Invoke();
+    }
 
-            onChanged?.Invoke();
-        }
+    // No skin pictures ship: the textures show only for owned skins.
+    private void UpdateTexture()
+    {
+        texUnit.ForEach(t => t.gameObject.SetActive(isUnlocked));
+        hasTexture = isUnlocked;
     }
 }

@@ -24,7 +24,7 @@ public sealed class UnitList : ScrollViewListBase
 
     public void Init()
     {
-        base.Init(UserDataManager.UnitManager.UnlockedSetLength);
+        base.Init(GetUnitDataList(), new Config { itemPrefabRef = itemPrefab });
     }
 
     protected override void OnFocusItem(ScrollViewItemBase item)
@@ -34,12 +34,12 @@ public sealed class UnitList : ScrollViewListBase
             return;
         }
 
-        if (curFocusDataId == item.data.id)
+        if (curFocusDataId == item.data.dataId)
         {
             return;
         }
 
-        curFocusDataId = item.data.id;
+        curFocusDataId = item.data.dataId;
         if (item.data is UnitItem.Data)
         {
             onFocus?.Invoke(item.data as UnitItem.Data);
@@ -50,17 +50,19 @@ public sealed class UnitList : ScrollViewListBase
     {
         var temp = new List<ScrollViewItemBase.DataBase>();
 
-        var unitList = UserDataManager.UnitManager.UnlockedUnitSet;
-        unitList.ForEach(unitId =>
+        // One row a data, of up to columns skins each.
+        var unitList = UnitStyles.Instance.sortedIds;
+        var rowSize = System.Math.Max(columns, 1);
+        for (var i = 0; i < unitList.Count; i += rowSize)
         {
             UnitItem.Data data = new UnitItem.Data();
-            data.id = unitId;
+            data.dataId = i / rowSize;
+            data.columns = unitList.GetRange(i, System.Math.Min(rowSize, unitList.Count - i));
 
-            data.onInitialize = onInitialize;
             data.onChanged = OnChanged_ItemState;
 
             temp.Add(data);
-        });
+        }
 
         return temp;
     }
@@ -75,6 +77,6 @@ public sealed class UnitList : ScrollViewListBase
 
     public void OnAddedNewUnit()
     {
-        StartCoroutine(UpdateList());
+        SetDataList(GetUnitDataList());
     }
 }

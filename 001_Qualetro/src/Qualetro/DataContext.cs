@@ -78,6 +78,8 @@ namespace Qualetro {
           return settings.priceStageSkip1;
         case BindingDataType.PRICE_STAGE_SKIP_2:
           return settings.priceStageSkip2;
+        case BindingDataType.PRICE_UNIT_UNLOCK:
+          return Constants.UNIT_PRICES[0];
         case BindingDataType.SHOP_AD_REWARD_AMOUNT:
           return settings.shopAdRewardAmount;
         default:

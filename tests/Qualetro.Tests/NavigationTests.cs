@@ -71,7 +71,7 @@ namespace Qualetro.Tests
             List<string> errors = new List<string>();
             Application.logMessageReceived += (message, trace, type) => errors.Add(message);
 
-            Assert.Null(navigation.OpenPanel(PanelType.SHOP));
+            Assert.Null(navigation.OpenPanel(PanelType.ATTEND));
             Assert.Null(navigation.OpenPanel<VPanelRelicUnlock>());
             Assert.Null(navigation.topPanel);
             Assert.Equal(2, errors.Count);

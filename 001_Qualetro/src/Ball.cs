@@ -155,6 +155,15 @@ public sealed class Ball : MonoBehaviour
 		rb.angularVelocity = freezedRigidBodyData.angularVelocity;
 	}
 
+	public void BecomePreviewMode()
+	{
+		Freeze();
+		foreach (Collider collider in colliders)
+		{
+			collider.enabled = false;
+		}
+	}
+
 	private bool CanMergeWith(Ball other)
 	{
 		return _type == UnitType.Ball && other._type == UnitType.Ball && other.level == level && level < Constants.UNIT_LEVEL_MAX && !onFirstSpot && !other.onFirstSpot;

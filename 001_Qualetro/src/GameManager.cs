@@ -33,6 +33,8 @@ public sealed class GameManager : MonoBehaviour
 
 	private bool cleared;
 
+	private Ball clearedUnit;
+
 	public GameModel game { get; private set; }
 
 	public List<Ball> units { get; } = new List<Ball>();
@@ -80,6 +82,13 @@ public sealed class GameManager : MonoBehaviour
 		env.ResetCombo();
 		AudioToolkitUtil.PlaySFX("se_level_start");
 		env.PlayPoleAnim(GameEnvironment.PoleAnimState.Init, () => env.PlayPoleAnim(GameEnvironment.PoleAnimState.Show));
+	}
+
+	public void StartNextStage(int goal)
+	{
+		StartStage(goal);
+		env.UpdateProgress(GetLevels());
+		env.StartChestTime();
 	}
 
 	public void GamePause()
@@ -299,6 +308,7 @@ public sealed class GameManager : MonoBehaviour
 		if (level >= env.goal && !cleared)
 		{
 			cleared = true;
+			clearedUnit = ball;
 			env.PlayPoleAnim(GameEnvironment.PoleAnimState.Clear);
 		}
 	}
@@ -315,5 +325,6 @@ public sealed class GameManager : MonoBehaviour
 		env.StopChestTime();
 		AudioToolkitUtil.PlaySFX("se_goal_clear");
 		AnalyticHelper.ReportGameClear(Game.mode, env.goal);
+		FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClearBefore>().Init(env.goal, clearedUnit);
 	}
 }

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using Qualetro;
 using UnityEngine;
 
 public sealed class PanelStageClear : PanelBase
@@ -16,7 +17,8 @@ public sealed class PanelStageClear : PanelBase
     private int goal = 0;
     private Ball unit = null;
 
-    private ChestProduct reward = null;
+    private ChestProduct? reward = null;
+    private bool usedAds = false;
 
     public override void GoBack()
     {
@@ -31,40 +33,31 @@ public sealed class PanelStageClear : PanelBase
         });
     }
 
-    public void Init(int goal)
+    public void Init(int goal, Ball unit)
     {
         this.goal = goal;
+        this.unit = unit;
 
         var config = ProductDataController.GetStageReward(goal);
 
-        if (config.price <= 0)
+        if (config.price.amount <= 0)
         {
             lblFreeRewardAmount.gameObject.SetActive(true);
-            lblFreeRewardAmount.text = config.Amount;
-            btnAd.Init(config, OnCompleteBuy);
+            lblFreeRewardAmount.text = config.amount.ToString();
+            btnAd.Init(config, onComplete: OnCompleteBuy);
         }
         else
         {
-            btnAd.Init(config, OnCompleteBuy);
+            btnAd.Init(config, onComplete: OnCompleteBuy);
         }
     }
     protected override void OnStart()
     {
-        var obj = Instantiate(unit.Ball3DObject, widPivot);
+        var obj = Instantiate(unit, widPivot);
 
-        obj.ballGrid.gameObject.SetActive(true);
-        obj.ball3DEffects.gameObject.SetActive(false);
+        obj.BecomePreviewMode();
 
-        SoundManager.Instance.Play(RSC.SND_FX_GOALCLEAR);
-
-        if (IndycarBackground.inShowingSeries == true)
-        {
-            if (PlayerDataController.SkySeriesCount >= 2)
-                RewardManager.Instance.ShowRewardDialog_SkyQuest();
-
-            IndycarBackground.inShowingSeries = false;
-            GlobalEvent<int>.Invoke(GlobalEventType.UPDATE_SERIES_PANEL, -1);
-        }
+        AudioToolkitUtil.PlaySFX("se_goal_clear");
     }
 
     protected override void OnBeforeClosing()
@@ -74,7 +67,7 @@ public sealed class PanelStageClear : PanelBase
 
     private void OnClick_Close()
     {
-        SoundManager.Instance.Play(RSC.SND_FX_BUTTON);
+        AudioToolkitUtil.PlaySFX("ui_button");
 
         OpenAdInterstitial();
     }
@@ -83,6 +76,7 @@ public sealed class PanelStageClear : PanelBase
     {
         if (success == true)
         {
+            usedAds = true;
             DOVirtual.DelayedCall(0.1f, () =>
             {
                 OpenAdInterstitial();
@@ -92,18 +86,15 @@ public sealed class PanelStageClear : PanelBase
 
     private void OpenAdInterstitial()
     {
-        var unit = StageManager.Instance.currentUnit;
-        unit.gameManager.SetGameState(StageManager.GameState.END);
+        GameManager.Instance.GamePause();
 
-        StageManager.Instance.Unit.SetGoalAchieved(1);
-
-        if (AdInterstitialManager.Instance.IsRemoveAds == true || usedAds == true)
+        if (AdControl.isNoAds == true || usedAds == true || !AdControl.Instance.CanShowInterstitial())
         {
             OnCompleteAdInterstitial(true);
         }
         else
         {
-            AdInterstitialManager.Instance.Show(OnCompleteAdInterstitial, OnClosedAdInterstitial);
+            AdControl.Instance.ShowInterstitial(OnCompleteAdInterstitial);
         }
     }
 
@@ -111,12 +102,12 @@ public sealed class PanelStageClear : PanelBase
     {
         btnClose.isEnabled = false;
 
-        StageManager.Instance.Unit.goalAchieved += 1;
+        goal += 1;
 
-        navigationController.GetPanel<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
+        navigationController.GetPanel<PanelGame>().replayMax = goal;
         CloseSelf();
 
-        navigationController.OpenPanel<PanelStageStart>().Init(goal, unit.Ball3DObject.camEulerAngle);
+        navigationController.OpenPanel<PanelStageStart>().Init(goal, FindObjectOfType<GameEnvironment>().cameraAngle, unit);
     }
 
     private void OnClosedAdInterstitial()

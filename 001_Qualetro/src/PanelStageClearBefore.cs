@@ -1,4 +1,5 @@
 using DG.Tweening;
+using Qualetro;
 using UnityEngine;
 
 public sealed class PanelStageClearBefore : PanelBase
@@ -34,8 +35,8 @@ public sealed class PanelStageClearBefore : PanelBase
         tween = DOTween.Sequence();
         tween.SetDelay(tweenClearDelay);
 
-        tween.Append(SplashController.Instance.DOLocalMoveY(SplashController.Up.y, tweenClearUpDuration).SetEase(tweenClearUpEase));
-        tween.Append(SplashController.Instance.DOLocalMoveY(SplashController.Down.y, tweenClearDownDuration).SetEase(tweenClearDownEase));
+        tween.Append(transform.DOLocalMoveY(tweenClearUpPosY, tweenClearUpDuration).SetEase(tweenClearUpEase));
+        tween.Append(transform.DOLocalMoveY(0f, tweenClearDownDuration).SetEase(tweenClearDownEase));
 
         tween.OnComplete(OnEndTween);
         tween.Play();
@@ -47,10 +48,13 @@ public sealed class PanelStageClearBefore : PanelBase
 
         SendCurrency();
 
-        StageManager.Instance.RequestSaveUnit();
+        navigationController.GetPanel<PanelGame>().replayMax = GameManager.Instance.goal;
+        GameManager.Instance.GamePause();
+        navigationController.OpenPanel<PanelStageClear>().Init(goal, unit);   
+    }
 
-        navigationController.GetPanel<PanelGame>().replayMax = StageManager.Instance.Unit.goalAchieved;
-        StageManager.Instance.Unit.gameManager.SetGameState(StageManager.GameState.END);
-        navigationController.OpenPanel<PanelStageClear>().Init(goal);   
+    private void SendCurrency()
+    {
+        DataContext.Instance.SetData(BindingDataType.COIN, (int)DataContext.Instance.GetData(BindingDataType.COIN).Value + ProductDataController.GetStageReward(goal).amount);
     }
 }

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using Qualetro;
 using UnityEngine;
 
 public sealed class PanelStageStart : PanelBase
@@ -23,59 +24,38 @@ public sealed class PanelStageStart : PanelBase
         OnClick_Close();
     }
 
-    public void Init(int goal, Vector3 camEulerAngle)
+    public void Init(int goal, Vector3 camEulerAngle, Ball unit)
     {
         this.goal = goal;
         this.camEulerAngle = camEulerAngle;
+        this.unit = unit;
     }
 
     protected override void OnStart()
     {
         EventDelegate.Set(btnClose.onClick, OnClick_Close);
 
-        var newStage = new GameObject("Replay_TempBackground", typeof(Background10));
-
-        var bg = Instantiate(StageManager.Instance.currentUnit.gameManager._background, newStage.transform);
-        bg.camera.backgroundColor = Color.clear;
-
         if (goal >= 2)
         {
-            RSC.SND_FX_LEVELSTART.PlayFX();
+            AudioToolkitUtil.PlaySFX("se_level_start");
         }
 
-        var obj = Instantiate(unit.Ball3DObject, widBallRender);
+        var obj = Instantiate(unit, widBallRender);
         
-        obj.ballGrid.gameObject.SetActive(true);
-        obj.ball3DEffects.gameObject.SetActive(false);
+        obj.BecomePreviewMode();
     }
 
     protected override void OnBeforeClosing()
     {
-        var newStage = new GameObject("Replay_TempBackground", typeof(Background10));
+        navigationController.GetPanel<PanelGame>();
+        GameManager.Instance.StartNextStage(goal);
 
-        var bg = StageManager.Instance.currentUnit.gameManager._background;
-        bg.camera.backgroundColor = Color.clear;
-
-        Destroy(newStage);
-        Destroy(StageManager.Instance.Unit.Clone);
-
-        navigationController.OpenPanel<PanelReady>();
-        StageManager.Instance.CreateModeUnit();
-
-        if (goal >= 2)
-        {
-            StageManager.Instance.Unit.validBalls.ForEach(p =>
-            {
-                p.gameObject.SetActive(false);
-            });
-        }
-
-        StageManager.Instance.Unit.gameManager.SetGameState(StageManager.GameState.READY);
+        GameManager.Instance.GameResume();
     }
 
     private void OnClick_Close()
     {
-        SoundManager.Instance.Play(RSC.SND_FX_BUTTON);
+        AudioToolkitUtil.PlaySFX("ui_button");
 
         navigationController.PopTo(PanelType.GAME);
     }

@@ -1,0 +1,78 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Qualetro.Tests
+{
+    public class StageClearTests : EngineTest
+    {
+        /// The Game scene with an empty table and goal 3, the HUD open and the stage bootstrapped as SceneGame's Awake does.
+        private static GameManager LoadStage()
+        {
+            G.isPaused = false;
+            EngineHost.RegisterScene(SceneType.GAME, () =>
+            {
+                Example.Program.BuildGameScene();
+                JsonUtility.FromJsonOverwrite("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}", Object.FindObjectOfType<GameEnvironment>());
+            });
+            EngineHost.LoadScene(SceneType.GAME);
+            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelGame>();
+            GameManager.Instance.BootstrapGame(false, true);
+            EngineHost.RunFrame();
+            return GameManager.Instance;
+        }
+
+        private static Ball Spawn(int level, float x, float z)
+            => GameManager.Instance.SpawnBall(level, new Vector3(x, 0f, z), Ball.ANIM_STATE_DROP, 0);
+
+        private static void Click<T>(string button) where T : Component
+            => UICamera.Notify(Object.FindObjectOfType<T>().transform.Find(button).gameObject, "OnClick", null);
+
+        [Fact]
+        public void ReachingTheGoalPaysItsRewardAndClosingTheStartPanelPlaysOnWithTheNextGoalAndTheSameBalls()
+        {
+            GameManager game = LoadStage();
+            DataContext.Instance.SetData(BindingDataType.COIN, 5);
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            Ball other = Spawn(0, 0f, 3f);
+
+            EngineHost.RunSeconds(0.6f);
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClearBefore>());
+            Ball reached = game.units.Single(u => u.level == 3);
+
+            EngineHost.RunSeconds(4f);
+            Assert.Null(Object.FindObjectOfType<PanelStageClearBefore>());
+            PanelStageClear clear = Object.FindObjectOfType<PanelStageClear>();
+            Assert.Equal(5 + 30, (int)DataContext.Instance.GetData(BindingDataType.COIN).Value);
+            Assert.Equal("30", clear.transform.Find("lblFreeRewardAmount").GetComponent<UILabel>().text);
+            Assert.True(clear.transform.Find("lblFreeRewardAmount").gameObject.activeSelf);
+            Assert.True(G.isPaused);
+
+            EngineHost.RunSeconds(0.2f);
+            Click<PanelStageClear>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.Null(Object.FindObjectOfType<PanelStageClear>());
+            Assert.Equal(4, Object.FindObjectOfType<PanelGame>().replayMax);
+            Assert.Equal(3, game.goal);
+
+            Click<PanelStageStart>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.Null(Object.FindObjectOfType<PanelStageStart>());
+            Assert.Equal(4, game.goal);
+            Assert.False(G.isPaused);
+            Assert.Contains(reached, game.units);
+            Assert.Contains(other, game.units);
+            Assert.True(reached.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void AGoalPastTheLastClearRewardGetsTheLastOne()
+        {
+            GameManager game = LoadStage();
+            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClear>().Init(Constants.CLEAR_REWARD_LEVEL_MAX + 3, Spawn(1, 0f, 0f));
+            EngineHost.RunFrame();
+            Assert.Equal(Constants.CLEAR_REWARDS[Constants.CLEAR_REWARD_LEVEL_MAX].amount.ToString(), Object.FindObjectOfType<PanelStageClear>().transform.Find("lblFreeRewardAmount").GetComponent<UILabel>().text);
+        }
+    }
+}

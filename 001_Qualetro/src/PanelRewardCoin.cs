@@ -1,7 +1,5 @@
-using Candlelight.UI;
+using Qualetro;
 using UnityEngine;
-using UnityEngine.Purchasing;
-using Debug = UnityEngine.Debug;
 
 public class PanelRewardCoin : VPanelCompleteBuy
 {
@@ -17,14 +15,17 @@ public class PanelRewardCoin : VPanelCompleteBuy
     {
         base.Init(product);
 
-        lblAmount.text = $"{(ulong) product.Data}";
-        lblPrice.text = $"{product.Price} {product.Currency}";
+        lblAmount.text = $"{product.amount}";
+        // The coins are already granted: the burst counts the balance up from before them.
+        int total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
+        ResetCoinButst(total - product.amount, product.amount);
     }
 
     #region MonoBehaviour
 
     protected override void OnStart()
     {
+        base.OnStart();
         // sample
         #if UNITY_EDITOR
         EditorCoin.Multiply = 0;

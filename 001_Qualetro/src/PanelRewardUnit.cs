@@ -1,4 +1,3 @@
-using Candlelight.UI;
 using UnityEngine;
 
 public class PanelRewardUnit : VPanelCompleteBuy
@@ -12,46 +11,45 @@ public class PanelRewardUnit : VPanelCompleteBuy
     private Transform widPivot;
 
     private int unitId;
-    private Ball unit;
+    private GameObject unit;
     
     public override void Init(ProductInfo product)
     {
         base.Init(product);
 
-        Init((int) product.Data);
+        Init(product.id);
     }
 
     public void Init(int unitId)
     {
         this.unitId = unitId;
 
-        unit = Main.Unit.CreateUnit(this.unitId, 0);
-        unit.transform.parent = widPivot;
+        unit = Instantiate(Resources.Load<GameObject>(UnitStyles.Instance[this.unitId].GetUnitPrefab(UnitType.Ball, 0)), widPivot);
         unit.transform.localPosition = Vector3.zero;
         unit.transform.localScale = Vector3.one * 2.0f;
         unit.transform.localEulerAngles = new Vector3(20f, 20f, 0);
-        unit.BecomePreviewMode();
+        unit.GetComponent<Rigidbody>().isKinematic = true;
     }
 
     #region Candlelight Functions
 
     protected override void OnStart()
     {
+        base.OnStart();
         EventDelegate.Add(btnSelect.onClick, OnClick_Select);
     }
 
     protected override void OnBeforeClosing()
     {
-        Main.Unit.DeleteUnit(unit);
+        base.OnBeforeClosing();
+        Destroy(unit);
     }
 
     #endregion Candlelight Functions
 
     private void OnClick_Select()
     {
-        Main.Data.Inventory.defaultUnit = unitId;
-        Main.Data.Save();
-        Main.Game.RefreshDefaultUnit();
-        Close();
+        Game.unitStyle = UnitStyles.Instance[unitId];
+        CloseSelf();
     }
 }

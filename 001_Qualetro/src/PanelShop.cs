@@ -74,13 +74,18 @@ public sealed class PanelShop : PanelBase
             {
                 IDataProvider<int> coin = (IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN);
                 coin.SetValue(coin.Value + btnAd.product.amount);
+                (GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_COIN) as VPanelCompleteBuy).Init(btnAd.product);
             }
             return;
         }
         int unitId = ids[Random.Range(0, ids.Count)];
         PlayerData.SetUnitOwned(unitId);
         AchieveHelper.Report(DefineAchieveKeys.CAT_GATCHA, bought ? DefineAchieveKeys.ACT_GATCHA_COIN : DefineAchieveKeys.ACT_GATCHA_FREE);
-        GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_UNIT);
+        (GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_UNIT) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.unit, id = unitId, amount = 1 });
+    }
+
+    public void Refresh()
+    {
         if (scrollView != null)
         {
             scrollView.OnAddedNewUnit();

@@ -1,5 +1,5 @@
 using System;
-using UniRx.Async;
+using Qualetro;
 using UnityEngine;
 
 public class VPanelCompleteBuy : PanelBase
@@ -39,40 +39,25 @@ public class VPanelCompleteBuy : PanelBase
             widCoinBurst.transform.SetParent(null);
         }
 
-        if (product.type == ProductType.New || product.type == ProductType.Limit || product.type == ProductType.Best)
+        if (product.type == ProductItemType.unit)
         {
             if (navigationController.ExistsPanel(typeof(PanelShop)))
             {
                 (navigationController.GetPanel(typeof(PanelShop)) as PanelShop).Refresh();
             }
         }
-        else if (product.type == ProductType.Diamond2 || product.type == ProductType.Diamond || product.type == ProductType.Coin || product.type == ProductType.Coin2 || product.type == ProductType.Premium)
-        {
-            if (navigationController.ExistsPanel(typeof(VPanelShopIngotCoin)))
-            {
-                (navigationController.GetPanel(typeof(VPanelShopIngotCoin)) as VPanelShopIngotCoin).Refresh();
-            }
-        }
-
-        if (product.productGroupId == "Pass")
-        {
-            if (navigationController.ExistsPanel(typeof(VPanelShopPass)))
-            {
-                (navigationController.GetPanel(typeof(VPanelShopPass)) as VPanelShopPass).UpdatePurshasedPass();
-            }
-        }
     }
 
     protected void SetCoinTotal(int amount)
     {
-        widCoinBurst.SetText(amount);
+        widCoinBurst.SetCoinTotal(amount);
     }
 
     protected void ResetCoinButst(int before, int amount)
     {
-        coinBurstEnabled = (Math.Min(product.amount, amount) - before > 0);
+        coinBurstEnabled = Math.Min(product.amount, amount) > 0;
 
-        SetCoinTotal(before);
+        widCoinBurst.Init(before, amount);
     }
 
     protected void PlayCoinButst(Action onFinished = null)
@@ -89,11 +74,11 @@ public class VPanelCompleteBuy : PanelBase
             onFinished?.Invoke();
         });
 
-        SoundManager.Instance.PlayUI(Units.SndEnum.ui_currency_earned);
+        AudioToolkitUtil.PlaySFX("ui_currency_earned");
     }
 
     protected virtual void OnClick_Close()
     {
-        Close();
+        CloseSelf();
     }
 }

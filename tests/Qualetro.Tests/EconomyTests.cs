@@ -15,13 +15,25 @@ namespace Qualetro.Tests
             EngineHost.RegisterScene("Menu", () => new GameObject("navigationController", typeof(UINavigationController)));
             EngineHost.LoadScene("Menu");
             EngineHost.RunFrame();
+            AchieveHelper.Init();
             navigation = Object.FindObjectOfType<UINavigationController>();
             T panel = (T)navigation.OpenPanel(panelType);
             EngineHost.RunFrame();
             return panel;
         }
 
-        private static void Press(Component parent, string path) => UICamera.Notify(parent.transform.Find(path).gameObject, "OnClick", null);
+        private static void Press(Component parent, string path)
+        {
+            EngineHost.RunFrame();
+            UICamera.Notify(parent.transform.Find(path).gameObject, "OnClick", null);
+        }
+
+        private static void StartAds()
+        {
+            DataContext.Instance.SetData(BindingDataType.NO_ADS, false);
+            GoogleMobileAdsManager.Instance.Init(null);
+            EngineHost.RunSeconds(0.1f);
+        }
 
         private string Top => navigation.topPanel.GetPanelType();
 
@@ -32,13 +44,49 @@ namespace Qualetro.Tests
             PanelShop shop = Open<PanelShop>(PanelType.SHOP);
 
             Press(shop, "btnCoin/btnBuy");
-            Assert.Equal(100, Data(BindingDataType.COIN).Value);
-            Assert.Single(Constants.UNIT_IDS, id => PlayerData.IsUnitOwned(id));
+            // The price spent, the first gatcha achievement's 120 coins won.
+            Assert.Equal(220, Data(BindingDataType.COIN).Value);
+            int won = Assert.Single(Constants.UNIT_IDS, id => PlayerData.IsUnitOwned(id));
+            Assert.Equal(PanelType.REWARD_UNIT, Top);
+            Press(navigation.topPanel, "btnSelect");
+            Assert.Same(UnitStyles.Instance[won], Game.unitStyle);
 
             Press(shop, "btnCoin/btnBuy");
-            Assert.Equal(100, Data(BindingDataType.COIN).Value);
+            Assert.Equal(220, Data(BindingDataType.COIN).Value);
             Assert.Single(Constants.UNIT_IDS, id => PlayerData.IsUnitOwned(id));
             Assert.Equal(PanelType.NEED_COIN, Top);
+        }
+    
+        [Fact]
+        public void ShopAdGrantsOneUnitAfterTheRewardedVideo()
+        {
+            StartAds();
+            PanelShop shop = Open<PanelShop>(PanelType.SHOP);
+
+            Press(shop, "btnAd/btnBuy");
+            EngineHost.RunSeconds(45f);
+            Assert.Single(Constants.UNIT_IDS, id => PlayerData.IsUnitOwned(id));
+            Assert.Equal(PanelType.REWARD_UNIT, Top);
+        }
+
+        [Fact]
+        public void AdCoinsOnceEveryUnitIsOwnedBurstUpToTheNewBalance()
+        {
+            Constants.UNIT_IDS.ForEach(PlayerData.SetUnitOwned);
+            Data(BindingDataType.COIN).SetValue(100);
+            StartAds();
+            PanelShop shop = Open<PanelShop>(PanelType.SHOP);
+
+            Press(shop, "btnAd/btnBuy");
+            EngineHost.RunSeconds(45f);
+            Assert.Equal(400, Data(BindingDataType.COIN).Value);
+            Assert.Equal(PanelType.REWARD_COIN, Top);
+            UILabel total = navigation.topPanel.GetComponentInChildren<WidgetCoinBurst>().transform.Find("lblCoin").GetComponent<UILabel>();
+            Assert.Equal("100", total.text);
+
+            Press(navigation.topPanel, "btnClose");
+            EngineHost.RunSeconds(5f);
+            Assert.Equal("400", total.text);
         }
     }
 }

@@ -17,6 +17,9 @@ namespace Example
             EngineHost.LoadScene(SceneType.SPLASH);
             EngineHost.RunSeconds(10f);
             Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ": " + string.Join(", ", EngineHost.Roots.Select(Describe)));
+            UICamera.Notify(UnityEngine.Object.FindObjectOfType<PanelTitle>().transform.Find("Play/btnChange").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(10f);
+            Console.WriteLine("Scene " + SceneManager.GetActiveScene().name + ": " + string.Join(", ", EngineHost.Roots.Select(Describe)));
         }
 
         private static string Describe(GameObject go)
@@ -26,14 +29,19 @@ namespace Example
         public static void RegisterScenes()
         {
             EngineHost.RegisterScene(SceneType.SPLASH, () => BuildScene("SceneSplash"));
-            EngineHost.RegisterScene(SceneType.GAME, BuildGameScene);
+            EngineHost.RegisterScene(SceneType.GAME, () => BuildGameScene());
         }
 
-        /// The Game scene also holds the table (the GameEnvironment, from its description) and the GameManager that drives it.
-        public static void BuildGameScene()
+        /// The Game scene also holds the table (the GameEnvironment, from its description, with the scene's own values in
+        /// <paramref name="values"/> where given) and the GameManager that drives it.
+        public static void BuildGameScene(string values = null)
         {
             GameObject table = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Game/GameEnvironment"));
             table.name = "GameEnvironment";
+            if (values != null)
+            {
+                JsonUtility.FromJsonOverwrite(values, table.GetComponent<GameEnvironment>());
+            }
             SetField(new GameObject("GameManager").AddComponent<GameManager>(), "env", table.GetComponent<GameEnvironment>());
             BuildScene("SceneGame");
         }

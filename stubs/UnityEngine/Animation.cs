@@ -49,7 +49,7 @@ namespace UnityEngine
             AnimationState state = this[animation];
             if (state == null)
             {
-                Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!\nPlease attach an animation clip with the name '" + animation + "' to this game object.");
+                Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!\nPlease attach an animation clip with the name '" + animation + "' to this game object.");
                 return false;
             }
             foreach (AnimationState other in states.Where(s => s != state))

@@ -55,6 +55,8 @@ namespace UnityEngine
 
         public static void DeleteKey(string key) => Set(s => Remove(s, key));
 
+        public static void DeleteAll() => Set(s => { s.Ints.Clear(); s.Floats.Clear(); s.Strings.Clear(); });
+
         public static void Save() => Set(s => { });
 
         private static void Remove(Store s, string key)

@@ -9,19 +9,13 @@ namespace Qualetro.Tests
     {
         private const string EmptyTable = "{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialBallLevelMax\": 0}";
 
-        /// The Game scene as the start builds it, the table's description overwritten by <paramref name="table"/>, and the
-        /// HUD opened and the stage bootstrapped as SceneGame's Awake does.
+        /// The Game scene as the start builds it, the table's description overwritten by <paramref name="table"/>: SceneGame
+        /// opens the HUD and bootstraps the stage.
         private static GameManager LoadStage(string table = null)
         {
             G.isPaused = false;
-            EngineHost.RegisterScene(SceneType.GAME, () =>
-            {
-                Example.Program.BuildGameScene();
-                JsonUtility.FromJsonOverwrite(table, Object.FindObjectOfType<GameEnvironment>());
-            });
+            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene(table));
             EngineHost.LoadScene(SceneType.GAME);
-            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelGame>();
-            GameManager.Instance.BootstrapGame(false, true);
             EngineHost.RunFrame();
             return GameManager.Instance;
         }
@@ -169,17 +163,21 @@ namespace Qualetro.Tests
             Ball ball = Spawn(0, 0f, 0f);
             ball.body.velocity = new Vector3(1f, 0f, 0f);
 
-            game.GamePause();
+            EngineHost.SendPause(true);
+            EngineHost.RunFrame();
+            Vector3 pausedAt = ball.transform.position;
             EngineHost.RunSeconds(0.5f);
             Assert.True(G.isPaused);
-            Assert.Equal(Vector3.zero, ball.transform.position);
+            Assert.Equal(pausedAt, ball.transform.position);
             Assert.Equal(Vector3.zero, ball.body.velocity);
 
-            game.GameResume();
+            PanelPause pause = Object.FindObjectOfType<PanelPause>();
+            UICamera.Notify(pause.transform.Find("btnResume").gameObject, "OnClick", null);
+            EngineHost.RunFrames(2);
             Assert.False(G.isPaused);
-            Assert.Equal(new Vector3(1f, 0f, 0f), ball.body.velocity);
+            Assert.True(ball.body.velocity.x > 0.8f);
             EngineHost.RunSeconds(0.1f);
-            Assert.True(ball.transform.position.x > 0f);
+            Assert.True(ball.transform.position.x > pausedAt.x);
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace Qualetro.Tests
                 .transform.SetParent(new GameObject(name, typeof(RecordingScene)).transform, false));
 
         [Fact]
-        public void ProgramLoadsTheSplashSceneAndRunsWithoutErrors()
+        public void ProgramGoesFromTheTitleIntoAPlayingStageWithoutErrors()
         {
             List<string> errors = new List<string>();
             Application.logMessageReceived += (message, trace, type) =>
@@ -45,12 +45,10 @@ namespace Qualetro.Tests
 
             Example.Program.Main();
             Assert.Empty(errors);
-            Assert.Equal(SceneType.SPLASH, SceneManager.GetActiveScene().name);
-            GameObject root = GameObject.Find("UI Root");
-            UINavigationController navigation = root.GetComponent<UINavigationController>();
-            Assert.NotNull(root.GetComponentInChildren<UICamera>());
-            Assert.True(navigation.ExistsPanel(typeof(PanelSplash)));
-            Assert.True(navigation.IsOpenedAtNow(typeof(PanelTitle)));
+            Assert.Equal(SceneType.GAME, SceneManager.GetActiveScene().name);
+            Assert.NotNull(GameObject.Find("UI Root").GetComponentInChildren<UICamera>());
+            Assert.True(GameManager.Instance.units.Count > 8);
+            Assert.NotNull(GameManager.Instance.game.currUnit);
         }
 
         [Fact]

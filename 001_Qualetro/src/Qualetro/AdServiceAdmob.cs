@@ -61,11 +61,7 @@ namespace Qualetro
 			this.LogWarning("Shouldn't attempt to access while DISABLE_IRON_SOURCE is defined.");
 			return;
 #else
-			if (!this.isInited)
-			{
-				base.SetGDPRConsent(confirm);
-				return;
-			}
+			base.SetGDPRConsent(confirm);
 #endif
 		}
 

@@ -18,5 +18,17 @@ namespace Qualetro
 
 		[SerializeField]
 		private List<LanguageSetting> settings;
+
+		public List<string> GetLanguages()
+		{
+			return settings.ConvertAll(setting => setting.language);
+		}
+
+		public void SetLanguage(string language)
+		{
+			PlayerPrefs.SetString(PF_KEY_LANGUAGE, language);
+			PlayerPrefs.Save();
+			Localization.language = language;
+		}
 	}
 }

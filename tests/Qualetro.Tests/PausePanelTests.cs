@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Qualetro.Tests
+{
+    public class PausePanelTests : EngineTest
+    {
+        private readonly List<string> log = new List<string>();
+
+        public PausePanelTests()
+        {
+            Application.logMessageReceived += OnLog;
+        }
+
+        private void OnLog(string message, string trace, LogType type) => log.Add(message);
+
+        /// The ads started as the splash starts them, the Game scene as the start builds it, its stage started, and the pause
+        /// panel opened by the HUD's pause button.
+        private static PanelPause OpenPause()
+        {
+            G.isPaused = false;
+            AdControl.Instance.Init(Constants.AD_OPTIONS);
+            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene());
+            EngineHost.LoadScene(SceneType.GAME);
+            EngineHost.RunFrames(2);
+            PanelGame hud = Object.FindObjectOfType<PanelGame>();
+            UICamera.Notify(hud.transform.Find("Pause/btnOpen").gameObject, "OnClick", null);
+            EngineHost.RunFrames(2);
+            return Object.FindObjectOfType<PanelPause>();
+        }
+
+        private static void Click(Component panel, string button) => UICamera.Notify(panel.transform.Find(button).gameObject, "OnClick", null);
+
+        private static bool Setting(string key) => (bool)DataContext.Instance.GetData(key).Value;
+
+        [Fact]
+        public void PauseFreezesThePlayItsTogglesChangeTheSettingsAndResumeGoesOn()
+        {
+            PanelPause pause = OpenPause();
+            Assert.NotNull(pause);
+            Assert.True(G.isPaused);
+
+            Click(pause, "btnSFX");
+            Click(pause, "btnBGM");
+            Click(pause, "btnVIBRATE");
+            Assert.False(Setting(BindingDataType.SETTING_USE_SFX));
+            Assert.False(Setting(BindingDataType.SETTING_USE_BGM));
+            Assert.False(Setting(BindingDataType.SETTING_USE_VIBRATE));
+            Assert.False(AudioToolkitUtil.useSFX);
+            Assert.False(VibrationControl.enabled);
+            Click(pause, "btnVIBRATE");
+            Assert.True(Setting(BindingDataType.SETTING_USE_VIBRATE));
+            Assert.Contains("Handheld.Vibrate", log);
+
+            string language = Localization.language;
+            Click(pause, "btnLanguage");
+            Assert.NotEqual(language, Localization.language);
+            Assert.Equal(Localization.language, PlayerPrefs.GetString(LanguageSettings.PF_KEY_LANGUAGE));
+
+            Click(pause, "btnResume");
+            EngineHost.RunFrames(2);
+            Assert.True(pause == null || !pause.isOpened);
+            Assert.False(G.isPaused);
+        }
+
+        [Fact]
+        public void AppPauseOpensThePausePanel()
+        {
+            PanelPause pause = OpenPause();
+            Click(pause, "btnResume");
+            EngineHost.RunFrames(2);
+
+            EngineHost.SendPause(true);
+            EngineHost.RunFrames(2);
+            Assert.True(G.isPaused);
+            Assert.NotNull(Object.FindObjectOfType<PanelPause>());
+        }
+
+        [Fact]
+        public void RestartAsksFirstAndOnlyYesRestartsTheStage()
+        {
+            PanelPause pause = OpenPause();
+            GameManager stage = GameManager.Instance;
+
+            Click(pause, "btnRestart");
+            EngineHost.RunFrames(2);
+            PanelConfirmRestart confirm = Object.FindObjectOfType<PanelConfirmRestart>();
+            Click(confirm, "btnClose");
+            EngineHost.RunFrames(2);
+            Assert.Same(stage, GameManager.Instance);
+            Assert.NotNull(Object.FindObjectOfType<PanelPause>());
+
+            Click(pause, "btnRestart");
+            EngineHost.RunFrames(2);
+            Click(Object.FindObjectOfType<PanelConfirmRestart>(), "btnYes");
+            EngineHost.RunFrames(2);
+            Assert.NotSame(stage, GameManager.Instance);
+            Assert.NotNull(GameManager.Instance.game.currUnit);
+        }
+
+        [Fact]
+        public void NoAdsAndRestoreAnswerUnpaidAndPrivacyPolicySetsTheConsent()
+        {
+            PanelPause pause = OpenPause();
+
+            Click(pause, "btnNoAds");
+            EngineHost.RunFrames(2);
+            Assert.False(Setting(BindingDataType.NO_ADS));
+            Click(pause, "btnRestore");
+            EngineHost.RunFrames(2);
+            Assert.False(Setting(BindingDataType.NO_ADS));
+            PanelProductRestored restored = Object.FindObjectOfType<PanelProductRestored>();
+            UICamera.Notify(restored.transform.Find("Screen").gameObject, "OnPress", true);
+            EngineHost.RunFrames(30);
+            Assert.True(restored == null || restored.isClosed);
+
+            Click(pause, "btnPrivacyPolicy");
+            EngineHost.RunFrames(2);
+            PanelPrivacyPolicy privacy = Object.FindObjectOfType<PanelPrivacyPolicy>();
+            Click(privacy, "btnAgree");
+            Assert.True(AdControl.Instance.service.GetGDPRConsent());
+            Click(privacy, "btnWithdraw");
+            Assert.False(AdControl.Instance.service.GetGDPRConsent());
+        }
+
+        [Fact]
+        public void SocialButtonsSignInAndOpenTheScreensAndRateOpensTheStorePage()
+        {
+            PanelPause pause = OpenPause();
+
+            Click(pause, "btnSocialLogIn");
+            EngineHost.RunFrames(2);
+            Assert.True(Social.localUser.authenticated);
+            Click(pause, "btnLeaderboard");
+            Click(pause, "btnAchievement");
+            EngineHost.RunFrames(2);
+            Assert.Contains("Social: leaderboard screen", log);
+            Assert.Contains("Social: achievements screen", log);
+
+            Click(pause, "btnRate");
+            Assert.Contains(log, line => line.StartsWith("OpenURL: "));
+        }
+    }
+}

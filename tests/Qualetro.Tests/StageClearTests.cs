@@ -6,18 +6,12 @@ namespace Qualetro.Tests
 {
     public class StageClearTests : EngineTest
     {
-        /// The Game scene with an empty table and goal 3, the HUD open and the stage bootstrapped as SceneGame's Awake does.
+        /// The Game scene with an empty table and goal 3: SceneGame opens the HUD and bootstraps the stage.
         private static GameManager LoadStage()
         {
             G.isPaused = false;
-            EngineHost.RegisterScene(SceneType.GAME, () =>
-            {
-                Example.Program.BuildGameScene();
-                JsonUtility.FromJsonOverwrite("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}", Object.FindObjectOfType<GameEnvironment>());
-            });
+            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}"));
             EngineHost.LoadScene(SceneType.GAME);
-            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelGame>();
-            GameManager.Instance.BootstrapGame(false, true);
             EngineHost.RunFrame();
             return GameManager.Instance;
         }

@@ -1,3 +1,7 @@
+using System;
+using Qualetro;
+using UnityEngine;
+
 /// <summary>
 /// Value type, so an entry read from an array or list is a copy. A changed amount must be written
 /// back.
@@ -7,4 +11,25 @@ public struct ChestProduct
 	public ProductItemType type;
 
 	public int amount;
+
+	// One entry of a table, drawn by its weight.
+	public static ChestProduct Draw(ChestProduct[] table, int[] weights, int weightSum)
+	{
+		int pick = UnityEngine.Random.Range(0, weightSum);
+		int i = 0;
+		while (pick >= weights[i])
+		{
+			pick -= weights[i++];
+		}
+		return table[i];
+	}
+
+	// Grants the reward (coins or item stock in the binding store), then calls back.
+	public void ClaimFreeChestReward(Action onClaimed)
+	{
+		string key = type == ProductItemType.coin ? BindingDataType.COIN : type == ProductItemType.bomb ? BindingDataType.ITEM_BOMB : type == ProductItemType.levelUp ? BindingDataType.ITEM_LEVEL_UP : type == ProductItemType.magnet ? BindingDataType.ITEM_MAGNET : BindingDataType.ITEM_SHAKE;
+		IDataProvider<int> data = (IDataProvider<int>)DataContext.Instance.GetData(key);
+		data.SetValue(data.Value + amount);
+		onClaimed?.Invoke();
+	}
 }

@@ -1,5 +1,3 @@
-using System.Linq;
-using Candlelight.UI;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
@@ -7,8 +5,6 @@ public class PanelRewardChest : VPanelRewardChest
 {
     protected override ChestProduct PickReward()
     {
-        var products = this._product.Data as ChestProduct[];
-        var rewards = products.Where(r => r.type != RewardType.Coin).OrderBy(r => r.percentage).ToArray();
 
         // sample
 #if UNITY_EDITOR
@@ -40,14 +36,6 @@ public class PanelRewardChest : VPanelRewardChest
         }
 #endif
 
-		var result = default(ChestProduct);
-		foreach (var r in rewards)
-		{
-			if (r.percentage > 0)
-				r.percentage--;
-			else
-				result = r;
-		}
-		return result;
+        return ChestProduct.Draw(Constants.CHESTS, Constants.CHEST_WEIGHTS, Constants.CHEST_WEIGHT_SUM);
     }
 }

@@ -1,7 +1,4 @@
 using System;
-using Candlelight.UI;
-using UniRx.Async;
-using DG.Tweening;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -38,15 +35,13 @@ public class PanelRewardChestMore : VPanelCompleteBuy
     protected override void OnAwake()
     {
         base.OnAwake();
-
-        gameObject.SetActive(false);
     }
 
     public override void Init(ProductInfo product)
     {
         base.Init(product);
 
-        Init((ChestProduct) product.Data);
+        Init(new ChestProduct { type = product.type, amount = product.amount });
 
         // sample
         #if UNITY_EDITOR
@@ -57,63 +52,14 @@ public class PanelRewardChestMore : VPanelCompleteBuy
 
     public void Init(ChestProduct reward)
     {
-        var multiply = product.MultiplyAmount;
-
-        switch (reward.type)
-        {
-            case RewardType.Round:
-            case RewardType.Coin:
-				lblAmount.text = $"{reward.number * multiply}";
-                switch (reward.type)
-                {
-                    case RewardType.Round:
-                        sprReward.spriteName = "btnCoin2";
-                        break;
-					case RewardType.Coin:
-						sprReward.spriteName = "btnCoin";
-						break;
-					default:
-						break;
-				}
-                break;
-			case RewardType.Item:
-				switch (reward.tid)
-				{
-					case 1:
-						sprReward.spriteName = "btnCoin";
-						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
-						break;
-					case 2:
-						sprReward.spriteName = "btnGem";
-						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
-						break;
-					case 6:
-						sprReward.spriteName = "btnCoin";
-						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
-						break;
-					case 7:
-						sprReward.spriteName = "ticket";
-						lblAmount.text = string.Format("{0:#,0}", reward.number * multiply);
-						break;
-					default:
-						Debug.LogError("Not Defined Money Tid");
-						break;
-				}
-				break;
-			default:
-                lblAmount.text = $"{reward.number * multiply}";
-                sprReward.spriteName = null;
-                break;
-		}
+        isReady = true;
+        lblAmount.text = $"{reward.amount}";
+        sprReward.spriteName = reward.type == ProductItemType.coin ? "btnCoin" : reward.type.ToString();
     }
 
     protected override void OnStart()
     {
-        lblPrice.text = $"{product.Price} {product.Currency}";
-
-        lblAmount.text = "";
-        isReady = false;
-        gameObject.SetActive(false);
+        base.OnStart();
 
         // sample
 #if UNITY_EDITOR

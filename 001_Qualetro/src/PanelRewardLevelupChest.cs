@@ -1,4 +1,3 @@
-using Candlelight.UI;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
@@ -7,7 +6,7 @@ public class PanelRewardLevelupChest : VPanelRewardChest
     public override void Init(ChestProduct reward)
 	{
 		base.Init(reward);
-		lblAmount.text = $"{reward.number * Chest.GetCoinRewardMultiply()}";
+		lblAmount.text = $"{reward.amount}";
 		sprReward.spriteName = "btnCoin2";
     }
 
@@ -43,6 +42,11 @@ public class PanelRewardLevelupChest : VPanelRewardChest
         }
         #endif
 
-		return new ChestProduct {type = RewardType.Coin, tid = 1, number = Mathf.RoundToInt(Chest.LevelupCoinReward) * Chest.GetCoinRewardMultiply()};
+		return ChestProduct.Draw(Constants.LEVELUP_REWARDS, Constants.LEVELUP_REWARD_WEIGHTS, Constants.LEVELUP_REWARD_WEIGHT_SUM);
+    }
+
+    protected override ChestProduct PickMoreReward()
+    {
+		return ChestProduct.Draw(Constants.MORE_LEVELUP_REWARDS, Constants.MORE_LEVELUP_REWARD_WEIGHTS, Constants.MORE_LEVELUP_REWARD_WEIGHT_SUM);
     }
 }

@@ -6,9 +6,9 @@ public class VPanelRewardChest : VPanelCompleteBuy
 {
     [Space]
     [SerializeField]
-    private UILabel lblAmount;
+    protected UILabel lblAmount;
     [SerializeField]
-    private UISprite sprReward;
+    protected UISprite sprReward;
 
     [Space]
     [SerializeField]
@@ -37,14 +37,15 @@ public class VPanelRewardChest : VPanelCompleteBuy
 
     protected override void OnAwake()
     {
-        animChest.SetAnimation("Chest_Idle", true);
+        base.OnAwake();
+        animChest.Play("Chest_Idle");
     }
 
     public override void Init(ProductInfo product)
     {
         base.Init(product);
 
-        Init((ChestProduct)product);
+        Init(new ChestProduct { type = product.type, amount = product.amount });
     }
 
     public virtual void Init(ChestProduct reward)
@@ -53,45 +54,48 @@ public class VPanelRewardChest : VPanelCompleteBuy
         isReady = false;
 
         // 보상을 구매하지 않았거나 광고 재생을 실패한 경우에는 보상 주사위를 보여주지 않는다
-        if (reward == null)
+        if (reward.amount <= 0)
         {
             OnClick_Close();
             return;
         }
 
         // 보상 설정
-        this.product = reward;
-
-        // 보상에 들어 있는 제품 구매
-        base.Init(reward);
+        this.product = new ProductInfo { type = reward.type, amount = reward.amount, price = product != null ? product.price : Money.NOT_AVAILABLE };
     }
 
     protected override void OnStart()
     {
         base.OnStart();
 
-        btnAd.Show(ProductCfg.Instance.TempProductInfos.Find(info => info.name.Equals("Free_Ad_Reward")), OnCompleteBuy);
+        btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, GetPanelType(), null, null, OnCompleteBuy);
         EventDelegate.Set(btnClaimFree.onClick, OnClick_ClaimFree);
 
-        if (product.ExistAnyAvailablePromoEvent())
+        // A chest given free can be claimed; the ad adds the more reward.
+        if (product.price.type == MoneyType.none)
         {
-            btnClaimFree.transform.parent.parent.SetActive(true);
+            btnClaimFree.gameObject.SetActive(true);
         }
-        else if (btnAd.isEnable)
+        else if (btnAd.isEnabled)
         {
-            btnClaimFree.transform.parent.parent.SetActive(false);
+            btnClaimFree.gameObject.SetActive(false);
 
             btnAd.transform.localPosition = Vector3.zero;
         }
         else
         {
-            btnAd.transform.parent.parent.SetActive(false);
+            btnAd.gameObject.SetActive(false);
         }
     }
 
     protected virtual ChestProduct PickReward()
     {
-        return (product as ChestProduct);
+        return new ChestProduct { type = product.type, amount = product.amount };
+    }
+
+    protected virtual ChestProduct PickMoreReward()
+    {
+        return ChestProduct.Draw(Constants.MORE_CHESTS, Constants.MORE_CHEST_WEIGHTS, Constants.MORE_CHEST_WEIGHT_SUM);
     }
 
     protected override void OnClick_Close()
@@ -106,59 +110,41 @@ public class VPanelRewardChest : VPanelCompleteBuy
 
     private void OnClick_ClaimFree()
     {
-        PickReward().ClaimFreeChestReward(() =>
-        {
-            widButtons.SetActive(false);
-
-            sprReward.spriteName = string.Empty;
-            lblAmount.text = string.Empty;
-
-            animChest.ResetAnimation(() =>
-            {
-                animChest.SetOnComplete(animChest.SetAnimation("Chest_Open", true), () =>
-                {
-                    isReady = true;
-
-                    ResetCoinButst(0, product.amount);
-                    PlayCoinButst();
-                });
-
-                animChest.Play();
-
-                SoundManager.Instance.PlayUI(Units.SndEnum.ui_chest_open);
-            });
-        });
+        ChestProduct reward = PickReward();
+        reward.ClaimFreeChestReward(() => Open(reward));
     }
 
+    // The ad's more reward, granted and shown in the more panel, after the chest's own.
     private void OnCompleteBuy(bool success)
     {
-        widButtons.SetActive(false);
+        if (success == false)
+        {
+            OnClick_Close();
+            return;
+        }
+
+        OnClick_ClaimFree();
+        ChestProduct more = PickMoreReward();
+        more.ClaimFreeChestReward(() => (navigationController.OpenPanel(GetPanelType() + "_more") as VPanelCompleteBuy).Init(new ProductInfo { type = more.type, amount = more.amount, price = Money.NOT_AVAILABLE }));
+    }
+
+    private void Open(ChestProduct reward)
+    {
+        widButtons.gameObject.SetActive(false);
 
         sprReward.spriteName = string.Empty;
         lblAmount.text = string.Empty;
 
-        if (success == false)
+        animChest.Play("Chest_Open", () =>
         {
-            OnClick_Close();
-        }
-        else
-        {
-            var reward = PickReward();
+            isReady = true;
+            sprReward.spriteName = reward.type.ToString();
+            lblAmount.text = $"{reward.amount}";
 
-            animChest.ResetAnimation(() =>
-            {
-                animChest.SetOnComplete(animChest.SetAnimation("Chest_Open", true), () =>
-                {
-                    isReady = true;
+            ResetCoinButst(0, reward.type == ProductItemType.coin ? reward.amount : 0);
+            PlayCoinButst();
+        });
 
-                    ResetCoinButst(0, product.amount);
-                    PlayCoinButst();
-                });
-
-                animChest.Play();
-
-                SoundManager.Instance.PlayUI(Units.SndEnum.ui_chest_open);
-            });
-        }
+        AudioToolkitUtil.PlaySFX("ui_chest_open");
     }
 }

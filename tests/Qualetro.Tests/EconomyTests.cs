@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace Qualetro.Tests
         private static IDataProvider<int> Data(string key) => (IDataProvider<int>)DataContext.Instance.GetData(key);
 
         // The panel navigation as a scene holds it, with the panel of the id opened on it.
-        private T Open<T>(string panelType) where T : UIPanelController
+        private T Open<T>(string panelType, System.Action<T> init = null) where T : UIPanelController
         {
             EngineHost.RegisterScene("Menu", () => new GameObject("navigationController", typeof(UINavigationController)));
             EngineHost.LoadScene("Menu");
@@ -18,7 +19,8 @@ namespace Qualetro.Tests
             AchieveHelper.Init();
             navigation = Object.FindObjectOfType<UINavigationController>();
             T panel = (T)navigation.OpenPanel(panelType);
-            EngineHost.RunFrame();
+            init?.Invoke(panel);
+            EngineHost.RunSeconds(0.1f);
             return panel;
         }
 
@@ -87,6 +89,25 @@ namespace Qualetro.Tests
             Press(navigation.topPanel, "btnClose");
             EngineHost.RunSeconds(5f);
             Assert.Equal("400", total.text);
+        }
+    
+        private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(key => Data(key).Value);
+
+        [Fact]
+        public void ChestGrantsOneDrawnRewardAndTheAdAddsTheMoreReward()
+        {
+            StartAds();
+            PanelRewardChest chest = Open<PanelRewardChest>(PanelType.REWARD_CHEST, c => c.Init(new ProductInfo { type = ProductItemType.coin, amount = 1, price = Money.DEFAULT_PRICE_AD }));
+            Assert.False(chest.transform.Find("btnClaimFree").gameObject.activeSelf);
+
+            Press(chest, "btnAd/btnBuy");
+            EngineHost.RunSeconds(45f);
+            Assert.Equal(PanelType.REWARD_CHEST_MORE, Top);
+            string more = navigation.topPanel.transform.Find("lblAmount").GetComponent<UILabel>().text;
+            string own = chest.transform.Find("lblAmount").GetComponent<UILabel>().text;
+            Assert.Contains(int.Parse(own), Constants.CHESTS.Select(r => r.amount));
+            Assert.Contains(int.Parse(more), Constants.MORE_CHESTS.Select(r => r.amount));
+            Assert.Equal(int.Parse(own) + int.Parse(more), Stock());
         }
     }
 }

@@ -5,6 +5,9 @@ namespace UnityEngine
 {
     public static class Debug
     {
+        /// The stand-in runs as a release player.
+        public static bool isDebugBuild => false;
+
         public static void Log(object message) => Write(LogType.Log, message);
 
         public static void Log(object message, Object context) => Write(LogType.Log, message);

@@ -1,14 +1,18 @@
+using System;
+
 namespace Qualetro
 {
 	/// <summary>
 	/// Latency情報を格納する
 	/// </summary>
+	[Serializable]
 	public struct LatencyInfo
 	{
 		public string url;
 
 		public int requestTime;
 		public int requestTimeServer;
+		public int responseTime;
 
 		public int latency;
 

@@ -111,7 +111,7 @@ namespace Qualetro {
 				yield return new WaitForSeconds(1.0f);
 			}
 
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 
 			if (verbose) {
 				string methodName = "GET";
@@ -141,10 +141,10 @@ namespace Qualetro {
 					}
 				}
 
-				Log.d(
+				DebugControl.Log(
 				$"request type={responseType}, method={methodName}, url={url}, headers={{{headersEncoded}}}");
 				if (formData != null) {
-					Log.d($"request headers: {{" + headersEncoded + "}}");
+					DebugControl.Log($"request headers: {{" + headersEncoded + "}}");
 				}
 
 			}
@@ -158,7 +158,7 @@ namespace Qualetro {
 						postRequest.AddField(entry.Key, entry.Value);
 					}
 				}
-				Log.d("**** POST");
+				DebugControl.Log("**** POST");
 				using (var request = UnityWebRequest.Post(url, postRequest)) {
 					request.downloadHandler = new DownloadHandlerBuffer();
 					yield return this.StartCoroutine(DispatchRequest(request, responseType));
@@ -211,6 +211,10 @@ namespace Qualetro {
 						{
 							ProcResponseAssetBundle(obja.assetBundle);
 						}
+						else if (responseType == ResponseType.Texture)
+						{
+							ProcResponseTexture(((DownloadHandlerTexture)www.downloadHandler).texture);
+						}
 					}
 				}
 			}
@@ -218,11 +222,61 @@ namespace Qualetro {
 			StartCoroutine(LazyDestroy());
 		}
 
+		/// <summary>
+		/// 요청을 보내고 응답을 기다린다. 실패하면 retryLimit까지 요청을 처음부터 다시 보내고, 그래도 실패하면 error에 남긴다.
+		/// </summary>
+		IEnumerator DispatchRequest(UnityWebRequest req, ResponseType type) {
+			reqId = ++REQ_ID;
+			error = HttpError.Unknown;
+			if (type == ResponseType.Texture) {
+				req.downloadHandler = new DownloadHandlerTexture();
+			} else if (type == ResponseType.AssetBundle && !(req.downloadHandler is DownloadHandlerAssetBundle)) {
+				req.downloadHandler = new DownloadHandlerAssetBundle();
+			}
+			req.timeout = type != ResponseType.AssetBundle ? TIME_OUT : isFontBundle ? TIME_OUT_FONT_BUNDLE : TIME_OUT_BUNDLE;
+			reqTimeUTC = Timestamp.now.seconds;
+			reqTime = Time.realtimeSinceStartup;
+
+			yield return req.SendWebRequest();
+
+			if (RequestManager.useRecordRTT) {
+				RequestManager.AddLatency(url, reqTimeUTC, (Time.realtimeSinceStartup - reqTime) * 1000f);
+			}
+			if (req.result == UnityWebRequest.Result.Success || req.error == "Request aborted") {
+				yield break;
+			}
+
+			if (req.result == UnityWebRequest.Result.ProtocolError) {
+				ProcError(req.downloadHandler.text, req.responseCode.ToString());
+				if (error == HttpError.Unknown) {
+					error = (HttpError)req.responseCode;
+				}
+			} else {
+				error = HttpError.Offline;
+				errorDescription = req.error;
+			}
+
+			if (retryCount < retryLimit) {
+				retryCount++;
+				StopCoroutine("ProcRequest");
+				req.Dispose();
+				StartCoroutine("ProcRequest");
+			}
+		}
+
+		/// <summary>
+		/// 캐시 버전이 있는 에셋번들 요청 (버전별 캐시는 엔진의 Caching이 맡는다)
+		/// </summary>
+		IEnumerator DispatchRequest(string url, ResponseType type) {
+			www = UnityWebRequestAssetBundle.GetAssetBundle(url, (uint)cache, 0);
+			yield return DispatchRequest(www, type);
+		}
+
 		void CheckFormData() {
 			if (formData != null)
 			{
 				if (method == HttpMethod.Get) {
-					Log.e($"에러: 클라이언트에서는 GET 메쏘들에 데이터를 보낼 수 없습니다. 웹호스팅서버에서 보안 문제가 발생됩니다. CMiddleProcess가 에러를 출력합니다.\n메쏘드={method}, url={url}, data={formData.headers}");
+					DebugControl.LogError($"에러: 클라이언트에서는 GET 메쏘들에 데이터를 보낼 수 없습니다. 웹호스팅서버에서 보안 문제가 발생됩니다. CMiddleProcess가 에러를 출력합니다.\n메쏘드={method}, url={url}, data={formData.headers}");
 				}
 			}
 		}
@@ -334,10 +388,10 @@ namespace Qualetro {
 		}
 
 		void ProcError(string response, string errorCode) {
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 			if (verbose) {
-				Log.d("ProcError: ");
-				Log.d("response: " + response);
+				DebugControl.Log("ProcError: ");
+				DebugControl.Log("response: " + response);
 			}
 
 			if (string.IsNullOrEmpty(response)) {
@@ -361,7 +415,7 @@ namespace Qualetro {
 				}
 
 				error = HttpError.Unknown;
-				if (code < 400) {
+				if (code < 500) {
 					error = (HttpError)code;
 				}
 				else if (500 <= code) {
@@ -377,30 +431,30 @@ namespace Qualetro {
 			}
 
 			if (verbose) {
-				Log.v("에러 발생: 메쏘드=\"" + method + "\", url=\"" + url + "\", errorCode=" + error + ", retryCount=" + retryCount + "");
+				DebugControl.Log("에러 발생: 메쏘드=\"" + method + "\", url=\"" + url + "\", errorCode=" + error + ", retryCount=" + retryCount + "");
 			}
 		}
 
 		void ProcParseError(string response) {
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 			if (verbose) {
-				Log.d("ProcParseError: ");
-				Log.d("response: " + response);
+				DebugControl.Log("ProcParseError: ");
+				DebugControl.Log("response: " + response);
 			}
 			
             error = HttpError.Unknown;
 			errorDescription = " 네트워크 데이터 파일 오류입니다.";
 
 			if (verbose) {
-				Log.v("데이터 파일 오류 발생: 메쏘드=\"" + method + "\", url=\"" + url + "\", errorCode=" + error + ", retryCount=" + retryCount + "");
+				DebugControl.Log("데이터 파일 오류 발생: 메쏘드=\"" + method + "\", url=\"" + url + "\", errorCode=" + error + ", retryCount=" + retryCount + "");
             }
         }
 
 		void ProcResponseAssetBundle(AssetBundle bundle) {
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 			int currReqId = REQ_ID;
 			if (verbose) {
-				Log.d("응답 AssetBundle: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url);
+				DebugControl.Log("응답 AssetBundle: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url);
 			}
 
 			success = true;
@@ -417,10 +471,10 @@ namespace Qualetro {
 		}
 
 		void ProcResponseTexture(Texture2D texture) {
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 			int currReqId = REQ_ID;
 			if (verbose) {
-				Log.d("응답 Texture: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url);
+				DebugControl.Log("응답 Texture: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url);
 			}
 
 			success = true;
@@ -437,10 +491,10 @@ namespace Qualetro {
 		}
 
 		void ProcResponseJson(Dictionary<string, object> json) {
-			bool verbose = AppInfo.getTargetName() == Define.TN_DEVELOPMENT;
+			bool verbose = Debug.isDebugBuild;
 			int currReqId = REQ_ID;
 			if (verbose) {
-				Log.d("응답 json: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url + ", json=" + MiniJSON.Json.Serialize(json));
+				DebugControl.Log("응답 json: reqId=" + reqId + ", 현재 요청ID=" + currReqId + " url=" + url + ", json=" + MiniJSON.Json.Serialize(json));
 			}
 
 			if (error != HttpError.Unknown) { // 에러가 이미 발생했다.
@@ -452,19 +506,19 @@ namespace Qualetro {
 
             if (code == 200L) { // result ok. return value has description
                 if (verbose) {
-                    Log.v("서버 응답: " + message);
+                    DebugControl.Log("서버 응답: " + message);
                 }
             } else {
                 if (verbose) {
                     if (message == null) {
-                        Log.w("report is null. body=" + json);
+                        DebugControl.LogWarning("report is null. body=" + json);
                     } else {
-                        Log.w("networkError: code=" + code + ", message=" + message);
+                        DebugControl.LogWarning("networkError: code=" + code + ", message=" + message);
                     }
                 }
 
                 error = HttpError.Unknown;
-				if (code < 400) { // 4xx 클라이언트
+				if (code < 500) { // 4xx 클라이언트
 					error = (HttpError)code;
                 } else if (500 <= code) { // 5xx 서버
                     error = (HttpError)code;

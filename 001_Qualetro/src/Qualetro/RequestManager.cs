@@ -178,15 +178,15 @@ namespace Qualetro {
 		public static void AddLatency(string url, int reqTimeUTC, float latency, int reqTimeServerUTC = 0) {
 			latencyList.Add(new LatencyInfo {
 				url = url,
-				reqTime = reqTimeUTC,
-				reqTimeServer = reqTimeServerUTC,
+				requestTime = reqTimeUTC,
+				requestTimeServer = reqTimeServerUTC,
 				responseTime = Timestamp.now.seconds,
-				elapsedTime = latency,
+				latency = (int)latency,
 			});
 		}
 		
 		public static string GetLatency() {
-			string jsonStr = JsonUtil.ToJson(latencyList);
+			string jsonStr = JsonUtility.ToJson(new ListWrapper<LatencyInfo> { items = latencyList });
 			latencyList.Clear();
 
 			return jsonStr;

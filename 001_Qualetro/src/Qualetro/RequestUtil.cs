@@ -12,13 +12,18 @@ namespace Qualetro
 	{
 
 		// url をキャッシュしておくファイル名・パスを取得
-		public static string GetCacheFilepath(string url, string path="") { return null; }
+		public static string GetCacheFilepath(string url, string path="")
+		{
+			var dir = Path.Combine(Application.persistentDataPath, path);
+			Directory.CreateDirectory(dir);
+			return Path.Combine(dir, ConvertUtil.MD5(url));
+		}
 
 		// url がキャッシュされているか確認
-		public static bool IsCached(string url) { return default; }
+		public static bool IsCached(string url) { return IsCachedFile(GetCacheFilepath(url)); }
 
 		// キャッシュファイルが存在するか確認
-		public static bool IsCachedFile(string filename) { return default; }
+		public static bool IsCachedFile(string filename) { return File.Exists(filename); }
 
 
 		// [api] ----------------------------------------------------------
@@ -26,23 +31,22 @@ namespace Qualetro
 		// レスポンスが返ってきたらjsonに変換して、callbackに返す
 		public static void Api(string url, WWWForm data, Action<Dictionary<string, object>> callback = null)
 		{
-			new Request(url)
-				.error(error => {
-					callback?.Invoke(null);
-				})
-				.success(json => {
+			RequestManager.GetJson(url, data,
+				json => {
 					callback?.Invoke(json);
+				},
+				error => {
+					callback?.Invoke(null);
 				});
 		}
 		public static void Api(string url, WWWForm data, bool secure, Action<Dictionary<string, object>> callback = null)
 		{
-			new Request(url)
-				.secureMode(secure)
-				.error(error => {
-					callback?.Invoke(null);
-				})
-				.success(json => {
+			RequestManager.GetJson(url, data, secure,
+				json => {
 					callback?.Invoke(json);
+				},
+				error => {
+					callback?.Invoke(null);
 				});
 		}
 
@@ -50,25 +54,22 @@ namespace Qualetro
 		// APIリクエスト用
 		public static void Api(string url, WWWForm data, Dictionary<string, string> headers, Action<Dictionary<string, object>> callback = null)
 		{
-			new Request(url)
-				.headers(headers)
-				.error(error => {
-					callback?.Invoke(null);
-				})
-				.success(json => {
+			RequestManager.GetJson(url, data, headers, true,
+				json => {
 					callback?.Invoke(json);
+				},
+				error => {
+					callback?.Invoke(null);
 				});
 		}
 		public static void Api(string url, WWWForm data, Dictionary<string, string> headers, bool secure, Action<Dictionary<string, object>> callback = null)
 		{
-			new Request(url)
-				.headers(headers)
-				.secureMode(secure)
-				.error(error => {
-					callback?.Invoke(null);
-				})
-				.success(json => {
+			RequestManager.GetJson(url, data, headers, secure,
+				json => {
 					callback?.Invoke(json);
+				},
+				error => {
+					callback?.Invoke(null);
 				});
 		}
 
@@ -114,12 +115,12 @@ namespace Qualetro
 
 		public static void Byte(string url, Action<byte[]> callback = null)
 		{
-			new Request(url)
-				.error(error => {
-					callback?.Invoke(null);
-
-				}).success(bytes => {
+			RequestManager.GetByte(url,
+				bytes => {
 					callback?.Invoke(bytes);
+				},
+				error => {
+					callback?.Invoke(null);
 				});
 		}
 
@@ -159,29 +160,29 @@ namespace Qualetro
 
 		private static void _Text_Request(string url, Action<string> callback = null)
 		{
-			new Request(url)
-				.error(error =>
-				{
-					callback?.Invoke(null);
-
-				}).success(data =>
+			RequestManager.GetText(url,
+				data =>
 				{
 					callback?.Invoke(data);
+				},
+				error =>
+				{
+					callback?.Invoke(null);
 				});
 		}
 
 		// filepath が指定されていたらキャッシュしてくれる
 		private static void _Text_RequestAndMakeCache(string url, string filepath, Action<string> callback = null)
 		{
-			new Request(url)
-				.error(error =>
+			RequestManager.GetText(url,
+				data =>
+				{
+					File.WriteAllText(filepath, data);
+					callback?.Invoke(data);
+				},
+				error =>
 				{
 					callback?.Invoke(null);
-
-				}).success(data =>
-				{
-					File.WriteAllBytes(filepath, data.ConvertToBytes());
-					callback?.Invoke(data);
 				});
 		}
 
@@ -190,8 +191,7 @@ namespace Qualetro
 			// データの読み込み
 			try
 			{
-				var bytes = File.ReadAllBytes(filepath);
-				callback?.Invoke(bytes.ConvertToString());
+				callback?.Invoke(File.ReadAllText(filepath));
 			}
 			catch (Exception e)
 			{
@@ -245,33 +245,31 @@ namespace Qualetro
 
 		private static void _Texture_Request(string url, UITexture uiTexture, Action<bool> callback = null)
 		{
-			new Request(url)
-				.error(error =>
-				{
-					callback?.Invoke(false);
-
-				})
-				.success(texture =>
+			RequestManager.GetTexture(url,
+				texture =>
 				{
 					uiTexture.mainTexture = texture;
 					callback?.Invoke(true);
+				},
+				error =>
+				{
+					callback?.Invoke(false);
 				});
 		}
 
 
 		private static void _Texture_RequestAndMakeCache(string url, string filepath, UITexture uiTexture, Action<bool> callback = null)
 		{
-			new Request(url)
-				.error(error =>
-				{
-					callback?.Invoke(false);
-
-				})
-				.success(texture =>
+			RequestManager.GetTexture(url,
+				texture =>
 				{
 					File.WriteAllBytes(filepath, texture.EncodeToPNG());
 					uiTexture.mainTexture = texture;
 					callback?.Invoke(true);
+				},
+				error =>
+				{
+					callback?.Invoke(false);
 				});
 		}
 

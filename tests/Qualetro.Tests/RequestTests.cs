@@ -187,7 +187,7 @@ namespace Qualetro.Tests
             bool called = false;
 
             RequestManager.GetText(Request.HttpMethod.Get, server.Url + "slow", null, 3, s => called = true, e => called = true);
-            EngineHost.RunFrames(2);
+            RunUntil(() => server.Requests.Length == 1);
             Request request = RequestManager.Instance.GetComponentInChildren<Request>();
             request.Kill();
             RunUntil(() => request == null);

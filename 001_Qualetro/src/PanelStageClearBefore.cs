@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Qualetro;
 using UnityEngine;
 
 public sealed class PanelStageClearBefore : PanelBase
@@ -55,6 +54,7 @@ public sealed class PanelStageClearBefore : PanelBase
 
     private void SendCurrency()
     {
-        DataContext.Instance.SetData(BindingDataType.COIN, (int)DataContext.Instance.GetData(BindingDataType.COIN).Value + ProductDataController.GetStageReward(goal).amount);
+        ProductInfo reward = ProductDataController.GetStageReward(goal);
+        new ChestProduct { type = reward.type, amount = reward.amount }.ClaimFreeChestReward(null);
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Candlelight.UI;
+using Qualetro;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
@@ -33,11 +33,15 @@ public class PanelRewardAttend : VPanelCompleteBuy
 
     private int coinIncrAmount;
 
+    private const string KEY_ATTEND_DAY = "ATTEND_DAY";
+
+    private const string KEY_ATTEND_DATE = "ATTEND_DATE";
+
     public override void Init(ProductInfo product)
     {
         base.Init(product);
 
-        Init((ChestProduct[]) product.Data, product.MultiplyAmount);
+        Init(Constants.ATTEND_REWARDS[product.id], product.amount);
 
         // sample
 #if UNITY_EDITOR
@@ -70,24 +74,23 @@ public class PanelRewardAttend : VPanelCompleteBuy
 
     public void Init(ChestProduct[] rewards, int multiply = 1)
     {
-        widReward.Toggle(false);
-        widRewards.Toggle(false);
-        lblPrice.text = $"{product.Price} {product.Currency}";
+        widReward.SetActive(false);
+        widRewards.SetActive(false);
 
         #region Draw Reward
 
-        var reward = rewards.FirstOrDefault(r => r.type == RewardType.Coin);
-        if (reward != null)
+        var reward = rewards.FirstOrDefault(r => r.type == ProductItemType.coin);
+        if (reward.amount > 0)
         {
-            widReward.Toggle();
+            widReward.SetActive(true);
             DrawReward(reward, multiply, lblAmount, sprReward);
         }
         else
         {
-            var otherRewards = rewards.OrderBy(r => r.priority).ToList();
+            var otherRewards = rewards.ToList();
             for (var i = 0; i < otherRewards.Count; i++)
             {
-                widRewards.Toggle();
+                widRewards.SetActive(true);
                 DrawReward(otherRewards[i], multiply, lblAmounts[i], sprRewards[i]);
             }
         }
@@ -96,9 +99,9 @@ public class PanelRewardAttend : VPanelCompleteBuy
 
         #region Calculate PerSec Amount
 
-        var coinReward = rewards.Where(r => r.type == RewardType.Coin).ToArray();
+        var coinReward = rewards.Where(r => r.type == ProductItemType.coin).ToArray();
         if (coinReward.Length > 0)
-            coinIncrAmount = (int) (coinReward.Sum(r => r.number) * Chest.GetCoinRewardMultiply() * multiply);
+            coinIncrAmount = coinReward.Sum(r => r.amount) * multiply;
 
         #endregion Calculate PerSec Amount
     }
@@ -107,6 +110,11 @@ public class PanelRewardAttend : VPanelCompleteBuy
 
     protected override void OnStart()
     {
+        base.OnStart();
+        if (product == null)
+        {
+            Claim();
+        }
         // sample
         #if UNITY_EDITOR
         EditorCoin.Multiply = 1000;
@@ -118,53 +126,32 @@ public class PanelRewardAttend : VPanelCompleteBuy
 
     #region Action
 
+    // The first opening of a day claims the next day's rewards of the ATTEND_DAYS round; later ones that day show them again.
+    private void Claim()
+    {
+        var last = PlayerData.Get(KEY_ATTEND_DAY, 0);
+        var claimedToday = PlayerData.Get(KEY_ATTEND_DATE, 0L) == System.DateTime.Today.Ticks;
+        var day = claimedToday ? last : last % Constants.ATTEND_DAYS + 1;
+        Init(new ProductInfo { type = ProductItemType.reward, id = day, amount = 1, price = Money.NOT_AVAILABLE });
+        if (claimedToday)
+        {
+            return;
+        }
+        foreach (var reward in Constants.ATTEND_REWARDS[day])
+        {
+            reward.ClaimFreeChestReward(null);
+        }
+        PlayerData.Set(KEY_ATTEND_DAY, day);
+        PlayerData.Set(KEY_ATTEND_DATE, System.DateTime.Today.Ticks);
+        var total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
+        ResetCoinButst(total - coinIncrAmount, coinIncrAmount);
+    }
+
     private void DrawReward(ChestProduct reward, int multiply, UILabel lbl, UISprite spr)
     {
-        var amount = reward.number * multiply;
-        switch (reward.type)
-        {
-            case RewardType.Coin:
-                lbl.text = $"{amount}";
-                spr.spriteName = "btnCoin2";
-                break;
-            case RewardType.Round:
-                lbl.text = $"{amount}";
-                spr.spriteName = "btnCoin2";
-                break;
-            case RewardType.Item:
-                lbl.text = $"{amount}";
-                switch (reward.tid)
-                {
-                    // coin
-                    case 1:
-                        spr.spriteName = "btnCoin";
-                        break;
-                    // gem1
-                    case 2:
-                        spr.spriteName = "btnGem";
-                        break;
-                    // gem2
-                    case 6:
-                        spr.spriteName = "btnCoin2";
-                        break;
-                    // ticket
-                    case 7:
-                        spr.spriteName = "ticket";
-                        break;
-                    default:
-                        Debug.LogError("Not Defined Money Tid");
-                        break;
-                }
-                break;
-            case RewardType.UnitItems:
-                spr.spriteName = "sBox";
-                break;
-            default:
-                if (lbl != null)
-                    lbl.text = $"{amount}";
-                spr.spriteName = null;
-                break;
-        }
+        var amount = reward.amount * multiply;
+        lbl.text = $"{amount}";
+        spr.spriteName = reward.type == ProductItemType.coin ? "btnCoin2" : reward.type.ToString();
     }
 
     #endregion Action

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources (engine not available outside Unity): reads 001_Qualetro/Resources as copied next to the
 // assembly. Text and bytes load as TextAsset, a ScriptableObject from path.json, a GameObject from the prefab description
-// path.prefab.json (a field given as "." or "./Child" points inside the prefab); art (textures, sprites, clips, fonts, materials) is a blank placeholder object.
+// path.prefab.json (a field given as "." or "./Child", or a list of them, points inside the prefab); art (textures, sprites, clips, fonts, materials) is a blank placeholder object.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,7 +83,7 @@ namespace UnityEngine
                     prefab = Build(description, name, links);
                     foreach ((Component component, string field, GameObject owner, string path) in links)
                     {
-                        Link(component, field, path == "." ? owner : owner.transform.Find(path.Substring(2))?.gameObject);
+                        Link(component, field, owner, path);
                     }
                 });
             }
@@ -108,9 +108,9 @@ namespace UnityEngine
                 Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
                 if (entry["fields"] is JObject fields)
                 {
-                    foreach (JProperty link in fields.Properties().Where(p => p.Value.Type == JTokenType.String && ((string)p.Value == "." || ((string)p.Value).StartsWith("./"))).ToList())
+                    foreach (JProperty link in fields.Properties().Where(p => IsLink(p.Value) || (p.Value is JArray items && items.Count > 0 && items.All(IsLink))).ToList())
                     {
-                        links.Add((component, link.Name, go, (string)link.Value));
+                        links.Add((component, link.Name, go, link.Value.ToString(Newtonsoft.Json.Formatting.None)));
                         link.Remove();
                     }
                     JsonUtility.FromJsonOverwrite(fields.ToString(), component);
@@ -128,11 +128,31 @@ namespace UnityEngine
         }
 
         /// A field given as "." or "./Child/Path" points at an object inside the prefab: the described object or one below it.
-        private static void Link(Component component, string field, GameObject target)
+        /// An array or list field takes a list of such paths.
+        private static void Link(Component component, string field, GameObject owner, string json)
         {
             System.Reflection.FieldInfo info = SerializedState.Fields(component.GetType()).First(f => f.Name == field);
-            info.SetValue(component, info.FieldType == typeof(GameObject) ? target : (object)target?.GetComponent(info.FieldType));
+            JToken value = JToken.Parse(json);
+            object Target(string path, Type type)
+            {
+                GameObject target = path == "." ? owner : owner.transform.Find(path.Substring(2))?.gameObject;
+                return type == typeof(GameObject) ? target : (object)target?.GetComponent(type);
+            }
+            if (value is JArray paths)
+            {
+                Type element = info.FieldType.IsArray ? info.FieldType.GetElementType() : info.FieldType.GetGenericArguments()[0];
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
+                foreach (JToken path in paths)
+                {
+                    list.Add(Target((string)path, element));
+                }
+                info.SetValue(component, info.FieldType.IsArray ? list.GetType().GetMethod("ToArray").Invoke(list, null) : list);
+                return;
+            }
+            info.SetValue(component, Target((string)value, info.FieldType));
         }
+
+        private static bool IsLink(JToken value) => value.Type == JTokenType.String && ((string)value == "." || ((string)value).StartsWith("./"));
 
         internal static Type FindType(string name)
             => typeof(Resources).Assembly.GetTypes().FirstOrDefault(t => t.FullName == name)

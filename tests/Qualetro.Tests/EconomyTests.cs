@@ -109,5 +109,31 @@ namespace Qualetro.Tests
             Assert.Contains(int.Parse(more), Constants.MORE_CHESTS.Select(r => r.amount));
             Assert.Equal(int.Parse(own) + int.Parse(more), Stock());
         }
+    
+        [Fact]
+        public void AttendanceGrantsEachDaysRewardOnceAndOpensTheNextDayAfter()
+        {
+            Data(BindingDataType.COIN).SetValue(0);
+            Data(BindingDataType.ITEM_BOMB).SetValue(0);
+            PanelTitle title = Open<PanelTitle>("title");
+            void Attend()
+            {
+                Press(title, "Attend/btnOpen");
+                EngineHost.RunSeconds(0.1f);
+                Assert.Equal(PanelType.REWARD_ATTEND, Top);
+                navigation.topPanel.CloseSelf();
+                EngineHost.RunSeconds(1f);
+            }
+
+            Attend();
+            Attend();
+            Assert.Equal(50, Data(BindingDataType.COIN).Value);
+            Assert.Equal(0, Data(BindingDataType.ITEM_BOMB).Value);
+
+            PlayerData.Set("ATTEND_DATE", System.DateTime.Today.AddDays(-1).Ticks);
+            Attend();
+            Assert.Equal(50, Data(BindingDataType.COIN).Value);
+            Assert.Equal(1, Data(BindingDataType.ITEM_BOMB).Value);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's Localization (UI package not available outside Unity): a key-to-text table per language, loaded from CSV
-// ("KEY,English,..." then one row a key) through loadFunction or the Resources text "Localization"; Get answers in the current language.
+// ("KEY,English,..." then one row a key) through loadFunction or the Resources text "Localization"; Get answers in the current language, and onLocalize
+// tells of a change of language.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -9,6 +10,11 @@ public static class Localization
     public delegate byte[] LoadFunction(string path);
 
     public static LoadFunction loadFunction;
+
+    public delegate void OnLocalizeNotification();
+
+    /// Called when the language changes.
+    public static OnLocalizeNotification onLocalize;
 
     private static Dictionary<string, string[]> mDictionary = new Dictionary<string, string[]>();
     private static string[] mLanguages;
@@ -34,6 +40,7 @@ public static class Localization
                 mLanguage = value;
                 LoadDictionary(value);
                 PlayerPrefs.SetString("Language", value);
+                onLocalize?.Invoke();
             }
         }
     }

@@ -6,9 +6,9 @@ namespace Qualetro.Tests
 {
     public class SoundTests : EngineTest
     {
-        private static T Add<T>(string json) where T : Component
+        private static T Add<T>(string json, params System.Type[] with) where T : Component
         {
-            GameObject go = new GameObject(typeof(T).Name);
+            GameObject go = new GameObject(typeof(T).Name, with);
             go.SetActive(false);
             T component = go.AddComponent<T>();
             JsonUtility.FromJsonOverwrite(json, component);
@@ -85,6 +85,32 @@ namespace Qualetro.Tests
             Assert.Equal(before + 2, Handheld.vibrations);
             EngineHost.RunSeconds(2f);
             Assert.Equal(before + 3, Handheld.vibrations);
+        }
+    
+        [Fact]
+        public void ChosenLanguageIsSavedShownAndReadBackAfterRestart()
+        {
+            const string Key = "{\"key\":\"LV.{0} UNLOCKED!\"}";
+            LanguageSelector selector = null;
+            EngineHost.RegisterScene("Options", () => JsonUtility.FromJsonOverwrite("{\"language\":\"fr\"}", selector = new GameObject("Selector").AddComponent<LanguageSelector>()));
+            EngineHost.LoadScene("Options");
+            GameObject button = selector.transform.Find("btn").gameObject;
+            button.AddComponent<BoxCollider>();
+            UILabel label = Add<UILocalize2>(Key, typeof(UILabel)).GetComponent<UILabel>();
+            EngineHost.RunFrame();
+
+            UICamera.Notify(button, "OnClick", null);
+            Assert.Equal(DefineLanguages.FR, PlayerPrefs.GetString(LanguageSettings.PF_KEY_LANGUAGE));
+            Assert.Equal(DefineLanguages.FR, Localization.language);
+            Assert.Equal("LV.{0} DÉVERROUILLÉ!", label.text);
+
+            // Restart: NGUI starts in English, then the settings load again from the saved prefs.
+            EngineHost.Reset();
+            Localization.language = DefineLanguages.EN;
+            ScriptableObject.CreateInstance<LanguageSettings>();
+            label = Add<UILocalize2>(Key, typeof(UILabel)).GetComponent<UILabel>();
+            Assert.Equal("LV.{0} DÉVERROUILLÉ!", label.text);
+            Localization.language = DefineLanguages.EN;
         }
     }
 }

@@ -13,5 +13,25 @@ namespace Qualetro
 		[UnityEngine.SerializeField]
 		private string language;
 		private Action<string> onClick;
+
+		public void Init(Action<string> onClick)
+		{
+			this.onClick = onClick;
+		}
+
+		private void Start()
+		{
+			lbl.text = Localization.Get(language);
+			EventDelegate.Add(btn.onClick, OnClick);
+		}
+
+		private void OnClick()
+		{
+			LanguageSettings.Instance.SetLanguage(language);
+			if (onClick != null)
+			{
+				onClick(language);
+			}
+		}
 	}
 }

@@ -24,10 +24,33 @@ namespace Qualetro
 			return settings.ConvertAll(setting => setting.language);
 		}
 
+		/// <summary>
+		/// The chosen language, kept in PlayerPrefs.
+		/// </summary>
+		public string language
+		{
+			get { return PlayerPrefs.GetString(PF_KEY_LANGUAGE, DefineLanguages.EN); }
+		}
+
 		public void SetLanguage(string language)
 		{
 			PlayerPrefs.SetString(PF_KEY_LANGUAGE, language);
 			PlayerPrefs.Save();
+			Apply();
+		}
+
+		private void OnEnable()
+		{
+			Apply();
+		}
+
+		/// <summary>
+		/// Has Localization2 read the language pack into NGUI's Localization and switches it to the
+		/// chosen language.
+		/// </summary>
+		private void Apply()
+		{
+			Localization2.Instance.Load();
 			Localization.language = language;
 		}
 	}

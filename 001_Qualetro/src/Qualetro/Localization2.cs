@@ -18,5 +18,23 @@ namespace Qualetro
 
 		[SerializeField]
 		private string sheetDownloadFilepath;
+
+		/// <summary>
+		/// Reads the language pack into NGUI's Localization through the load function.
+		/// </summary>
+		public void Load()
+		{
+			if (loadFunction == null)
+			{
+				loadFunction = LoadPack;
+			}
+			Localization.loadFunction = loadFunction;
+			Localization.LoadCSV(loadFunction(languagePackFilepath));
+		}
+
+		private static byte[] LoadPack(string path)
+		{
+			return Resources.Load<TextAsset>(path).bytes;
+		}
 	}
 }

@@ -135,5 +135,25 @@ namespace Qualetro.Tests
             Assert.Equal(50, Data(BindingDataType.COIN).Value);
             Assert.Equal(1, Data(BindingDataType.ITEM_BOMB).Value);
         }
+    
+        [Fact]
+        public void UnitListShowsEverySkinAndSelectsOnlyOwnedOnes()
+        {
+            Game.unitStyle = null;
+            PlayerData.SetUnitOwned(2);
+            PanelShop shop = Open<PanelShop>(PanelType.SHOP);
+            EngineHost.RunFrames(2);
+            UnitItemCol[] cols = shop.GetComponentsInChildren<UnitItem>().OrderBy(i => i.GetDataId()).SelectMany(i => i.GetComponentsInChildren<UnitItemCol>()).ToArray();
+            bool Shown(UnitItemCol col, string part) => col.transform.Find(part).gameObject.activeSelf;
+            Assert.Equal(new[] { false, true, false, true }, cols.Select(c => Shown(c, "widLocked")));
+            Assert.True(Shown(cols[0], "widSelected"));
+
+            Press(cols[1], "btnAction");
+            Assert.Null(Game.unitStyle);
+            Press(cols[2], "btnAction");
+            Assert.Same(UnitStyles.Instance[2], Game.unitStyle);
+            Assert.True(Shown(cols[2], "widSelected"));
+            Assert.False(Shown(cols[0], "widSelected"));
+        }
     }
 }

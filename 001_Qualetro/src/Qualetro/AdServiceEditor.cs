@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using GoogleMobileAds.Api;
-using GoogleMobileAds.Common;
 using UniRx.Async;
-using Qualetro.CrossPlatform;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Debug = UnityEngine.Debug;
@@ -31,6 +29,10 @@ namespace Qualetro
             Action<bool> onInitialized = null
         )
         {
+            this.options = options;
+            this.isPurchasedNoAds = isPurchasedNoAds;
+            isInited = true;
+            onInitialized?.Invoke(true);
         }
 
         public override void SetNoAdsPurchased(bool purchased)
@@ -55,7 +57,7 @@ namespace Qualetro
 
         public override void SetFirstBannerDelay(int duration)
         {
-            bannerAvailableTime = (int) Utils.GetUnixTimestamp(DateTime.UtcNow) + duration;
+            bannerAvailableTime = Timestamp.now.seconds + duration;
         }
 
         public override void SetBannerPosition(AdBannerPositionType position)
@@ -79,14 +81,14 @@ namespace Qualetro
         {
             while (!isPastBannerDelay)
             {
-                var adsAdmob = AdService.GetImpl<AdServiceImplAdmob>();
+                var adsAdmob = AdControl.Instance.service as AdServiceAdmob;
                 if (adsAdmob is {IsGDPRConsentChecked: false})
                 {
                     yield return null;
                 }
                 else
                 {
-                    var current = Utils.GetUnixTimestamp(DateTime.UtcNow);
+                    var current = Timestamp.now.seconds;
                     isPastBannerDelay = current >= bannerAvailableTime;
                     yield return null;
                 }

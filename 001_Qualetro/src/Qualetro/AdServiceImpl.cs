@@ -173,10 +173,13 @@ namespace Qualetro
       onDone(PlayerData.MID);
     }
 
+    public bool IsGDPRConsentChecked { get; protected set; }
+
     protected void AsyncCheckGDPRConsent(Action<bool> onInitialized)
     {
       this.AsyncResponsePreProcess(() =>
       {
+        this.IsGDPRConsentChecked = true;
         if (onInitialized != null) onInitialized(true);
       });
     }

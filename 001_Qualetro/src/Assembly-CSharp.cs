@@ -261,7 +261,7 @@ public sealed class PanelPause : PanelBase
     {
         if (restart)
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(SceneType.GAME);
+            GameManager.Instance.RetryGame();
         }
     }
     private void OpenAdInterstitial()

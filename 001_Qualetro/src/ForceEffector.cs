@@ -14,7 +14,7 @@ public abstract class ForceEffector : MonoBehaviour
     [ SerializeField ] protected float forceScaleMax;
     
     // duration 
-    float remain;
+    [ SerializeField ] float remain;
 
     public virtual string effectorType => null;
 

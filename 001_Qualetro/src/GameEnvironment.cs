@@ -219,11 +219,31 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public string GetSerializedData()
 	{
-		return null;
+		SerializedData data = new SerializedData { goal = goal, cameraAngleT = cameraAngleT, chestTime = chestTime, comboCount = comboCount, comboRemainTime = comboRemainTime };
+		forceEffectors.RemoveAll(e => !e.IsLive());
+		forceEffectors.ForEach(e => data.effectors.Add(new SerializedEffector { type = e.effectorType, pos = e.transform.position, data = e.GetSerializedData() }));
+		return JsonUtility.ToJson(data);
 	} // method, GetSerializedData
 
 	public void SetSerializedData(string data, bool restoreForceEffector)
 	{
+		SerializedData saved = JsonUtility.FromJson<SerializedData>(data);
+		SetGoal(saved.goal);
+		cameraAngleR = cameraAngleT = saved.cameraAngleT;
+		chestTime = saved.chestTime;
+		comboCount = saved.comboCount;
+		comboRemainTime = saved.comboRemainTime;
+		if (restoreForceEffector)
+		{
+			ResetForceEffectors();
+			foreach (SerializedEffector e in saved.effectors)
+			{
+				string prefab = (e.type == ForceAttractor.TYPE_FORCE_ATTRACTOR) ? PrefabPool.PREFAB_FORCE_ATTRACTOR : PrefabPool.PREFAB_FORCE_REPULSOR;
+				ForceEffector effector = PrefabPool.Instance.SpawnPrefab(prefab, transform).GetComponent<ForceEffector>();
+				effector.SetSerializedData(e.data);
+				AddEffector(effector.SetPos(e.pos));
+			}
+		}
 	} // method, SetSerializedData
 
 	void Awake()
@@ -308,7 +328,9 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public Vector3 GetCommonUnitSpawnPos(float maxDistance)
 	{
-		Vector3 temp = default(Vector3);
+		float r = Mathf.Min(Random.Range(commonUnitSpawnRadius.min, commonUnitSpawnRadius.max), maxDistance);
+		float a = Random.Range(0, Mathf.Max(1, (int)(RAD360 * r / commonUnitSpawnSpan))) * commonUnitSpawnSpan / Mathf.Max(r, commonUnitSpawnSpan);
+		Vector3 temp = new Vector3(Mathf.Cos(a) * r, 0f, Mathf.Sin(a) * r);
 
 		return temp;
 	} // method, GetCommonUnitSpawnPos
@@ -322,7 +344,9 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public Vector3 GetMagnetMergePos()
 	{
-		Vector3 temp = default(Vector3);
+		float a = Random.Range(0f, RAD360);
+		float r = Random.Range(magnetMergeRadius.min, magnetMergeRadius.max);
+		Vector3 temp = new Vector3(Mathf.Cos(a) * r, 0f, Mathf.Sin(a) * r);
 
 		return temp;
 	} // method, GetMagnetMergePos
@@ -330,7 +354,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	public bool CanSpawnGarbge(int shootCount)
 	{
 		bool temp;
-		temp = false;
+		temp = shootCount > 0 && shootCount % garbgeTurn == 0 && Random.value < garbgeProb;
 
 		return temp;
 	} // method, CanSpawnGarbge
@@ -338,7 +362,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	public bool CanSpawnLucky(int shootCount)
 	{
 		bool temp;
-		temp = false;
+		temp = shootCount >= _condLuckyShootCount && Random.value < _condLuckyProb;
 
 		return temp;
 	} // method, CanSpawnLucky
@@ -427,18 +451,45 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void ResetForceEffectors()
 	{
+		forceEffectors.FindAll(e => e != null).ForEach(e => e.Release());
+		forceEffectors.Clear();
 	} // method, ResetForceEffectors
 
 	public void AddEffector(ForceEffector effector)
 	{
+		forceEffectors.Add(effector);
 	} // method, AddEffector
 
 	public void ApplyEffectorForce(List<Ball> units, bool isInitialState = false)
 	{
+		forceEffectors.RemoveAll(e => !e.IsLive());
+		if (forceEffectors.Count == 0)
+		{
+			return;
+		}
+		foreach (Ball unit in units)
+		{
+			if (unit == null || unit.willRemove || unit.onFirstSpot)
+			{
+				continue;
+			}
+			float scale = Mathf.Pow(unit.body.mass, effectorForceScaleExponent) * (IsInsideSafeArea(unit) ? 1f : effectorForceScaleOutside);
+			if (effectorApplyMode == EffectorApplyMode.All)
+			{
+				forceEffectors.ForEach(e => ApplyEffectorForce(e, unit, scale, effectorForceMin));
+			}
+			else
+			{
+				ForceEffector closest = forceEffectors[0];
+				forceEffectors.ForEach(e => closest = ((e.transform.position - unit.transform.position).sqrMagnitude < (closest.transform.position - unit.transform.position).sqrMagnitude) ? e : closest);
+				ApplyEffectorForce(closest, unit, scale, effectorForceMin);
+			}
+		}
 	} // method, ApplyEffectorForce
 
 	void ApplyEffectorForce(ForceEffector effector, Ball unit, float scale = 1f, float min = 0f)
 	{
+		effector.Apply(unit.transform, unit.body, scale, min);
 	} // method, ApplyEffectorForce
 
 	public void AddForceToHittedBalls(Ball b0, Ball b1, bool isInitialState = false)
@@ -498,21 +549,34 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public ForceEffector ApplySettingToForceRepulsor(ExplosionEffectType type, ForceEffector forceRepulsor, int level = 1)
 	{
-		return null;
+		return ((type == ExplosionEffectType.Bomb) ? explosionBomb : explosionDummy[Mathf.Clamp(level, 0, explosionDummy.Length - 1)]).Setup(forceRepulsor);
 	} // method, ApplySettingToForceRepulsor
 
 	#region ========== UpdateChestTime ==========
 
 	public void StartChestTime(bool forceRestart = false)
 	{
+		if (forceRestart || chestTime <= 0f)
+		{
+			chestTime = chestDuration;
+		}
 	} // method, StartChestTime
 
 	public void StopChestTime()
 	{
+		chestTime = 0f;
 	} // method, StopChestTime
 
 	public void UpdateChestTime()
 	{
+		if (chestTime > 0f && (chestTime -= Time.deltaTime) <= 0f)
+		{
+			chestTime = chestDurationNext;
+			if (Random.value < chestProb)
+			{
+				_onChest.Dispatch();
+			}
+		}
 	} // method, UpdateChestTime
 
 	#endregion
@@ -549,15 +613,25 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void SpawnScoreEffect(Transform pivotMessage, int amount, Ball unit)
 	{
+		SpawnMessage(PrefabPool.PREFAB_VFX_UI_SCORE_PLUS, pivotMessage).GetComponent<VfxUIScorePlus>().Init(amount);
 	} // method, SpawnScoreEffect
 
 	public void SpawnComboTextEffect(Transform pivotMessage, int amount, Ball unit)
 	{
+		SpawnMessage(PrefabPool.PREFAB_VFX_UI_COMBO_PLUS, pivotMessage).GetComponent<VfxUIScorePlus>().Init(amount);
 	} // method, SpawnComboTextEffect
 
 	public void SpawnComboEffect(Transform pivotMessage)
 	{
+		SpawnMessage(PrefabPool.PREFAB_VFX_UI_COMBO_SHOW, pivotMessage).GetComponent<VfxUIComboShow>().Init();
 	} // method, SpawnComboEffect
+
+	GameObject SpawnMessage(string prefab, Transform pivotMessage)
+	{
+		GameObject message = PrefabPool.Instance.SpawnPrefab(prefab, canvas);
+		message.transform.position = pivotMessage.position;
+		return message;
+	} // method, SpawnMessage
 
 	#endregion
 
@@ -565,15 +639,21 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void ClearVfx()
 	{
+		vfxList.FindAll(v => v != null).ForEach(v => v.Release(false));
+		vfxList.Clear();
 	} // method, ClearVfx
 
 	public void RemoveVfx(VfxParticleBase vfx)
 	{
+		vfxList.Remove(vfx);
 	} // method, RemoveVfx
 
 	public VfxParticleBase SpawnVfxEffect(VfxEffectType type, Vector3 pos, int level = 0, System.Action onFinished = null)
 	{
-		return null;
+		VfxParticleBase vfx = PrefabPool.Instance.SpawnPrefab(VFX_PREFABS[(int)type], transform).GetComponent<VfxParticleBase>();
+		vfx.Init(this).SetPos(pos).SetSize(Mathf.Clamp(1 + level * 3 / (Constants.UNIT_LEVEL_MAX + 1), 1, 3)).SetOnFinished(onFinished).DestroyAfter();
+		vfxList.Add(vfx);
+		return vfx;
 	} // method, SpawnVfxEffect
 
 	#endregion
@@ -582,10 +662,22 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void Shake(List<Ball> units, ShakeEffectType type, int level = 1, bool useDelay = false)
 	{
+		if (!useDelay)
+		{
+			_Shake(units, type, level);
+			return;
+		}
+		delayShake = DOVirtual.DelayedCall(shakeDelay, () => _Shake(units, type, level));
 	} // method, Shake
 
 	void _Shake(List<Ball> units, ShakeEffectType type, int level)
 	{
+		ShakeEffect shake = (type == ShakeEffectType.Hand) ? shakeHand : (type == ShakeEffectType.Skill) ? shakeSkill : (type == ShakeEffectType.Bomb) ? shakeBomb
+			: (shakeCombo.Length > 0) ? shakeCombo[Mathf.Clamp(level, 0, shakeCombo.Length - 1)] : null;
+		if (shake != null)
+		{
+			shake.Shake(units, cameraRoot, cameraRootPos);
+		}
 	} // method, _Shake
 
 	#endregion
@@ -624,6 +716,25 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		Bomb,
 		Level
+	}
+
+	[System.Serializable]
+	class SerializedData
+	{
+		public int goal;
+		public float cameraAngleT;
+		public float chestTime;
+		public int comboCount;
+		public float comboRemainTime;
+		public List<SerializedEffector> effectors = new List<SerializedEffector>();
+	}
+
+	[System.Serializable]
+	class SerializedEffector
+	{
+		public string type;
+		public Vector3 pos;
+		public string data;
 	}
 
 	#endregion
@@ -836,6 +947,12 @@ public sealed class GameEnvironment : MonoBehaviour
 	#endregion
 
 	List<VfxParticleBase> vfxList;
+
+	static readonly string[] VFX_PREFABS =
+	{
+		PrefabPool.PREFAB_VFX_BALL_MERGE, PrefabPool.PREFAB_VFX_GARBGE_MERGE, PrefabPool.PREFAB_VFX_COIN_GET, PrefabPool.PREFAB_VFX_CHEST_GET, PrefabPool.PREFAB_VFX_BOMB_EXPLODE,
+		PrefabPool.PREFAB_VFX_LEVEL_UP_EXPLODE, PrefabPool.PREFAB_VFX_MAGNET_EXPLODE, PrefabPool.PREFAB_VFX_SHAKE, PrefabPool.PREFAB_VFX_REMOVE
+	};
 
 	Tween delayShake;
 

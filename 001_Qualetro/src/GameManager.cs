@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Qualetro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Drives a stage of the Game scene: the bootstrap, the frame, the shot, hits and merges, pause and the clear.
@@ -35,13 +36,15 @@ public sealed class GameManager : MonoBehaviour
 
 	private Ball clearedUnit;
 
+	private const string PF_SAVED_STAGE = "SAVED_STAGE";
+
 	public GameModel game { get; private set; }
 
 	public List<Ball> units { get; } = new List<Ball>();
 
 	public int goal => env.goal;
 
-	public void BootstrapGame(bool restoreStage, bool resetScore)
+	public void BootstrapGame(bool restart, bool restoreStage)
 	{
 		if (Game.unitStyle == null)
 		{
@@ -52,17 +55,28 @@ public sealed class GameManager : MonoBehaviour
 		collisions = new CollisionGroup(env.safeRadiusMax, GameSettings.Instance.collisionGridScale, GameSettings.Instance.collisionCellSize, GameSettings.Instance.collisionGridUpdatedTick);
 		game = new GameModel(env, collisions);
 		env.onStageClear.AddListener(OnStageClear);
-		if (resetScore)
-		{
-			DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 0);
-		}
+		env.onChest.AddListener(OnChest);
 		env.ResetCamera();
 		env.ToggleArea(true);
-		StartStage(env.initialGoalA);
-		for (int i = 0; i < env.initialBalls; i++)
+		Game.willDie = false;
+		if (restart)
 		{
-			Ball ball = SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), GetSpawnPos(), Ball.ANIM_STATE_DROP_INITIAL, env.GetMergeDelay(true));
-			env.ForceRepositionInInitialSpawnArea(ball);
+			PlayerPrefs.DeleteKey(PF_SAVED_STAGE);
+		}
+		if (restoreStage && PlayerPrefs.HasKey(PF_SAVED_STAGE))
+		{
+			RestoreStage(JsonUtility.FromJson<SavedStage>(PlayerPrefs.GetString(PF_SAVED_STAGE)));
+		}
+		else
+		{
+			DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 0);
+			Game.continueCount = 0;
+			StartStage(env.initialGoalA);
+			for (int i = 0; i < env.initialBalls; i++)
+			{
+				Ball ball = SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), GetSpawnPos(), Ball.ANIM_STATE_DROP_INITIAL, env.GetMergeDelay(true));
+				env.ForceRepositionInInitialSpawnArea(ball);
+			}
 		}
 		env.UpdateProgress(GetLevels());
 		env.StartChestTime();
@@ -93,6 +107,7 @@ public sealed class GameManager : MonoBehaviour
 
 	public void GamePause()
 	{
+		SaveStage();
 		G.isPaused = true;
 		units.ForEach(u => u.Freeze());
 	}
@@ -126,6 +141,7 @@ public sealed class GameManager : MonoBehaviour
 		if (game != null)
 		{
 			env.onStageClear.RemoveListener(OnStageClear);
+			env.onChest.RemoveListener(OnChest);
 		}
 	}
 
@@ -169,7 +185,12 @@ public sealed class GameManager : MonoBehaviour
 		{
 			env.ApplyEffectorForce(units);
 		}
-		if (shootFrames > 0 && --shootFrames == 0)
+		Ball outside = units.Find(u => !u.onFirstSpot && u != game.shootedUnit && !env.IsInsideSafeArea(u));
+		if (outside != null)
+		{
+			GameOver(outside);
+		}
+		else if (shootFrames > 0 && --shootFrames == 0)
 		{
 			SpawnNextUnit();
 		}
@@ -200,6 +221,19 @@ public sealed class GameManager : MonoBehaviour
 	private void SpawnNextUnit()
 	{
 		shootFrames = 0;
+		if (env.CanSpawnGarbge(shootCount))
+		{
+			SpawnBall(Random.Range(0, 3), GetSpawnPos(), Ball.ANIM_STATE_DROP, 0, UnitType.Garbge);
+		}
+		if (env.CanSpawnLucky(shootCount))
+		{
+			SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, UnitType.Coin);
+		}
+		if (game.isItemMode)
+		{
+			game.ExitItemMode();
+			return;
+		}
 		Ball ball = SpawnBall(Random.Range(env.initialBallLevelMin, env.initialBallLevelMax + 1), env.GetNextUnitSpawnPos(), Ball.ANIM_STATE_SPAWN, 0);
 		ball.onFirstSpot = true;
 		ball.body.isKinematic = true;
@@ -259,6 +293,10 @@ public sealed class GameManager : MonoBehaviour
 		unit.onFirstSpot = false;
 		unit.body.isKinematic = false;
 		unit.body.AddForce(env.GetShootForce(pull, unit.radius), ForceMode.Impulse);
+		if (game.isItemMode)
+		{
+			game.UseItem();
+		}
 		game.SetShootedUnit(unit);
 		game.currUnit = null;
 		shootCount++;
@@ -267,6 +305,12 @@ public sealed class GameManager : MonoBehaviour
 
 	private void OnHitted(Ball b0, Ball b1)
 	{
+		Ball item = (b0.type <= UnitType.Bomb) ? b0 : (b1.type <= UnitType.Bomb) ? b1 : null;
+		if (item != null && !item.onFirstSpot)
+		{
+			UseItemUnit(item, (item == b0) ? b1 : b0);
+			return;
+		}
 		env.AddForceToHittedBalls(b0, b1);
 		AudioToolkitUtil.PlaySFX("se_hit");
 		Ball coin = (b0.type == UnitType.Coin) ? b0 : (b1.type == UnitType.Coin) ? b1 : null;
@@ -274,8 +318,52 @@ public sealed class GameManager : MonoBehaviour
 		{
 			coin.willRemove = true;
 			Destroy(coin.gameObject);
+			env.SpawnVfxEffect(VfxEffectType.Coin, coin.transform.position);
 			AddData(BindingDataType.COIN, coin.level + 1);
 		}
+		Ball chest = (b0.type == UnitType.Chest) ? b0 : (b1.type == UnitType.Chest) ? b1 : null;
+		if (chest != null && !chest.willRemove)
+		{
+			chest.willRemove = true;
+			Destroy(chest.gameObject);
+			env.SpawnVfxEffect(VfxEffectType.Chest, chest.transform.position);
+			FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST);
+		}
+	}
+
+	private void UseItemUnit(Ball item, Ball target)
+	{
+		item.willRemove = true;
+		Destroy(item.gameObject);
+		Vector3 pos = item.transform.position;
+		if (item.type == UnitType.Bomb)
+		{
+			env.AddEffector(env.ApplySettingToForceRepulsor(GameEnvironment.ExplosionEffectType.Bomb, SpawnEffector(PrefabPool.PREFAB_FORCE_REPULSOR)).SetPos(pos));
+			env.SpawnVfxEffect(VfxEffectType.Bomb, pos);
+			env.Shake(units, GameEnvironment.ShakeEffectType.Bomb);
+		}
+		else if (item.type == UnitType.LevelUp)
+		{
+			if (target.type == UnitType.Ball && target.level < Constants.UNIT_LEVEL_MAX && !target.willRemove)
+			{
+				target.willRemove = true;
+				Destroy(target.gameObject);
+				Ball ball = SpawnBall(target.level + 1, target.transform.position, Ball.ANIM_STATE_MERGE, env.GetMergeDelay());
+				ball.body.velocity = target.body.velocity;
+				CheckGoal(ball);
+			}
+			env.SpawnVfxEffect(VfxEffectType.LevelUp, pos);
+		}
+		else
+		{
+			env.AddEffector(SpawnEffector(PrefabPool.PREFAB_FORCE_ATTRACTOR).SetPos(env.GetMagnetMergePos()));
+			env.SpawnVfxEffect(VfxEffectType.Magnet, pos);
+		}
+	}
+
+	private ForceEffector SpawnEffector(string prefab)
+	{
+		return PrefabPool.Instance.SpawnPrefab(prefab, env.transform).GetComponent<ForceEffector>();
 	}
 
 	private void OnMerged(Ball a, Ball b)
@@ -304,8 +392,13 @@ public sealed class GameManager : MonoBehaviour
 			DataContext.Instance.SetData(BindingDataType.SCORE_BEST, score);
 		}
 		env.SpawnScoreEffect(ball.transform, amount, ball);
+		CheckGoal(ball);
+	}
+
+	private void CheckGoal(Ball ball)
+	{
 		env.UpdateProgress(GetLevels());
-		if (level >= env.goal && !cleared)
+		if (ball.level >= env.goal && !cleared)
 		{
 			cleared = true;
 			clearedUnit = ball;
@@ -326,5 +419,91 @@ public sealed class GameManager : MonoBehaviour
 		AudioToolkitUtil.PlaySFX("se_goal_clear");
 		AnalyticHelper.ReportGameClear(Game.mode, env.goal);
 		FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClearBefore>().Init(env.goal, clearedUnit);
+	}
+
+	private void OnChest()
+	{
+		SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, UnitType.Chest);
+	}
+
+	private void GameOver(Ball unit)
+	{
+		Game.willDie = true;
+		game.ExitItemMode();
+		env.ToggleArea(false);
+		env.UpdateCamera(unit, true);
+		env.StopChestTime();
+		GamePause();
+		PlayerPrefs.DeleteKey(PF_SAVED_STAGE);
+		FindObjectOfType<UINavigationController>().OpenPanel<PanelGameOver>();
+	}
+
+	/// <summary>
+	/// Plays on after a game over: the balls outside the safe area are cleared.
+	/// </summary>
+	public void ContinueGame()
+	{
+		Game.continueCount++;
+		Game.willDie = false;
+		units.FindAll(u => !u.onFirstSpot && !env.IsInsideSafeArea(u)).ForEach(u =>
+		{
+			u.willRemove = true;
+			Destroy(u.gameObject);
+		});
+		units.RemoveAll(u => u.willRemove);
+		env.ToggleArea(true);
+		env.StartChestTime();
+		GameResume();
+	}
+
+	public void RetryGame()
+	{
+		G.isPaused = false;
+		PlayerPrefs.DeleteKey(PF_SAVED_STAGE);
+		SceneManager.LoadScene(SceneType.GAME);
+	}
+
+	/// <summary>
+	/// Keeps the stage (the table's state, the score and every unit but the one waiting to be shot) for BootstrapGame.
+	/// </summary>
+	public void SaveStage()
+	{
+		if (game == null || Game.willDie)
+		{
+			return;
+		}
+		SavedStage stage = new SavedStage { score = (int)DataContext.Instance.GetData(BindingDataType.SCORE_NOW).Value, shootCount = shootCount, continueCount = Game.continueCount, env = env.GetSerializedData() };
+		units.FindAll(u => !u.onFirstSpot && !u.willRemove).ForEach(u => stage.units.Add(new SavedUnit { type = u.type, level = u.level, position = u.transform.position, velocity = u.body.velocity }));
+		PlayerPrefs.SetString(PF_SAVED_STAGE, JsonUtility.ToJson(stage));
+		PlayerPrefs.Save();
+	}
+
+	private void RestoreStage(SavedStage stage)
+	{
+		DataContext.Instance.SetData(BindingDataType.SCORE_NOW, stage.score);
+		shootCount = stage.shootCount;
+		Game.continueCount = stage.continueCount;
+		env.SetSerializedData(stage.env, true);
+		StartStage(env.goal);
+		stage.units.ForEach(u => SpawnBall(u.level, u.position, Ball.ANIM_STATE_IDLE, 0, u.type).body.velocity = u.velocity);
+	}
+
+	[System.Serializable]
+	private class SavedStage
+	{
+		public int score;
+		public int shootCount;
+		public int continueCount;
+		public string env;
+		public List<SavedUnit> units = new List<SavedUnit>();
+	}
+
+	[System.Serializable]
+	private class SavedUnit
+	{
+		public UnitType type;
+		public int level;
+		public Vector3 position;
+		public Vector3 velocity;
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
+using Qualetro;
 using UniRx.Async;
 using UnityEngine;
 
@@ -77,46 +78,132 @@ public class GameModel
 
 	public void EnterItemMode(ProductItemType type)
 	{
+		if (isItemMode || currUnit == null || !CanUseItem(type, GameManager.Instance.units))
+		{
+			return;
+		}
+		isItemMode = true;
+		currItemType = type;
+		itemUsed = false;
+		if (type == ProductItemType.shake)
+		{
+			UseItem();
+			ExitItemMode();
+			return;
+		}
+		SetKeepedUnit();
+		panelItemUse = Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelItemUse>();
+		panelItemUse.Init(type);
 	}
 
 	public void SetKeepedUnit(bool skipItemChange = false)
 	{
+		keepedUnit = currUnit;
+		keepedUnit.gameObject.SetActive(false);
+		if (!skipItemChange)
+		{
+			ChangeItemUnit();
+		}
 	}
 
 	public void ExitItemMode(bool restoreKeepedUnit = true, bool checkError = true)
 	{
+		if (!isItemMode)
+		{
+			return;
+		}
+		if (currUnit != null && currUnit != keepedUnit)
+		{
+			currUnit.willRemove = true;
+			Object.Destroy(currUnit.gameObject);
+			currUnit = null;
+		}
+		if (restoreKeepedUnit && keepedUnit != null)
+		{
+			keepedUnit.gameObject.SetActive(true);
+			currUnit = keepedUnit;
+		}
+		keepedUnit = null;
+		RemoveItemUsePanel();
+		isItemMode = false;
 	}
 
 	public void RemoveItemUsePanel()
 	{
+		if (panelItemUse != null)
+		{
+			panelItemUse.CloseSelf();
+			panelItemUse = null;
+		}
 	}
 
 	public void ChangeItemUnit()
 	{
+		UnitType type = (currItemType == ProductItemType.bomb) ? UnitType.Bomb : (currItemType == ProductItemType.levelUp) ? UnitType.LevelUp : UnitType.Magnet;
+		Ball unit = GameManager.Instance.SpawnBall(0, keepedUnit.transform.position, Ball.ANIM_STATE_SPAWN, 0, type);
+		unit.onFirstSpot = true;
+		unit.body.isKinematic = true;
+		unitBomb = (type == UnitType.Bomb) ? unit : unitBomb;
+		unitLevelUp = (type == UnitType.LevelUp) ? unit : unitLevelUp;
+		unitMagnet = (type == UnitType.Magnet) ? unit : unitMagnet;
+		currUnit = unit;
 	}
 
 	public void UseItem()
 	{
+		DataContext.Instance.SetData(GetItemKey(currItemType), GetItemCount(currItemType) - 1);
+		itemUsed = true;
+		if (currItemType == ProductItemType.shake)
+		{
+			env.Shake(GameManager.Instance.units, GameEnvironment.ShakeEffectType.Skill);
+		}
 	}
 
 	public bool CanUseItem(ProductItemType type, List<Ball> units)
 	{
+		if (GetItemCount(type) <= 0)
+		{
+			return false;
+		}
+		switch (type)
+		{
+		case ProductItemType.bomb:
+			return CanUseItem_Bomb(units);
+		case ProductItemType.levelUp:
+			return CanUseItem_LevelUp(units);
+		case ProductItemType.magnet:
+			return CanUseItem_Magnet(units);
+		case ProductItemType.shake:
+			return CanUseItem_Shake(units);
+		}
 		return false;
+	}
+
+	private static readonly string[] ITEM_KEYS = { BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE };
+
+	private static string GetItemKey(ProductItemType type)
+	{
+		return ITEM_KEYS[(int)type - (int)ProductItemType.bomb];
+	}
+
+	private static int GetItemCount(ProductItemType type)
+	{
+		return (int)DataContext.Instance.GetData(GetItemKey(type)).Value;
 	}
 
 	private bool CanUseItem_Bomb(List<Ball> units)
 	{
-		return false;
+		return units.Exists(u => !u.onFirstSpot);
 	}
 
 	private bool CanUseItem_LevelUp(List<Ball> units)
 	{
-		return false;
+		return units.Exists(u => !u.onFirstSpot && u.type == UnitType.Ball && u.level < Constants.UNIT_LEVEL_MAX);
 	}
 
 	private bool CanUseItem_Magnet(List<Ball> units)
 	{
-		return false;
+		return units.Exists(a => !a.onFirstSpot && a.type == UnitType.Ball && units.Exists(b => b != a && !b.onFirstSpot && b.type == UnitType.Ball && b.level == a.level));
 	}
 
 	private bool CanUseItem_Shake(List<Ball> units)

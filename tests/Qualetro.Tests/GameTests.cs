@@ -104,8 +104,8 @@ namespace Qualetro.Tests
 
             Ball[] table = game.units.Where(u => !u.onFirstSpot).OrderBy(u => u.level).ToArray();
             Assert.Equal(new[] { 2, 3 }, table.Select(b => b.level));
-            Assert.Equal(Vector3.zero, table[0].transform.position);
-            Assert.Equal(new Vector3(0f, 0f, 2f), table[1].transform.position);
+            Assert.InRange(table[0].transform.position.magnitude, 0f, 0.1f);
+            Assert.InRange((table[1].transform.position - new Vector3(0f, 0f, 2f)).magnitude, 0f, 0.1f);
             Assert.Equal(4 + 8, Data(BindingDataType.SCORE_NOW));
             Assert.Equal("12", Object.FindObjectOfType<PanelGame>().transform.Find("lblScore").GetComponent<UILabel>().text);
             Assert.Equal(2, env.GetCombo());

@@ -111,7 +111,7 @@ namespace Qualetro.Tests
             EngineHost.RunFrames(2);
             Assert.False(Setting(BindingDataType.NO_ADS));
             PanelProductRestored restored = Object.FindObjectOfType<PanelProductRestored>();
-            UICamera.Notify(restored.transform.Find("Screen").gameObject, "OnPress", true);
+            Click(restored, "btnClose");
             EngineHost.RunFrames(30);
             Assert.True(restored == null || restored.isClosed);
 

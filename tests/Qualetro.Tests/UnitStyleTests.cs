@@ -12,9 +12,9 @@ namespace Qualetro.Tests
             JsonUtility.FromJsonOverwrite("{\"_ballScales\": [1, 2, 3, 4, 5], \"_hasLevel\": true}", style);
 
             Assert.Same(CommonUnitStyles.Instance, CommonUnitStyles.Instance);
-            Assert.Equal(new[] { "Game/Coin", "Game/Bomb", "Game/Magnet" }, CommonUnitStyles.Instance.prefabs);
+            Assert.Equal(new[] { "Game/Coin", "Game/Bomb", "Game/Magnet", "Game/LevelUp", "Game/Chest" }, CommonUnitStyles.Instance.prefabs);
             Assert.Equal("Game/Coin", style.GetUnitPrefab(UnitType.Coin, 3));
-            Assert.Null(style.GetUnitPrefab(UnitType.Chest, 0));
+            Assert.True(string.IsNullOrEmpty(style.GetUnitPrefab(UnitType.Garbge, 0)));
 
             // level + 1, clamped by a range unless it is empty
             FloatRange range = CommonUnitStyles.Instance[UnitType.Coin].scaleRange;

@@ -50,13 +50,6 @@ namespace Qualetro
 			this.panelDepth = this.uiPanel.depth;
 			int num;
 			this.visiableChildren.Clear();
-			foreach (Transform child in base.transform)
-			{
-				if (child.gameObject.activeSelf)
-				{
-					this.visiableChildren.Add(child.gameObject);
-				}
-			}
 			if (this.autoHideTargets != null)
 			{
 				num = this.autoHideTargets.Length;

@@ -435,6 +435,7 @@ public sealed class GameManager : MonoBehaviour
 		env.StopChestTime();
 		GamePause();
 		PlayerPrefs.DeleteKey(PF_SAVED_STAGE);
+		AnalyticHelper.ReportGameFail(Game.mode, env.goal);
 		FindObjectOfType<UINavigationController>().OpenPanel<PanelGameOver>();
 	}
 

@@ -20,6 +20,9 @@ public sealed class PanelGameOver : PanelBase
 	private UIButton btnContinueCoin;
 
 	[SerializeField]
+	private UIButton btnContinueAd;
+
+	[SerializeField]
 	private UIButton btnRetry;
 
 	[SerializeField]
@@ -43,6 +46,7 @@ public sealed class PanelGameOver : PanelBase
 		lblPrice.text = price.ToString();
 		btnContinueCoin.isEnabled = coin >= price;
 		EventDelegate.Add(btnContinueCoin.onClick, OnClick_ContinueCoin);
+		EventDelegate.Add(btnContinueAd.onClick, OnClick_ContinueAd);
 		EventDelegate.Add(btnRetry.onClick, OnClick_Retry);
 		EventDelegate.Add(btnExit.onClick, OnClick_Exit);
 	}
@@ -54,11 +58,23 @@ public sealed class PanelGameOver : PanelBase
 			return;
 		}
 		DataContext.Instance.SetData(BindingDataType.COIN, coin - price);
-		Continue();
+		Continue(AnalyticHelper.ContinueTypes.coin);
 	}
 
-	private void Continue()
+	private void OnClick_ContinueAd()
 	{
+		AdControl.Instance.ShowRewardVideo(success =>
+		{
+			if (success)
+			{
+				Continue(AnalyticHelper.ContinueTypes.ad);
+			}
+		});
+	}
+
+	private void Continue(AnalyticHelper.ContinueTypes type)
+	{
+		AnalyticHelper.ReportGameContinue(Game.mode, Game.stageId, type);
 		CloseSelf();
 		GameManager.Instance.ContinueGame();
 	}

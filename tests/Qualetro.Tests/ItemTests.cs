@@ -190,6 +190,28 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ARewardedAdContinuesTheStageAndTheFailAndContinueAreReported()
+        {
+            System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            GoogleMobileAdsManager.Instance.Init(null);
+            LoadStage();
+            DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 10);
+            Spawn(0, 6f, 0f);
+            EngineHost.RunFrames(3);
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_FAIL"));
+
+            UICamera.Notify(Object.FindObjectOfType<PanelGameOver>().transform.Find("widContinue/btnContinueAd").gameObject, "OnClick", null);
+            Assert.True(G.isPaused);
+            EngineHost.RunSeconds(45f);
+            Assert.False(G.isPaused);
+            Assert.False(Game.willDie);
+            Assert.Equal(1, Game.continueCount);
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_CONTINUE") && line.Contains("ad"));
+        }
+
+        [Fact]
         public void AStageSavedMidPlayIsRestoredInAFreshGameScene()
         {
             GameManager game = LoadStage();

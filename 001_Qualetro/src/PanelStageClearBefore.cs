@@ -47,6 +47,8 @@ public sealed class PanelStageClearBefore : PanelBase
 
         SendCurrency();
 
+        GameManager.Instance.SaveStage();
+
         navigationController.GetPanel<PanelGame>().replayMax = GameManager.Instance.goal;
         GameManager.Instance.GamePause();
         navigationController.OpenPanel<PanelStageClear>().Init(goal, unit);   

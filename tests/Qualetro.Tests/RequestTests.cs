@@ -259,5 +259,58 @@ namespace Qualetro.Tests
             Assert.True(capture.LoadImage(Convert.FromBase64String(form["screen"])));
             Assert.Equal((540, 960), (capture.width, capture.height));
         }
+        [Theory]
+        [InlineData("image")]
+        [InlineData("video")]
+        public void CrossPromotionShowsTheServedPromotionAndOpensItsLink(string media)
+        {
+            string folder = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(folder, "stubs", "PromotionServer")))
+            {
+                folder = Path.GetDirectoryName(folder);
+            }
+            folder = Path.Combine(folder, "stubs", "PromotionServer");
+            using LocalServer server = new LocalServer(path => (200, File.ReadAllBytes(Path.Combine(folder, path.TrimStart('/')))));
+            Example.Program.RegisterScenes();
+            EngineHost.LoadScene(SceneType.SPLASH);
+            List<string> log = new List<string>();
+            Application.LogCallback record = (message, trace, type) => log.Add(message);
+            Application.logMessageReceived += record;
+            object uri = typeof(GameSettings).GetField("_crossPromotionDataUri", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameSettings.Instance);
+            SetField(GameSettings.Instance, "_crossPromotionDataUri", server.Url + "promotion.json");
+            try
+            {
+                GameObject go = new GameObject("Promotion");
+                go.SetActive(false);
+                WidgetCrossPromotion widget = go.AddComponent<WidgetCrossPromotion>();
+                foreach ((string field, Type kind) in new[] { ("lblTitle", typeof(UILabel)), ("btnOpen", typeof(UIButton)), ("texVideo", typeof(UITexture)), ("video", typeof(UnityEngine.Video.VideoPlayer)) })
+                {
+                    GameObject child = new GameObject(field, kind, typeof(BoxCollider));
+                    child.transform.SetParent(go.transform, false);
+                    SetField(widget, field, child.GetComponent(kind));
+                }
+                go.SetActive(true);
+                SetField(widget, "type", Enum.Parse(typeof(WidgetCrossPromotion).GetNestedType("MediaType", BindingFlags.NonPublic), media));
+                List<bool> results = new List<bool>();
+
+                widget.Init(AnalyticHelper.CrossPromotionLocations.title, results.Add);
+                RunUntil(() => results.Count == 1);
+                widget.Show(results.Add, true);
+                RunUntil(() => results.Count == 2);
+                UICamera.Notify(widget.GetComponentInChildren<UIButton>().gameObject, "OnClick", null);
+
+                Assert.Equal(new[] { true, true }, results);
+                Assert.Equal("Try our other game", widget.GetComponentInChildren<UILabel>().text);
+                Assert.Equal(media == "image", widget.GetComponentInChildren<UITexture>().mainTexture != null);
+                Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] CROSSPROMOTION_VIEW location=title, app=sample_app"));
+                Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] CROSSPROMOTION_CLICK location=title, app=sample_app"));
+                Assert.Contains("OpenURL: market://details?id=com.qualetro.sample", log);
+            }
+            finally
+            {
+                Application.logMessageReceived -= record;
+                SetField(GameSettings.Instance, "_crossPromotionDataUri", uri);
+            }
+        }
     }
 }

@@ -1,5 +1,5 @@
+using System.Collections.Generic;
 using DG.Tweening;
-using SolriMex.Services;
 using Qualetro;
 using UnityEngine;
 
@@ -49,26 +49,21 @@ public sealed class PanelReview : PanelBase
 
     protected override void OnStart()
     {
-        btnStar1.startsEmpty = true;
-        btnStar2.startsEmpty = true;
-        btnStar3.startsEmpty = true;
-        btnStar4.startsEmpty = true;
-        btnStar5.startsEmpty = true;
     }
 
     private void OpenReviewOrClose(int star)
     {
-        if (Metrics.UseStore)
+        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            var desc = Metrics.UseGooglePlay ? "google_pl.rev" : "ios_stor.rev";
-            FirebaseAnalytics.App.LogEvent(desc, "n_stars", star.ToString(), null);
+            var desc = Application.platform == RuntimePlatform.Android ? "google_pl.rev" : "ios_stor.rev";
+            AnalyticControl.TrackCustomEvent(desc, new Dictionary<string, string> { { "n_stars", star.ToString() } });
         }
         else
         {
-            FirebaseAnalytics.App.LogEvent("no_stor.rev", "n_stars", star.ToString(), null);
+            AnalyticControl.TrackCustomEvent("no_stor.rev", new Dictionary<string, string> { { "n_stars", star.ToString() } });
         }
 
-        Application.OpenURL(Metrics.CustomReviewUrl.VToStr());
+        RateControl.Instance.ShowPrompt();
         Close();
     }
 
@@ -84,41 +79,41 @@ public sealed class PanelReview : PanelBase
 
     private void OnClick_Star1()
     {
-        animStars.OnAnimationEndsAction += () =>
+        animStars.Play(() =>
         {
             this.OpenReviewOrClose(1);
-        };
+        });
     }
 
     private void OnClick_Star2()
     {
-        animStars.OnAnimationEndsAction += () =>
+        animStars.Play(() =>
         {
             this.OpenReviewOrClose(2);
-        };
+        });
     }
 
     private void OnClick_Star3()
     {
-        animStars.OnAnimationEndsAction += () =>
+        animStars.Play(() =>
         {
             this.OpenReviewOrClose(3);
-        };
+        });
     }
 
     private void OnClick_Star4()
     {
-        animStars.OnAnimationEndsAction += () =>
+        animStars.Play(() =>
         {
             this.OpenReviewOrClose(4);
-        };
+        });
     }
 
     private void OnClick_Star5()
     {
-        animStars.OnAnimationEndsAction += () =>
+        animStars.Play(() =>
         {
             this.OpenReviewOrClose(5);
-        };
+        });
     }
 }

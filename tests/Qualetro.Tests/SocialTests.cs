@@ -133,6 +133,23 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ReviewStarsLogTheStarsAndOpenTheStorePage()
+        {
+            Example.Program.RegisterScenes();
+            EngineHost.LoadScene(SceneType.SPLASH);
+            UINavigationController navigation = UnityEngine.Object.FindObjectOfType<UINavigationController>();
+            PanelReview panel = (PanelReview)navigation.OpenPanel(PanelType.REVIEW);
+            EngineHost.RunSeconds(0.5f);
+
+            UICamera.Notify(panel.transform.Find("btnStar4").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(2f);
+            Assert.Contains("[FirebaseAnalytics] google_pl.rev n_stars=4", log);
+            Assert.Contains("OpenURL: " + AppHelper.reviewUrl, log);
+            Assert.True(panel == null);
+            Assert.False(RateControl.Instance.ShouldPrompt(RatePromptType.Once, RatePromptRepeatType.Rated, new List<RatePromptRule>()));
+        }
+
+        [Fact]
         public void NotificationsAreScheduledOnPauseAndCancelledOnResume()
         {
             LocalNotificationControl control = LocalNotificationControl.Instance;

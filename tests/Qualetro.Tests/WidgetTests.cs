@@ -173,6 +173,7 @@ namespace Qualetro.Tests
         [Fact]
         public void RandomPlayersStartAfterADelayWithinTheirRange()
         {
+            UnityEngine.Random.InitState(1);
             Sprite first = Resources.Load<Sprite>("first"), last = Resources.Load<Sprite>("last");
             SpriteAnimationRandomPlay sprites = Load<SpriteAnimationRandomPlay>(r =>
             {

@@ -1,6 +1,5 @@
-using System;
-using System.Linq;
 using DG.Tweening;
+using Qualetro;
 using UnityEngine;
 
 public sealed class PanelLevelUpEven : PanelBase
@@ -41,8 +40,6 @@ public sealed class PanelLevelUpEven : PanelBase
 
 	private int reward;
 
-	private Ball unit;
-
 	public override void GoBack()
 	{
 		if (!isClaimedReward)
@@ -58,12 +55,7 @@ public sealed class PanelLevelUpEven : PanelBase
 	protected override void OnAwake()
 	{
 		EventDelegate.Add(btnClose.onClick, OnClick_Close);
-		btnAd.OnClose.AddListener(OpenAdInterstitial);
-		btnAd.OnPaySucceeded.AddListener(UI.Confirm("Ad", OnCompleteAdInterstitial).OnClose.Action);
-		btnAd.OnPayFailed.AddListener(delegate
-		{
-			Toast.Add("OnPayFailed");
-		});
+		btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, GetPanelType(), OpenAdInterstitial, null, OnCompleteAdInterstitial);
 		EventDelegate.Add(btnNo.onClick, OnClick_Close2);
 		EventDelegate.Add(btnClaimFree.onClick, OnClick_ClaimFree);
 		EventDelegate.Add(btnNoAds.onClick, OnClick_NoAds);
@@ -71,19 +63,17 @@ public sealed class PanelLevelUpEven : PanelBase
 
 	public void Init(int userLevel, int reward)
 	{
-		lblLevel.text = string.Format((ConfigLogic.Config.selectLang != 0) ? "TU CUNG CHUA 切换为 {0}" : Localization.Get("TU CUNG CHUA 切换为 {0}"), userLevel);
+		lblLevel.text = string.Format(Localization.Get("TU CUNG CHUA 切换为 {0}"), userLevel);
 		this.reward = reward;
 		if (reward <= 400 && Mathf.Approximately(reward / 100, (float)reward / (float)100))
 		{
 			widLevel.alpha = 1f;
 			widReward.alpha = 0f;
-			btnClose.alpha = 0f;
 		}
 		else
 		{
 			widLevel.alpha = 1f;
 			widReward.alpha = 1f;
-			btnClose.alpha = 0f;
 			btnNo.gameObject.SetActive(value: false);
 			widRewardPivot.localPosition = new Vector3(0f, -20f, 0f);
 		}
@@ -92,7 +82,7 @@ public sealed class PanelLevelUpEven : PanelBase
 
 	protected override void OnStart()
 	{
-		btnClose.graphic.DOFade(btnClose.alpha, 0.5f).OnComplete(delegate
+		DOVirtual.DelayedCall(0.5f, delegate
 		{
 			btnClose.gameObject.SetActive(value: true);
 			btnClose.gameObject.transform.DOKill();
@@ -100,7 +90,7 @@ public sealed class PanelLevelUpEven : PanelBase
 			btnClose.gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(isIndependentUpdate: true).SetEase(Ease.OutBounce);
 			btnClose.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.OutBounce);
 		});
-		if (Util.IsNoAds || reward <= 400 || !GameApp.EQUIP)
+		if (((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.NO_ADS)).Value || reward <= 400)
 		{
 			btnNoAds.gameObject.SetActive(value: false);
 		}
@@ -110,44 +100,26 @@ public sealed class PanelLevelUpEven : PanelBase
 		}
 	}
 
-	protected override void OnBeforeClosing()
-	{
-		SDKManager.SetPlatformPause(pause: false);
-	}
-
 	private void OnClick_Close()
 	{
-		SDKManager.PlayClickSound();
+		AudioToolkitUtil.PlaySFX("ui_button");
 		if (closeState == -1)
 		{
 			closeState = 0;
 		}
-		btnClose.interactable = false;
-		controller.Close(delegate
-		{
-			Ball value = unit.value;
-			base.free.Value++;
-			ConfigLogic.Config.free = base.free.Value;
-			ConfigLogic.Config.ballTupleRule = GameApp.BALL_ALL.Except(value).ToArray();
-			ConfigLogic.SaveN();
-		}, true);
+		btnClose.isEnabled = false;
+		new ChestProduct { type = ProductItemType.coin, amount = reward }.ClaimFreeChestReward(() => Close());
 	}
 
 	private void OnClick_Close2()
 	{
-		SDKManager.PlayClickSound();
+		AudioToolkitUtil.PlaySFX("ui_button");
 		if (closeState == -1)
 		{
 			closeState = 1;
 		}
-		btnClose.interactable = false;
-		controller.Close(delegate
-		{
-			Ball value = unit.value;
-			ConfigLogic.Config.withdrawCount += reward;
-			ConfigLogic.Config.ballTupleRule = GameApp.BALL_ALL.Except(value).ToArray();
-			ConfigLogic.SaveN();
-		}, true);
+		btnClose.isEnabled = false;
+		new ChestProduct { type = ProductItemType.coin, amount = reward }.ClaimFreeChestReward(() => Close());
 	}
 
 	private void OnClick_ClaimFree()
@@ -156,9 +128,8 @@ public sealed class PanelLevelUpEven : PanelBase
 		{
 			isClaimedReward = true;
 		}
-		controller.SetFinishState(0);
 		OnClick_Close();
-		SDKManager.PlayClickSound();
+		AudioToolkitUtil.PlaySFX("ui_button");
 	}
 
 	private void OnClick_NoAds()
@@ -167,45 +138,30 @@ public sealed class PanelLevelUpEven : PanelBase
 		{
 			isClaimedReward = true;
 		}
-		SDKManager.PlayClickSound();
-		controller.Close(delegate
-		{
-			ShopProduct.WITHDRAW_PRODUCT?.Buy(Platform.GetProductId(), OnCompleteBuy);
-		});
+		AudioToolkitUtil.PlaySFX("ui_button");
+		Close();
+		PurchaseControl.Instance.Buy(ProductIds.PID_NO_ADS, OnCompleteBuy);
 	}
 
 	private void OnCompleteBuy(bool success)
 	{
 		if (success)
 		{
-			Util.IsNoAds = true;
 			btnNoAds.gameObject.SetActive(value: false);
-			SDKManager.SetPlatformPause(pause: false);
 		}
 	}
 
 	private void OpenAdInterstitial()
 	{
-		SDKManager.PlayClickSound();
-		SDKManager.SetPlatformPause(pause: true);
-		SDKManager.AdCommonPlaceType = AD_COMMON_PLACE_TYPE.Gift_4;
-		SDKManager.OpenRewardAd(OnCompleteAdInterstitial, OnClosedAdInterstitial);
+		AudioToolkitUtil.PlaySFX("ui_button");
 	}
 
 	private void OnCompleteAdInterstitial(bool success)
 	{
 		if (success)
 		{
-			btnAd.Buy(null, delegate
-			{
-				isClaimedReward = true;
-				OnClick_Close();
-			}, null);
+			isClaimedReward = true;
+			OnClick_Close();
 		}
-	}
-
-	private void OnClosedAdInterstitial()
-	{
-		SDKManager.SetPlatformPause(pause: false);
 	}
 }

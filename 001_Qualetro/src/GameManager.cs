@@ -377,6 +377,7 @@ public sealed class GameManager : MonoBehaviour
 		ball.body.velocity = (a.body.velocity + b.body.velocity) * 0.5f;
 		env.SpawnVfxEffect(VfxEffectType.Merge, pos, level);
 		AudioToolkitUtil.PlaySFX("se_merge");
+		AchieveHelper.Report(DefineAchieveKeys.CAT_MERGE);
 		env.IncrCombo();
 		int combo = env.GetCombo();
 		if (combo > 1)

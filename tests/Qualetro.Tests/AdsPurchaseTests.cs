@@ -30,6 +30,7 @@ namespace Qualetro.Tests
         private static AdControl StartAds()
         {
             Data<bool>(BindingDataType.NO_ADS).SetValue(false);
+            AchieveHelper.Init();
             GoogleMobileAdsManager.Instance.Init(null);
             EngineHost.RunSeconds(0.1f);
             return AdControl.Instance;

@@ -14,6 +14,7 @@ namespace Qualetro.Tests
         private static GameManager LoadStage(string table = null)
         {
             G.isPaused = false;
+            AchieveHelper.Init();
             EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene(table));
             EngineHost.LoadScene(SceneType.GAME);
             EngineHost.RunFrame();

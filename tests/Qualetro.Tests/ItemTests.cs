@@ -10,6 +10,7 @@ namespace Qualetro.Tests
         private static GameManager LoadStage()
         {
             G.isPaused = false;
+            AchieveHelper.Init();
             UnityEngine.Random.InitState(1);
             EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"chestDuration\": 0}"));
             EngineHost.LoadScene(SceneType.GAME);

@@ -20,6 +20,7 @@ namespace Qualetro.Tests
         private static PanelPause OpenPause()
         {
             G.isPaused = false;
+            AchieveHelper.Init();
             AdControl.Instance.Init(Constants.AD_OPTIONS);
             EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene());
             EngineHost.LoadScene(SceneType.GAME);

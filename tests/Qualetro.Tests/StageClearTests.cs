@@ -10,6 +10,7 @@ namespace Qualetro.Tests
         private static GameManager LoadStage()
         {
             G.isPaused = false;
+            AchieveHelper.Init();
             EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}"));
             EngineHost.LoadScene(SceneType.GAME);
             EngineHost.RunFrame();

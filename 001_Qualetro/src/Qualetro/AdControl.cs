@@ -159,7 +159,17 @@ namespace Qualetro
 				}
 				return;
 			}
-			this.impl.ShowRewardVideo(onComplete);
+			this.impl.ShowRewardVideo(success =>
+			{
+				if (success)
+				{
+					AchieveHelper.WatchAd();
+				}
+				if (onComplete != null)
+				{
+					onComplete(success);
+				}
+			});
 		}
 
 		public void onBannerShowCallback(float height)

@@ -417,7 +417,6 @@ public sealed class GameManager : MonoBehaviour
 	private void OnStageClear()
 	{
 		env.StopChestTime();
-		AudioToolkitUtil.PlaySFX("se_goal_clear");
 		AnalyticHelper.ReportGameClear(Game.mode, env.goal);
 		FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClearBefore>().Init(env.goal, clearedUnit);
 	}

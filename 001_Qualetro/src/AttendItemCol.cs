@@ -14,27 +14,27 @@ public sealed class AttendItemCol : MonoBehaviour
 		bool flag = state == AttendItemCol.AttendState.Claimed;
 		if (flag)
 		{
-			this.widClaimed.Show();
+			this.widClaimed.ToggleActive(true);
 		}
 		else
 		{
 			bool flag2 = state == AttendItemCol.AttendState.Opened;
 			if (flag2)
 			{
-				this.widOpened.Show();
+				this.widOpened.ToggleActive(true);
 			}
 			else
 			{
-				this.widLocked.Show();
+				this.widLocked.ToggleActive(true);
 			}
 		}
 		this.sprReward.ForEach(delegate(UISprite s)
 		{
-			s.Hide();
+			s.ToggleActive(false);
 		});
 		this.sprReward2.ForEach(delegate(UISprite s)
 		{
-			s.Hide();
+			s.ToggleActive(false);
 		});
 		bool flag3 = rewards.Length != 0;
 		if (flag3)
@@ -44,7 +44,7 @@ public sealed class AttendItemCol : MonoBehaviour
 			if (flag4)
 			{
 				listUtils.GrowTo<UISprite>(this.sprReward2, rewards.Length);
-				for (int i = 0; i < rewards.Length; i++)
+				for (int i = 0; i < rewards.Length - 1; i++)
 				{
 					this.DrawReward(rewards[i], this.lblAmount2, this.sprReward2);
 				}
@@ -58,9 +58,9 @@ public sealed class AttendItemCol : MonoBehaviour
 	{
 		spr.ForEach(delegate(UISprite s)
 		{
-			s.Hide();
+			s.ToggleActive(false);
 		});
-		bool isSkin = reward.isSkin;
+		bool isSkin = reward.type == ProductItemType.unit;
 		if (isSkin)
 		{
 			lbl.ForEach(delegate(UILabel l)
@@ -68,15 +68,15 @@ public sealed class AttendItemCol : MonoBehaviour
 				l.alpha = 0f;
 			});
 			UISprite uisprite = spr.Last<UISprite>();
-			uisprite.Show();
-			uisprite.spriteName = reward.target;
+			uisprite.ToggleActive(true);
+			uisprite.spriteName = reward.type.ToString();
 		}
 		else
 		{
-			Inven.ItemType type = reward.ItemType;
-			if (type >= Inven.ItemType.Magnet)
+			ProductItemType type = reward.type;
+			if (type < ProductItemType.bomb)
 			{
-				bool flag = type == Inven.ItemType.Gem;
+				bool flag = type == ProductItemType.coin;
 				if (flag)
 				{
 					lbl.ForEach(delegate(UILabel l)
@@ -84,20 +84,20 @@ public sealed class AttendItemCol : MonoBehaviour
 						l.alpha = 1f;
 					});
 					UISprite uisprite2 = spr.Last<UISprite>();
-					uisprite2.Show();
-					uisprite2.spriteName = "img_resource_gem";
+					uisprite2.ToggleActive(true);
+					uisprite2.spriteName = "btnCoin2";
 				}
 			}
 			else
 			{
 				UISprite uisprite3 = spr.Last<UISprite>();
-				uisprite3.Show();
-				uisprite3.spriteName = "Img_Itm_Icon0" + (int)(reward.ItemType - 1);
+				uisprite3.ToggleActive(true);
+				uisprite3.spriteName = "Img_Itm_Icon0" + (int)(reward.type - ProductItemType.bomb);
 			}
 		}
 		lbl.ForEach(delegate(UILabel l)
 		{
-			l.text = reward.amount.ToGameString();
+			l.text = reward.amount.FormatNumber();
 		});
 	}
 

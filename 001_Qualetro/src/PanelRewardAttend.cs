@@ -30,6 +30,9 @@ public class PanelRewardAttend : VPanelCompleteBuy
     [SerializeField]
     private UIWidget widButtons;
 
+    [SerializeField]
+    private AttendItemCol[] itemCols;
+
 
     private int coinIncrAmount;
 
@@ -115,6 +118,7 @@ public class PanelRewardAttend : VPanelCompleteBuy
         {
             Claim();
         }
+        InitDays();
         // sample
         #if UNITY_EDITOR
         EditorCoin.Multiply = 1000;
@@ -145,6 +149,18 @@ public class PanelRewardAttend : VPanelCompleteBuy
         PlayerData.Set(KEY_ATTEND_DATE, System.DateTime.Today.Ticks);
         var total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
         ResetCoinButst(total - coinIncrAmount, coinIncrAmount);
+    }
+
+    // Days up to the last claimed are claimed, the next one is open until it is claimed today, later ones are locked.
+    private void InitDays()
+    {
+        var last = PlayerData.Get(KEY_ATTEND_DAY, 0);
+        var claimedToday = PlayerData.Get(KEY_ATTEND_DATE, 0L) == System.DateTime.Today.Ticks;
+        for (var i = 0; i < itemCols.Length; i++)
+        {
+            var state = i < last ? AttendItemCol.AttendState.Claimed : i == last && !claimedToday ? AttendItemCol.AttendState.Opened : AttendItemCol.AttendState.Locked;
+            itemCols[i].Init(i + 1, Constants.ATTEND_REWARDS[i + 1], state);
+        }
     }
 
     private void DrawReward(ChestProduct reward, int multiply, UILabel lbl, UISprite spr)

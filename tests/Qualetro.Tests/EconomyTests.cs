@@ -116,22 +116,24 @@ namespace Qualetro.Tests
             Data(BindingDataType.COIN).SetValue(0);
             Data(BindingDataType.ITEM_BOMB).SetValue(0);
             PanelTitle title = Open<PanelTitle>("title");
-            void Attend()
+            void Attend(int claimed)
             {
                 Press(title, "Attend/btnOpen");
                 EngineHost.RunSeconds(0.1f);
                 Assert.Equal(PanelType.REWARD_ATTEND, Top);
+                Assert.True(navigation.topPanel.transform.Find($"days/day{claimed}/widClaimed").gameObject.activeSelf);
+                Assert.True(navigation.topPanel.transform.Find($"days/day{claimed + 1}/widLocked").gameObject.activeSelf);
                 navigation.topPanel.CloseSelf();
                 EngineHost.RunSeconds(1f);
             }
 
-            Attend();
-            Attend();
+            Attend(1);
+            Attend(1);
             Assert.Equal(50, Data(BindingDataType.COIN).Value);
             Assert.Equal(0, Data(BindingDataType.ITEM_BOMB).Value);
 
             PlayerData.Set("ATTEND_DATE", System.DateTime.Today.AddDays(-1).Ticks);
-            Attend();
+            Attend(2);
             Assert.Equal(50, Data(BindingDataType.COIN).Value);
             Assert.Equal(1, Data(BindingDataType.ITEM_BOMB).Value);
         }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's NGUIMath (UI package not available outside Unity): the bounds of the widgets under a transform.
+// Stand-in for NGUI's NGUIMath (UI package not available outside Unity): the bounds of the widgets under a transform, or of a box, in another transform's space.
 using UnityEngine;
 
 public static class NGUIMath
@@ -34,5 +34,19 @@ public static class NGUIMath
             }
         }
         return bounds;
+    }
+
+    /// The world-space box bounds as seen in relativeTo's space: the bounds of its eight corners there.
+    public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Bounds bounds)
+    {
+        Matrix4x4 toLocal = relativeTo.worldToLocalMatrix;
+        Vector3 min = bounds.min;
+        Vector3 max = bounds.max;
+        Bounds result = new Bounds(toLocal.MultiplyPoint3x4(min), Vector3.zero);
+        for (int i = 1; i < 8; i++)
+        {
+            result.Encapsulate(toLocal.MultiplyPoint3x4(new Vector3((i & 1) == 0 ? min.x : max.x, (i & 2) == 0 ? min.y : max.y, (i & 4) == 0 ? min.z : max.z)));
+        }
+        return result;
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for NGUI's NGUITools (UI package not available outside Unity): the object queries the game calls.
+// Stand-in for NGUI's NGUITools (UI package not available outside Unity): the object and camera queries the game calls.
+using System.Linq;
 using UnityEngine;
 
 public static class NGUITools
@@ -20,4 +21,9 @@ public static class NGUITools
     }
 
     public static T FindInParents<T>(Transform trans) where T : Component => trans == null ? null : FindInParents<T>(trans.gameObject);
+
+    /// The camera that draws layer: a UI camera whose culling mask holds it, else any enabled camera whose mask does.
+    public static Camera FindCameraForLayer(int layer)
+        => UICamera.list.Select(c => c.GetComponent<Camera>()).Concat(Camera.allCameras)
+            .FirstOrDefault(c => c != null && c.enabled && (c.cullingMask & (1 << layer)) != 0);
 }

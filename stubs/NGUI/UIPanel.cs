@@ -78,6 +78,8 @@ public class UIPanel : UIRect
 
     public float height => mClipping != UIDrawCall.Clipping.None ? mClipRange.w : Screen.height;
 
+    public Bounds CalculateRelativeWidgetBounds(Transform content) => NGUIMath.CalculateRelativeWidgetBounds(cachedTransform, content);
+
     public void SetDirty()
     {
     }

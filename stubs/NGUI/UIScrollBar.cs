@@ -1,9 +1,4 @@
 // Stand-in for NGUI's UIScrollBar (UI package not available outside Unity): a slider whose value is the scroll position.
 public class UIScrollBar : UISlider
 {
-    public float scrollValue
-    {
-        get => value;
-        set => this.value = value;
-    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera (engine not available outside Unity): viewport and projection settings, and the world/screen conversions of an orthographic or perspective camera over the Screen; nothing is drawn.
+// Stand-in for UnityEngine.Camera (engine not available outside Unity): viewport, projection settings and culling mask, and the world/screen conversions of an orthographic or perspective camera over the Screen; nothing is drawn.
 using System;
 using System.Linq;
 
@@ -21,8 +21,19 @@ namespace UnityEngine
         [SerializeField]
         private float m_FieldOfView = 60f;
 
+        [SerializeField]
+        private int m_CullingMask = -1;
+
         public static Camera main
             => Engine.FindObjects(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.CompareTag("MainCamera"));
+
+        public static Camera[] allCameras => Engine.FindObjects(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray();
+
+        public int cullingMask
+        {
+            get => m_CullingMask;
+            set => m_CullingMask = value;
+        }
 
         public Color backgroundColor
         {

@@ -20,6 +20,16 @@ namespace Qualetro
         }
 
         /// <summary>
+        /// The camera that draws ui's layer, kept for the next call unless useCache is false.
+        /// </summary>
+        public static Camera GetCamera2D(GameObject ui, bool useCache = true)
+        {
+            if (!useCache || !_CAM2D)
+                _CAM2D = NGUITools.FindCameraForLayer(ui.layer);
+            return _CAM2D;
+        }
+
+        /// <summary>
         /// Gets the tweeners.
         /// </summary>
         /// <returns>The tweeners.</returns>

@@ -1,3 +1,4 @@
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 
@@ -52,6 +53,25 @@ public sealed class PanelStageClearBefore : PanelBase
         navigationController.GetPanel<PanelGame>().replayMax = GameManager.Instance.goal;
         GameManager.Instance.GamePause();
         navigationController.OpenPanel<PanelStageClear>().Init(goal, unit);   
+        OpenLevelUp(PlayerData.AddUserLevelProgress());
+    }
+
+    // Reaching the next user level opens its panel over the clear: a drawn level-up reward on odd levels, coins on even ones.
+    private void OpenLevelUp(int level)
+    {
+        if (level == 0)
+        {
+            return;
+        }
+        AchieveHelper.Report(DefineAchieveKeys.CAT_LEVEL);
+        if (level % 2 == 1)
+        {
+            navigationController.OpenPanel<PanelLevelUpOdd>().Init(level, ChestProduct.Draw(Constants.LEVELUP_REWARDS, Constants.LEVELUP_REWARD_WEIGHTS, Constants.LEVELUP_REWARD_WEIGHT_SUM));
+        }
+        else
+        {
+            navigationController.OpenPanel<PanelLevelUpEven>().Init(level, Constants.LEVELUP_REWARDS.First(r => r.type == ProductItemType.coin).amount);
+        }
     }
 
     private void SendCurrency()

@@ -62,6 +62,26 @@ public static class PlayerData
 		Set(KEY_UNIT_OWNED + id, true);
 	}
 
+	// A stage clear is one step of the user level: PROGRESS_C counts up to PROGRESS_T, then CURR becomes NEXT and the
+	// next level takes as many clears as its number. Returns the level reached, or 0.
+	public static int AddUserLevelProgress()
+	{
+		IDataContext data = DataContext.Instance;
+		int count = GetInt(BindingDataType.USER_LEVEL_PROGRESS_C) + 1;
+		int level = GetInt(BindingDataType.USER_LEVEL_NEXT);
+		bool levelUp = count >= GetInt(BindingDataType.USER_LEVEL_PROGRESS_T);
+		if (levelUp)
+		{
+			count = 0;
+			data.SetData(BindingDataType.USER_LEVEL_CURR, level);
+			data.SetData(BindingDataType.USER_LEVEL_NEXT, level + 1);
+			data.SetData(BindingDataType.USER_LEVEL_PROGRESS_T, level + 1);
+		}
+		data.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, count);
+		data.SetData(BindingDataType.USER_LEVEL_PROGRESS, (float)count / GetInt(BindingDataType.USER_LEVEL_PROGRESS_T));
+		return levelUp ? level : 0;
+	}
+
 	private static int GetInt(string key)
 	{
 		return ((IDataProvider<int>)DataContext.Instance.GetData(key)).Value;

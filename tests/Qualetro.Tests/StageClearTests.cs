@@ -11,6 +11,7 @@ namespace Qualetro.Tests
         {
             G.isPaused = false;
             AchieveHelper.Init();
+            LanguageSettings.Instance.SetLanguage(DefineLanguages.EN);
             EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}"));
             EngineHost.LoadScene(SceneType.GAME);
             EngineHost.RunFrame();
@@ -59,6 +60,43 @@ namespace Qualetro.Tests
             Assert.Contains(reached, game.units);
             Assert.Contains(other, game.units);
             Assert.True(reached.gameObject.activeInHierarchy);
+        }
+
+        private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;
+
+        private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Int);
+
+        [Fact]
+        public void TheClearThatCompletesTheUserLevelOpensItsLevelUpPanelByParityWhichGrantsItsReward()
+        {
+            GameManager game = LoadStage();
+            UINavigationController navigation = Object.FindObjectOfType<UINavigationController>();
+            DataContext.Instance.SetData(BindingDataType.COIN, 5);
+            DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, 1);
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(4.6f);
+            Assert.IsType<PanelLevelUpEven>(navigation.topPanel);
+            Assert.Equal(new[] { 2, 3, 0, 3 }, new[] { Int(BindingDataType.USER_LEVEL_CURR), Int(BindingDataType.USER_LEVEL_NEXT), Int(BindingDataType.USER_LEVEL_PROGRESS_C), Int(BindingDataType.USER_LEVEL_PROGRESS_T) });
+            EngineHost.RunSeconds(0.6f);
+            Click<PanelLevelUpEven>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.IsType<PanelStageClear>(navigation.topPanel);
+            Assert.Equal(5 + 30 + 100, Int(BindingDataType.COIN));
+
+            navigation.OpenPanel<PanelStageClearBefore>().Init(3, game.units[0]);
+            EngineHost.RunSeconds(4f);
+            Assert.Equal(1, Int(BindingDataType.USER_LEVEL_PROGRESS_C));
+            Assert.IsType<PanelStageClear>(navigation.topPanel);
+
+            DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, 2);
+            navigation.OpenPanel<PanelStageClearBefore>().Init(3, game.units[0]);
+            EngineHost.RunSeconds(4.6f);
+            PanelLevelUpOdd odd = Assert.IsType<PanelLevelUpOdd>(navigation.topPanel);
+            ChestProduct reward = Constants.LEVELUP_REWARDS.Single(r => r.type.ToString() == odd.transform.Find("sprReward").GetComponent<UISprite>().spriteName);
+            int before = Stock();
+            Click<PanelLevelUpOdd>("btnNo");
+            Assert.Equal(before + reward.amount, Stock());
         }
 
         [Fact]

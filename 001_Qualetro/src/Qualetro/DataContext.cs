@@ -56,7 +56,7 @@ namespace Qualetro {
     }
 
     // What a key reads on the first run, before anything sets it: the settings on, the starting item
-    // stock and the prices from GameSettings.
+    // stock and the prices from GameSettings, user level 1 with two clears to the next.
     private static object DefaultValue(string key) {
       GameSettings settings = GameSettings.Instance;
       switch (key) {
@@ -82,6 +82,11 @@ namespace Qualetro {
           return Constants.UNIT_PRICES[0];
         case BindingDataType.SHOP_AD_REWARD_AMOUNT:
           return settings.shopAdRewardAmount;
+        case BindingDataType.USER_LEVEL_CURR:
+          return 1;
+        case BindingDataType.USER_LEVEL_NEXT:
+        case BindingDataType.USER_LEVEL_PROGRESS_T:
+          return 2;
         default:
           return null;
       }

@@ -1,32 +1,45 @@
-using Firebase.Analytics;
-using UniRx;
+using Qualetro;
 using UnityEngine;
 
-public sealed class PanelCompleteBuy : PanelBase
+public sealed class PanelCompleteBuy : VPanelCompleteBuy
 {
-    [SerializeField]
-    private UIButton btnClose;
-
     [SerializeField]
     private GameObject widNoAds;
 
     public override void GoBack()
     {
+        OnClick_Close();
+    }
+
+    // The paid product is already granted: coins count the balance up from before them, the no-ads product shows its mark.
+    public override void Init(ProductInfo product)
+    {
+        base.Init(product);
+        Init();
     }
 
     public void Init()
     {
+        widNoAds.SetActive(product is global::StoreProductInfo store && store.storeProductId == ProductIds.PID_NO_ADS);
+        if (product.type == ProductItemType.coin)
+        {
+            int total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
+            ResetCoinButst(total - product.amount, product.amount);
+        }
     }
 
     protected override void OnStart()
     {
+        base.OnStart();
     }
 
-    private void OnClick_Close()
+    protected override void OnClick_Close()
     {
+        CloseSelf();
     }
 
     private void OnClick_Screen()
     {
+        OnClick_Close();
     }
 }

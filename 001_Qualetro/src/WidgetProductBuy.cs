@@ -260,6 +260,11 @@ public partial class WidgetProductBuy : MonoBehaviour
 			onDone(success);
 			return;
 		}
+		VPanelCompleteBuy complete = panel as VPanelCompleteBuy;
+		if (complete != null)
+		{
+			complete.Init(this.product);
+		}
 		EventDelegate.Add(panel.onClosed, delegate
 		{
 			onDone(true);

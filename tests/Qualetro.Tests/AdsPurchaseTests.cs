@@ -127,6 +127,36 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void APaidCoinPackOpensCompleteBuyWhoseCloseBurstsTheLabelUpToTheNewBalance()
+        {
+            StartAds();
+            global::StoreProductInfo pack = new global::StoreProductInfo { type = ProductItemType.coin, amount = 1000, price = Money.DEFAULT_PRICE_CASH, storeProductId = "coin_1" };
+            WidgetProductBuyCash widget = LoadShop<WidgetProductBuyCash>(pack, new List<bool>());
+            JsonUtility.FromJsonOverwrite("{\"completeFeedbackPanelType\":\"complete_buy\"}", widget);
+            Data<int>(BindingDataType.COIN).SetValue(50);
+            widget.Init(pack, "shop", null, success => Data<int>(BindingDataType.COIN).SetValue(Data<int>(BindingDataType.COIN).Value + pack.amount));
+            PurchasingHost.pays = product => true;
+            try
+            {
+                Press(widget);
+            }
+            finally
+            {
+                PurchasingHost.pays = product => false;
+            }
+            EngineHost.RunFrame();
+            PanelCompleteBuy panel = UnityEngine.Object.FindObjectOfType<PanelCompleteBuy>();
+            UILabel coins = panel.transform.Find("widCoinBurst/lblCoin").GetComponent<UILabel>();
+            Assert.Equal("50", coins.text);
+            Assert.False(panel.transform.Find("widNoAds").gameObject.activeSelf);
+
+            UICamera.Notify(panel.transform.Find("btnClose").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(3f);
+            Assert.Equal("1050", coins.text);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<PanelCompleteBuy>());
+        }
+
+        [Fact]
         public void InterstitialShowsOutsideItsCoolTimeAndNotWithNoAdsBannerShowsAndHides()
         {
             AdControl ads = StartAds();

@@ -78,6 +78,7 @@ public sealed class GameManager : MonoBehaviour
 				env.ForceRepositionInInitialSpawnArea(ball);
 			}
 		}
+		AudioToolkitUtil.PlaySFX("se_level_start");
 		env.UpdateProgress(GetLevels());
 		env.StartChestTime();
 		spawnTime = env.spawnFirstDelay;
@@ -94,7 +95,6 @@ public sealed class GameManager : MonoBehaviour
 		Game.stageId = goal;
 		env.SetGoal(goal);
 		env.ResetCombo();
-		AudioToolkitUtil.PlaySFX("se_level_start");
 		env.PlayPoleAnim(GameEnvironment.PoleAnimState.Init, () => env.PlayPoleAnim(GameEnvironment.PoleAnimState.Show));
 	}
 
@@ -327,7 +327,7 @@ public sealed class GameManager : MonoBehaviour
 			chest.willRemove = true;
 			Destroy(chest.gameObject);
 			env.SpawnVfxEffect(VfxEffectType.Chest, chest.transform.position);
-			FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST);
+			(FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.NOT_AVAILABLE });
 		}
 	}
 

@@ -112,7 +112,7 @@ public class GameModel
 		{
 			return;
 		}
-		if (currUnit != null && currUnit != keepedUnit)
+		if (keepedUnit != null && currUnit != null && currUnit != keepedUnit)
 		{
 			currUnit.willRemove = true;
 			Object.Destroy(currUnit.gameObject);

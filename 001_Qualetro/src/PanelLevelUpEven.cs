@@ -55,7 +55,7 @@ public sealed class PanelLevelUpEven : PanelBase
 	protected override void OnAwake()
 	{
 		EventDelegate.Add(btnClose.onClick, OnClick_Close);
-		btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, GetPanelType(), OpenAdInterstitial, null, OnCompleteAdInterstitial);
+		btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, PanelType.LEVEL_UP_EVEN, OpenAdInterstitial, null, OnCompleteAdInterstitial);
 		EventDelegate.Add(btnNo.onClick, OnClick_Close2);
 		EventDelegate.Add(btnClaimFree.onClick, OnClick_ClaimFree);
 		EventDelegate.Add(btnNoAds.onClick, OnClick_NoAds);

@@ -47,7 +47,7 @@ public sealed class PanelLevelUpOdd : PanelBase
 	protected override void OnAwake()
 	{
 		EventDelegate.Add(btnClose.onClick, OnClick_Close);
-		btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, GetPanelType(), OpenAdInterstitial, null, OnCompleteAdInterstitial);
+		btnAd.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_AD }, PanelType.LEVEL_UP_ODD, OpenAdInterstitial, null, OnCompleteAdInterstitial);
 		EventDelegate.Add(btnNo.onClick, OnClick_Close2);
 		EventDelegate.Add(btnNoAds.onClick, OnClick_NoAds);
 	}

@@ -77,7 +77,7 @@ public sealed class ShakeEffect : ScriptableObject
 				b.transform.DOBlendableMoveBy(upForce, shakeCameraDuration / 3f, false).SetEase(Ease.InSine);
 			}
 		});
-		Qualetro.AudioToolkitUtil.PlaySFX("添付音源/SE/se_shake");
+		Qualetro.AudioToolkitUtil.PlaySFX("se_shake");
 		Vector3 cameraStrength = shakeCameraStrength;
 		cameraStrength.x *= shakeForceScale;
 		cameraStrength.y *= shakeForceScale;
@@ -109,7 +109,7 @@ public sealed class ShakeEffect : ScriptableObject
 				b.transform.DOBlendableMoveBy(upForce, shakeCameraDuration / 3f, false).SetEase(Ease.InSine);
 			}
 		});
-		Qualetro.AudioToolkitUtil.PlaySFX("添付音源/SE/se_shake");
+		Qualetro.AudioToolkitUtil.PlaySFX("se_shake");
 		Vector3 cameraStrength = shakeCameraStrength;
 		cameraStrength.x *= shakeForceScale;
 		cameraStrength.y *= shakeForceScale;

@@ -23,6 +23,8 @@ namespace Qualetro.Tests
 
         private static int Data(string key) => (int)DataContext.Instance.GetData(key).Value;
 
+        private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Data);
+
         private static void Press(string button)
         {
             PanelGame hud = Object.FindObjectOfType<PanelGame>() ?? Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelGame>();
@@ -111,6 +113,24 @@ namespace Qualetro.Tests
             Assert.Equal(0, Data(BindingDataType.ITEM_SHAKE));
             Assert.All(balls.Zip(before), p => Assert.NotEqual(p.Second, p.First.transform.position));
             Assert.False(game.game.isItemMode);
+            Assert.NotNull(game.game.currUnit);
+        }
+
+        [Fact]
+        public void ABallHittingAChestOpensTheChestWhoseRewardIsClaimedFree()
+        {
+            LoadStage();
+            Spawn(1, -0.45f, 0f);
+            GameManager.Instance.SpawnBall(0, new Vector3(0.45f, 0f, 0f), Ball.ANIM_STATE_DROP, 0, UnitType.Chest);
+            EngineHost.RunSeconds(0.5f);
+            PanelRewardChest chest = Object.FindObjectOfType<PanelRewardChest>();
+            int before = Stock();
+            UICamera.Notify(chest.transform.Find("btnClaimFree").gameObject, "OnClick", null);
+            Assert.True(Stock() > before);
+            EngineHost.RunSeconds(3f);
+            UICamera.Notify(chest.transform.Find("btnClose").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(1f);
+            Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
         }
 
         [Fact]

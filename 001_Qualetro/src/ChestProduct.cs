@@ -1,6 +1,5 @@
 using System;
 using Qualetro;
-using UnityEngine;
 
 /// <summary>
 /// Value type, so an entry read from an array or list is a copy. A changed amount must be written
@@ -27,7 +26,7 @@ public struct ChestProduct
 	// Grants the reward (coins or item stock in the binding store), then calls back.
 	public void ClaimFreeChestReward(Action onClaimed)
 	{
-		string key = type == ProductItemType.coin ? BindingDataType.COIN : type == ProductItemType.bomb ? BindingDataType.ITEM_BOMB : type == ProductItemType.levelUp ? BindingDataType.ITEM_LEVEL_UP : type == ProductItemType.magnet ? BindingDataType.ITEM_MAGNET : BindingDataType.ITEM_SHAKE;
+		string key = type == ProductItemType.coin ? BindingDataType.COIN : PlayerData.GetItemKey(type);
 		IDataProvider<int> data = (IDataProvider<int>)DataContext.Instance.GetData(key);
 		data.SetValue(data.Value + amount);
 		onClaimed?.Invoke();

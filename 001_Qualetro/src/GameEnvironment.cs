@@ -239,7 +239,7 @@ public sealed class GameEnvironment : MonoBehaviour
 			foreach (SerializedEffector e in saved.effectors)
 			{
 				string prefab = (e.type == ForceAttractor.TYPE_FORCE_ATTRACTOR) ? PrefabPool.PREFAB_FORCE_ATTRACTOR : PrefabPool.PREFAB_FORCE_REPULSOR;
-				ForceEffector effector = PrefabPool.Instance.SpawnPrefab(prefab, transform).GetComponent<ForceEffector>();
+				ForceEffector effector = SpawnEffector(prefab);
 				effector.SetSerializedData(e.data);
 				AddEffector(effector.SetPos(e.pos));
 			}
@@ -454,6 +454,11 @@ public sealed class GameEnvironment : MonoBehaviour
 		forceEffectors.FindAll(e => e != null).ForEach(e => e.Release());
 		forceEffectors.Clear();
 	} // method, ResetForceEffectors
+
+	public ForceEffector SpawnEffector(string prefab)
+	{
+		return PrefabPool.Instance.SpawnPrefab(prefab, transform).GetComponent<ForceEffector>();
+	}
 
 	public void AddEffector(ForceEffector effector)
 	{

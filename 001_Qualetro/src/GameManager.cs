@@ -338,7 +338,7 @@ public sealed class GameManager : MonoBehaviour
 		Vector3 pos = item.transform.position;
 		if (item.type == UnitType.Bomb)
 		{
-			env.AddEffector(env.ApplySettingToForceRepulsor(GameEnvironment.ExplosionEffectType.Bomb, SpawnEffector(PrefabPool.PREFAB_FORCE_REPULSOR)).SetPos(pos));
+			env.AddEffector(env.ApplySettingToForceRepulsor(GameEnvironment.ExplosionEffectType.Bomb, env.SpawnEffector(PrefabPool.PREFAB_FORCE_REPULSOR)).SetPos(pos));
 			env.SpawnVfxEffect(VfxEffectType.Bomb, pos);
 			env.Shake(units, GameEnvironment.ShakeEffectType.Bomb);
 		}
@@ -356,14 +356,9 @@ public sealed class GameManager : MonoBehaviour
 		}
 		else
 		{
-			env.AddEffector(SpawnEffector(PrefabPool.PREFAB_FORCE_ATTRACTOR).SetPos(env.GetMagnetMergePos()));
+			env.AddEffector(env.SpawnEffector(PrefabPool.PREFAB_FORCE_ATTRACTOR).SetPos(env.GetMagnetMergePos()));
 			env.SpawnVfxEffect(VfxEffectType.Magnet, pos);
 		}
-	}
-
-	private ForceEffector SpawnEffector(string prefab)
-	{
-		return PrefabPool.Instance.SpawnPrefab(prefab, env.transform).GetComponent<ForceEffector>();
 	}
 
 	private void OnMerged(Ball a, Ball b)

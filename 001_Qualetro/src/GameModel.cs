@@ -151,7 +151,7 @@ public class GameModel
 
 	public void UseItem()
 	{
-		DataContext.Instance.SetData(GetItemKey(currItemType), GetItemCount(currItemType) - 1);
+		DataContext.Instance.SetData(PlayerData.GetItemKey(currItemType), GetItemCount(currItemType) - 1);
 		itemUsed = true;
 		if (currItemType == ProductItemType.shake)
 		{
@@ -179,16 +179,9 @@ public class GameModel
 		return false;
 	}
 
-	private static readonly string[] ITEM_KEYS = { BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE };
-
-	private static string GetItemKey(ProductItemType type)
-	{
-		return ITEM_KEYS[(int)type - (int)ProductItemType.bomb];
-	}
-
 	private static int GetItemCount(ProductItemType type)
 	{
-		return (int)DataContext.Instance.GetData(GetItemKey(type)).Value;
+		return (int)DataContext.Instance.GetData(PlayerData.GetItemKey(type)).Value;
 	}
 
 	private bool CanUseItem_Bomb(List<Ball> units)

@@ -1,15 +1,9 @@
-using Qualetro;
 using UnityEngine;
 
 public sealed class PanelCompleteBuy : VPanelCompleteBuy
 {
     [SerializeField]
     private GameObject widNoAds;
-
-    public override void GoBack()
-    {
-        OnClick_Close();
-    }
 
     // The paid product is already granted: coins count the balance up from before them, the no-ads product shows its mark.
     public override void Init(ProductInfo product)
@@ -23,19 +17,8 @@ public sealed class PanelCompleteBuy : VPanelCompleteBuy
         widNoAds.SetActive(product is global::StoreProductInfo store && store.storeProductId == ProductIds.PID_NO_ADS);
         if (product.type == ProductItemType.coin)
         {
-            int total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
-            ResetCoinButst(total - product.amount, product.amount);
+            ResetCoinButst(product.amount);
         }
-    }
-
-    protected override void OnStart()
-    {
-        base.OnStart();
-    }
-
-    protected override void OnClick_Close()
-    {
-        CloseSelf();
     }
 
     private void OnClick_Screen()

@@ -90,7 +90,7 @@ public sealed class PanelLevelUpEven : PanelBase
 			btnClose.gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(isIndependentUpdate: true).SetEase(Ease.OutBounce);
 			btnClose.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.OutBounce);
 		});
-		if (((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.NO_ADS)).Value || reward <= 400)
+		if (AdControl.isNoAds || reward <= 400)
 		{
 			btnNoAds.gameObject.SetActive(value: false);
 		}

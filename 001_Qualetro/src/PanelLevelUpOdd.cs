@@ -73,7 +73,7 @@ public sealed class PanelLevelUpOdd : PanelBase
 			btnClose.gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(isIndependentUpdate: true).SetEase(Ease.OutBounce);
 			btnClose.gameObject.transform.DORotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.OutBounce);
 		});
-		if (((IDataProvider<bool>)DataContext.Instance.GetData(BindingDataType.NO_ADS)).Value)
+		if (AdControl.isNoAds)
 		{
 			btnNoAds.gameObject.SetActive(value: false);
 		}

@@ -114,11 +114,14 @@ public class PanelRewardAttend : VPanelCompleteBuy
     protected override void OnStart()
     {
         base.OnStart();
+        var last = PlayerData.Get(KEY_ATTEND_DAY, 0);
+        var claimedToday = PlayerData.Get(KEY_ATTEND_DATE, 0L) == System.DateTime.Today.Ticks;
         if (product == null)
         {
-            Claim();
+            last = Claim(last, claimedToday);
+            claimedToday = true;
         }
-        InitDays();
+        InitDays(last, claimedToday);
         // sample
         #if UNITY_EDITOR
         EditorCoin.Multiply = 1000;
@@ -131,15 +134,13 @@ public class PanelRewardAttend : VPanelCompleteBuy
     #region Action
 
     // The first opening of a day claims the next day's rewards of the ATTEND_DAYS round; later ones that day show them again.
-    private void Claim()
+    private int Claim(int last, bool claimedToday)
     {
-        var last = PlayerData.Get(KEY_ATTEND_DAY, 0);
-        var claimedToday = PlayerData.Get(KEY_ATTEND_DATE, 0L) == System.DateTime.Today.Ticks;
         var day = claimedToday ? last : last % Constants.ATTEND_DAYS + 1;
         Init(new ProductInfo { type = ProductItemType.reward, id = day, amount = 1, price = Money.NOT_AVAILABLE });
         if (claimedToday)
         {
-            return;
+            return day;
         }
         foreach (var reward in Constants.ATTEND_REWARDS[day])
         {
@@ -147,15 +148,13 @@ public class PanelRewardAttend : VPanelCompleteBuy
         }
         PlayerData.Set(KEY_ATTEND_DAY, day);
         PlayerData.Set(KEY_ATTEND_DATE, System.DateTime.Today.Ticks);
-        var total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
-        ResetCoinButst(total - coinIncrAmount, coinIncrAmount);
+        ResetCoinButst(coinIncrAmount);
+        return day;
     }
 
     // Days up to the last claimed are claimed, the next one is open until it is claimed today, later ones are locked.
-    private void InitDays()
+    private void InitDays(int last, bool claimedToday)
     {
-        var last = PlayerData.Get(KEY_ATTEND_DAY, 0);
-        var claimedToday = PlayerData.Get(KEY_ATTEND_DATE, 0L) == System.DateTime.Today.Ticks;
         for (var i = 0; i < itemCols.Length; i++)
         {
             var state = i < last ? AttendItemCol.AttendState.Claimed : i == last && !claimedToday ? AttendItemCol.AttendState.Opened : AttendItemCol.AttendState.Locked;

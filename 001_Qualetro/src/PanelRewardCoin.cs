@@ -1,4 +1,3 @@
-using Qualetro;
 using UnityEngine;
 
 public class PanelRewardCoin : VPanelCompleteBuy
@@ -16,9 +15,7 @@ public class PanelRewardCoin : VPanelCompleteBuy
         base.Init(product);
 
         lblAmount.text = $"{product.amount}";
-        // The coins are already granted: the burst counts the balance up from before them.
-        int total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
-        ResetCoinButst(total - product.amount, product.amount);
+        ResetCoinButst(product.amount);
     }
 
     #region MonoBehaviour

@@ -72,16 +72,15 @@ public sealed class PanelShop : PanelBase
         {
             if (!bought)
             {
-                IDataProvider<int> coin = (IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN);
-                coin.SetValue(coin.Value + btnAd.product.amount);
-                (GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_COIN) as VPanelCompleteBuy).Init(btnAd.product);
+                new ChestProduct { type = ProductItemType.coin, amount = btnAd.product.amount }.ClaimFreeChestReward(null);
+                (navigationController.OpenPanel(PanelType.REWARD_COIN) as VPanelCompleteBuy).Init(btnAd.product);
             }
             return;
         }
         int unitId = ids[Random.Range(0, ids.Count)];
         PlayerData.SetUnitOwned(unitId);
         AchieveHelper.Report(DefineAchieveKeys.CAT_GATCHA, bought ? DefineAchieveKeys.ACT_GATCHA_COIN : DefineAchieveKeys.ACT_GATCHA_FREE);
-        (GetComponentInParent<UINavigationController>().OpenPanel(PanelType.REWARD_UNIT) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.unit, id = unitId, amount = 1 });
+        (navigationController.OpenPanel(PanelType.REWARD_UNIT) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.unit, id = unitId, amount = 1 });
     }
 
     public void Refresh()

@@ -14,6 +14,8 @@ public static class PlayerData
 
 	private const string KEY_UNIT_OWNED = "UNIT_OWNED_";
 
+	private static readonly string[] ITEM_KEYS = { BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE };
+
 	private static readonly JsonSerializerSettings settings = new JsonSerializerSettings { Converters = { new SafeIntConverter() } };
 
 	public static int Difficult;
@@ -60,6 +62,12 @@ public static class PlayerData
 	public static void SetUnitOwned(int id)
 	{
 		Set(KEY_UNIT_OWNED + id, true);
+	}
+
+	// The binding that keeps an item's stock.
+	public static string GetItemKey(ProductItemType type)
+	{
+		return ITEM_KEYS[(int)type - (int)ProductItemType.bomb];
 	}
 
 	// A stage clear is one step of the user level: PROGRESS_C counts up to PROGRESS_T, then CURR becomes NEXT and the

@@ -60,6 +60,13 @@ public class VPanelCompleteBuy : PanelBase
         widCoinBurst.Init(before, amount);
     }
 
+    // The coins are already granted: the burst counts the balance up from before them.
+    protected void ResetCoinButst(int amount)
+    {
+        int total = ((IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN)).Value;
+        ResetCoinButst(total - amount, amount);
+    }
+
     protected void PlayCoinButst(Action onFinished = null)
     {
         if (coinBurstEnabled == false)

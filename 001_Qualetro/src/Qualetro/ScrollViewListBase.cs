@@ -199,8 +199,9 @@ namespace Qualetro {
 		private void CreateItems() {
 			ClearItems();
 			var count = GetMaxItemNum();
+			var prefab = config.itemPrefab;
 			for (var i = 0; i < count; i++) {
-				var item = Instantiate(config.itemPrefab, wrapContentTransform).GetComponent<ScrollViewItemBase>();
+				var item = Instantiate(prefab, wrapContentTransform).GetComponent<ScrollViewItemBase>();
 				item.Init(i, this);
 				itemList.Add(item);
 			}

@@ -28,7 +28,7 @@ namespace Example
 
         public static void RegisterScenes()
         {
-            EngineHost.RegisterScene(SceneType.SPLASH, () => BuildScene("SceneSplash"));
+            EngineHost.RegisterScene(SceneType.SPLASH, () => BuildScene<SceneSplash>());
             EngineHost.RegisterScene(SceneType.GAME, () => BuildGameScene());
         }
 
@@ -43,29 +43,20 @@ namespace Example
                 JsonUtility.FromJsonOverwrite(values, table.GetComponent<GameEnvironment>());
             }
             SetField(new GameObject("GameManager").AddComponent<GameManager>(), "env", table.GetComponent<GameEnvironment>());
-            BuildScene("SceneGame");
+            BuildScene<SceneGame>();
         }
 
         /// Each scene holds the UI root, which carries the panel navigation and the UI camera, and the scene object with its
-        /// scene class and the back-button controller, both pointed at the navigation. As in Unity, a scene class that is not
-        /// in the build is a missing script: a warning, and the rest of the scene loads.
-        private static void BuildScene(string sceneClass)
+        /// scene class and the back-button controller, both pointed at the navigation.
+        private static void BuildScene<T>() where T : SceneBase
         {
             GameObject root = new GameObject("UI Root", typeof(UINavigationController));
             GameObject camera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
             camera.transform.SetParent(root.transform, false);
             UINavigationController navigation = root.GetComponent<UINavigationController>();
 
-            GameObject scene = new GameObject(sceneClass);
-            Type type = typeof(SceneBase).Assembly.GetType(sceneClass);
-            if (type == null)
-            {
-                Debug.LogWarning("The referenced script on this Behaviour (Game Object '" + sceneClass + "') is missing!");
-            }
-            else
-            {
-                SetField(scene.AddComponent(type), "navigationController", navigation);
-            }
+            GameObject scene = new GameObject(typeof(T).Name);
+            SetField(scene.AddComponent<T>(), "navigationController", navigation);
             SetField(scene.AddComponent<BackButtonController>(), "navigationController", navigation);
         }
 

@@ -112,32 +112,35 @@ namespace UnityEngine
             {
                 body.Step(dt);
             }
-            List<SphereCollider> spheres = Engine.FindObjects(typeof(SphereCollider)).Cast<SphereCollider>()
-                .Where(s => s.enabled && s.attachedRigidbody != null).ToList();
+            List<(SphereCollider collider, Rigidbody body, Vector3 center, float radius)> spheres = new List<(SphereCollider, Rigidbody, Vector3, float)>();
+            foreach (SphereCollider sphere in Engine.FindObjects(typeof(SphereCollider)).Cast<SphereCollider>().Where(s => s.enabled))
+            {
+                Rigidbody body = sphere.attachedRigidbody;
+                if (body != null)
+                {
+                    spheres.Add((sphere, body, sphere.worldCenter, sphere.worldRadius));
+                }
+            }
             HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < spheres.Count; i++)
             {
+                (SphereCollider a, Rigidbody ra, Vector3 ca, float radiusA) = spheres[i];
                 for (int j = i + 1; j < spheres.Count; j++)
                 {
-                    SphereCollider a = spheres[i], b = spheres[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra != rb && !(ra.isKinematic && rb.isKinematic)
-                        && (a.worldCenter - b.worldCenter).sqrMagnitude < (a.worldRadius + b.worldRadius) * (a.worldRadius + b.worldRadius))
+                    (SphereCollider b, Rigidbody rb, Vector3 cb, float radiusB) = spheres[j];
+                    if (ra != rb && !(ra.isKinematic && rb.isKinematic) && (ca - cb).sqrMagnitude < (radiusA + radiusB) * (radiusA + radiusB))
                     {
                         touching.Add(contacts.Contains((b, a)) ? (b, a) : (a, b));
                     }
                 }
             }
-            foreach ((SphereCollider a, SphereCollider b) pair in touching.ToList())
+            foreach ((SphereCollider a, SphereCollider b) pair in touching)
             {
                 Notify(pair, contacts.Contains(pair) ? "OnCollisionStay" : "OnCollisionEnter");
             }
             foreach ((SphereCollider a, SphereCollider b) pair in contacts.Where(p => !touching.Contains(p)).ToList())
             {
-                if (pair.a != null && pair.b != null)
-                {
-                    Notify(pair, "OnCollisionExit");
-                }
+                Notify(pair, "OnCollisionExit");
             }
             contacts.Clear();
             contacts.UnionWith(touching);

@@ -77,13 +77,13 @@ namespace UnityEngine
             Engine.BuildingAsset = true;
             try
             {
-                List<(Component, string, GameObject, string)> links = new List<(Component, string, GameObject, string)>();
+                List<(Component, string, GameObject, JToken)> links = new List<(Component, string, GameObject, JToken)>();
                 Engine.Load(() =>
                 {
                     prefab = Build(description, name, links);
-                    foreach ((Component component, string field, GameObject owner, string path) in links)
+                    foreach ((Component component, string field, GameObject owner, JToken value) in links)
                     {
-                        Link(component, field, owner, path);
+                        Link(component, field, owner, value);
                     }
                 });
             }
@@ -94,7 +94,7 @@ namespace UnityEngine
             return prefab;
         }
 
-        private static GameObject Build(JObject description, string name, List<(Component, string, GameObject, string)> links)
+        private static GameObject Build(JObject description, string name, List<(Component, string, GameObject, JToken)> links)
         {
             GameObject go = new GameObject((string)description["name"] ?? name, true);
             go.activeSelfValue = (bool?)description["active"] ?? true;
@@ -110,7 +110,7 @@ namespace UnityEngine
                 {
                     foreach (JProperty link in fields.Properties().Where(p => IsLink(p.Value) || (p.Value is JArray items && items.Count > 0 && items.All(IsLink))).ToList())
                     {
-                        links.Add((component, link.Name, go, link.Value.ToString(Newtonsoft.Json.Formatting.None)));
+                        links.Add((component, link.Name, go, link.Value));
                         link.Remove();
                     }
                     JsonUtility.FromJsonOverwrite(fields.ToString(), component);
@@ -129,10 +129,9 @@ namespace UnityEngine
 
         /// A field given as "." or "./Child/Path" points at an object inside the prefab: the described object or one below it.
         /// An array or list field takes a list of such paths.
-        private static void Link(Component component, string field, GameObject owner, string json)
+        private static void Link(Component component, string field, GameObject owner, JToken value)
         {
             System.Reflection.FieldInfo info = SerializedState.Fields(component.GetType()).First(f => f.Name == field);
-            JToken value = JToken.Parse(json);
             object Target(string path, Type type)
             {
                 GameObject target = path == "." ? owner : owner.transform.Find(path.Substring(2))?.gameObject;

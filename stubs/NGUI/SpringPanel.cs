@@ -12,9 +12,15 @@ public class SpringPanel : MonoBehaviour
 
     public OnFinished onFinished;
 
+    private UIPanel panel;
+
+    private void Awake()
+    {
+        panel = GetComponent<UIPanel>();
+    }
+
     private void Update()
     {
-        UIPanel panel = GetComponent<UIPanel>();
         Vector3 before = transform.localPosition;
         Vector3 after = before + (target - before) * Mathf.Clamp01(strength * Time.unscaledDeltaTime);
         if ((after - target).sqrMagnitude < 0.01f)

@@ -72,6 +72,8 @@ namespace UnityEngine.Networking
                     result = Result.ConnectionError;
                     error = aborted ? "Request aborted" : task.IsCanceled ? "Request timeout" : "Cannot connect to destination host";
                 }
+                cancel.Dispose();
+                cancel = null;
                 operation.Complete();
             });
             return operation;

@@ -1,7 +1,5 @@
 // Stand-in for the Google Play Games plugin's types that the repo's copies ISavedGameClient and CaptureOverlayStateListener
 // name (sign-in and cloud saves are a service that is not rebuilt): plain declarations, no member is used.
-using GooglePlayGames.BasicApi.SavedGame;
-
 namespace GooglePlayGames.BasicApi
 {
     public enum DataSource

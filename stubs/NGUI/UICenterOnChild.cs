@@ -8,8 +8,6 @@ public class UICenterOnChild : MonoBehaviour
 
     public float springStrength = 8f;
 
-    public SpringPanel.OnFinished onFinished;
-
     public OnCenterCallback onCenter;
 
     public void CenterOn(Transform target)
@@ -30,7 +28,7 @@ public class UICenterOnChild : MonoBehaviour
         {
             offset.x = 0f;
         }
-        SpringPanel.Begin(panel.gameObject, panel.cachedTransform.localPosition - offset, springStrength).onFinished = onFinished;
+        SpringPanel.Begin(panel.gameObject, panel.cachedTransform.localPosition - offset, springStrength);
         onCenter?.Invoke(target.gameObject);
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for Unity IAP's configuration (UnityEngine.Purchasing, a billing service, not rebuilt): the products to sell, each
-// with its id on each store.
+// Stand-in for Unity IAP's configuration (UnityEngine.Purchasing, a billing service, not rebuilt): the products to sell.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -36,9 +35,6 @@ namespace UnityEngine.Purchasing
 
     public class ConfigurationBuilder
     {
-        // The store this stand-in plays; a product's store-specific id is its id there.
-        internal const string STORE = "GooglePlay";
-
         public HashSet<ProductDefinition> products { get; } = new HashSet<ProductDefinition>();
 
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
@@ -48,15 +44,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            string storeSpecificId = id;
-            foreach (KeyValuePair<string, string> storeId in storeIDs)
-            {
-                if (storeId.Key == STORE)
-                {
-                    storeSpecificId = storeId.Value;
-                }
-            }
-            products.Add(new ProductDefinition(id, storeSpecificId, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }

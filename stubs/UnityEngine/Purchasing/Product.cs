@@ -5,18 +5,12 @@ namespace UnityEngine.Purchasing
 {
     public class ProductDefinition
     {
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.storeSpecificId = storeSpecificId;
-            this.type = type;
         }
 
         public string id { get; }
-
-        public string storeSpecificId { get; }
-
-        public ProductType type { get; }
     }
 
     public class Product

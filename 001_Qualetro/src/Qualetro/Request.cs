@@ -180,17 +180,14 @@ namespace Qualetro {
 					}
 				}
             } else {
-				using (www = UnityWebRequest.Get(url))
+				bool cached = Caching.ready && responseType == ResponseType.AssetBundle && cache >= 0;
+				using (www = cached ? UnityWebRequestAssetBundle.GetAssetBundle(url, (uint)cache, 0) : UnityWebRequest.Get(url))
 				{
-					www.downloadHandler = new DownloadHandlerBuffer();
-					if (Caching.ready && responseType == ResponseType.AssetBundle && cache >= 0)
+					if (!cached)
 					{
-						yield return StartCoroutine(DispatchRequest(url, responseType));
+						www.downloadHandler = new DownloadHandlerBuffer();
 					}
-					else
-					{
-						yield return StartCoroutine(DispatchRequest(www, responseType));
-					}
+					yield return StartCoroutine(DispatchRequest(www, responseType));
 					var obj = www.downloadHandler as DownloadHandlerBuffer;
 					var obja = www.downloadHandler as DownloadHandlerAssetBundle;
 					if (error == HttpError.Unknown)
@@ -262,14 +259,6 @@ namespace Qualetro {
 				req.Dispose();
 				StartCoroutine("ProcRequest");
 			}
-		}
-
-		/// <summary>
-		/// 캐시 버전이 있는 에셋번들 요청 (버전별 캐시는 엔진의 Caching이 맡는다)
-		/// </summary>
-		IEnumerator DispatchRequest(string url, ResponseType type) {
-			www = UnityWebRequestAssetBundle.GetAssetBundle(url, (uint)cache, 0);
-			yield return DispatchRequest(www, type);
 		}
 
 		void CheckFormData() {

@@ -90,6 +90,10 @@ public static class AchieveHelper
     /// </summary>
     public static int[] GetRewards(int[] unlocked)
     {
+        if (unlocked.Length == 0)
+        {
+            return unlocked;
+        }
         int[] rewards = unlocked.Select(id => AchieveControl.Instance.GetReward(id)).Where(reward => reward >= 0).ToArray();
         IDataProvider<int> coin = (IDataProvider<int>)DataContext.Instance.GetData(BindingDataType.COIN);
         coin.SetValue(coin.Value + rewards.Sum());

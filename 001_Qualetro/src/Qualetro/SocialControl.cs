@@ -138,6 +138,7 @@ namespace Qualetro
 		{
 			PlayerPrefs.SetInt(SocialControl.SOCIAL_ACCESSED, 1);
 			this.onStartLogin?.Invoke();
+			this.checkTimeout?.Stop();
 			if (!ignoreTimeout)
 			{
 				this.checkTimeout = Task.Delay(30f, () => this._OnAuthenticate(false));

@@ -33,7 +33,6 @@ namespace Qualetro
 		{
 			if (queue == null)
 			{
-				data = new Dictionary<string, SocialControl.UserRanks>();
 				queue = new List<LeaderboardInfo>();
 			}
 			queue.Add(new LeaderboardInfo { id = id, from = from, count = count, onFetched = onFetched });
@@ -44,7 +43,7 @@ namespace Qualetro
 		}
 
 		/// <summary>
-		/// Loads the queued requests one at a time, keeping the last ranks of each board.
+		/// Loads the queued requests one at a time.
 		/// </summary>
 		private static void StartFetch()
 		{
@@ -58,7 +57,6 @@ namespace Qualetro
 			queue.RemoveAt(0);
 			SocialControl.Instance.LoadScores(info.id, info.from, info.count, delegate (SocialControl.UserRanks ranks)
 			{
-				data[info.id] = ranks;
 				info.onFetched?.Invoke(ranks);
 				StartFetch();
 			});

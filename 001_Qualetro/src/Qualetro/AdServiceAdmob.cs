@@ -139,8 +139,7 @@ namespace Qualetro
 						if (onInitialized != null) onInitialized(true);
 						if (autoFetch)
 						{
-							this.FetchInterstitial();
-							this.FetchRewardVideo();
+							this.FetchAll();
 						}
 						this.ShowBanner();
 					}

@@ -68,10 +68,6 @@ namespace Qualetro
         protected override void OnAwake()
         {
             instance = this;
-            if (autoPlayTargetIndex < items.Count)
-            {
-                autoPlayTarget = AudioToolkitPlayMultiBase<T>.ToKey(items[autoPlayTargetIndex].key);
-            }
         }
 
         public void Play(T key)

@@ -5,7 +5,7 @@ public sealed class SceneSplash : SceneBase
         AchieveHelper.Init();
         Qualetro.RateControl.Instance.Init(GameSettings.Instance.buildNumber);
         Qualetro.AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
-        Qualetro.LanguageSettings.Instance.SetLanguage(Qualetro.LanguageSettings.Instance.language);
+        _ = Qualetro.LanguageSettings.Instance;
         navigationController.GetPanel<PanelSplash>().Open();
     }
 

@@ -14,9 +14,7 @@ namespace Qualetro
 		// url をキャッシュしておくファイル名・パスを取得
 		public static string GetCacheFilepath(string url, string path="")
 		{
-			var dir = Path.Combine(Application.persistentDataPath, path);
-			Directory.CreateDirectory(dir);
-			return Path.Combine(dir, ConvertUtil.MD5(url));
+			return Path.Combine(Application.persistentDataPath, path, ConvertUtil.MD5(url));
 		}
 
 		// url がキャッシュされているか確認
@@ -177,6 +175,7 @@ namespace Qualetro
 			RequestManager.GetText(url,
 				data =>
 				{
+					Directory.CreateDirectory(Path.GetDirectoryName(filepath));
 					File.WriteAllText(filepath, data);
 					callback?.Invoke(data);
 				},
@@ -263,6 +262,7 @@ namespace Qualetro
 			RequestManager.GetTexture(url,
 				texture =>
 				{
+					Directory.CreateDirectory(Path.GetDirectoryName(filepath));
 					File.WriteAllBytes(filepath, texture.EncodeToPNG());
 					uiTexture.mainTexture = texture;
 					callback?.Invoke(true);

@@ -176,6 +176,7 @@ public class WidgetCrossPromotion : MonoBehaviour
 			bytes =>
 			{
 				isWatingMedia = false;
+				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(cachedFilepath));
 				System.IO.File.WriteAllBytes(cachedFilepath, bytes);
 				if (!disposed)
 				{

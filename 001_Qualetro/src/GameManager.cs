@@ -386,6 +386,7 @@ public sealed class GameManager : MonoBehaviour
 		if (score > (int)DataContext.Instance.GetData(BindingDataType.SCORE_BEST).Value)
 		{
 			DataContext.Instance.SetData(BindingDataType.SCORE_BEST, score);
+			SocialHelper.ReportBestScore(score);
 		}
 		env.SpawnScoreEffect(ball.transform, amount, ball);
 		CheckGoal(ball);

@@ -39,4 +39,16 @@ public static class SocialHelper
             }
         });
     }
+
+    public static void ReportBestScore(int score)
+	{
+        SocialControl.Instance.SetScore(GPGSIds.leaderboard_best_score, score);
+        for (int i = 0; i < SocialAchieveKeys.ACHIEVE_SCORE_SCORES.Count; i++)
+        {
+            if (score >= SocialAchieveKeys.ACHIEVE_SCORE_SCORES[i])
+            {
+                SocialControl.Instance.SetAchievement(SocialAchieveKeys.ACHIEVE_SCORE_KEYS[i], 100f);
+            }
+        }
+    }
 }

@@ -158,6 +158,39 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ARisingBestScoreGoesToTheBoardAndCompletesTheScoreAchievementsItReaches()
+        {
+            LoadStage(EmptyTable);
+            SocialControl.Instance.Login(null);
+            string[] Completed()
+            {
+                string[] ids = null;
+                Social.LoadAchievements(all => ids = all.Where(a => a.completed).Select(a => a.id).OrderBy(id => id).ToArray());
+                return ids;
+            }
+            long Board()
+            {
+                long best = 0;
+                Social.LoadScores(GPGSIds.leaderboard_best_score, scores => best = scores.Single().value);
+                return best;
+            }
+            DataContext.Instance.SetData(BindingDataType.SCORE_BEST, 0);
+            DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 98);
+            Spawn(1, -0.45f, 0f);
+            Spawn(1, 0.45f, 0f);
+            EngineHost.RunSeconds(0.5f);
+            Assert.Equal((102, 102L), (Data(BindingDataType.SCORE_BEST), Board()));
+            Assert.Equal(new[] { "key_82" }, Completed());
+
+            DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 145);
+            Spawn(2, -0.5f, 2f);
+            Spawn(2, 0.5f, 2f);
+            EngineHost.RunSeconds(0.5f);
+            Assert.Equal((153, 153L), (Data(BindingDataType.SCORE_BEST), Board()));
+            Assert.Equal(new[] { "key_81", "key_82" }, Completed());
+        }
+
+        [Fact]
         public void PauseFreezesTheBallsAndResumeGivesBackTheirVelocities()
         {
             GameManager game = LoadStage(EmptyTable);

@@ -268,6 +268,7 @@ public sealed class PanelPause : PanelBase
     {
         if (Qualetro.AdControl.Instance.CanShowInterstitial())
         {
+            AnalyticHelper.ReportInterstitialAd(AnalyticHelper.InterstitialAdLocations.pause);
             Qualetro.AdControl.Instance.ShowInterstitial(OnCompleteAdInterstitial);
         }
         else

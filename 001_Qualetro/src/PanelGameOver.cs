@@ -63,10 +63,12 @@ public sealed class PanelGameOver : PanelBase
 
 	private void OnClick_ContinueAd()
 	{
+		AnalyticHelper.ReportRewardAdClick(AnalyticHelper.RewardAdLocations.revive);
 		AdControl.Instance.ShowRewardVideo(success =>
 		{
 			if (success)
 			{
+				AnalyticHelper.ReportRewardAdEnd(AnalyticHelper.RewardAdLocations.revive);
 				Continue(AnalyticHelper.ContinueTypes.ad);
 			}
 		});

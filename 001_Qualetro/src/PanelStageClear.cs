@@ -94,6 +94,7 @@ public sealed class PanelStageClear : PanelBase
         }
         else
         {
+            AnalyticHelper.ReportInterstitialAd(AnalyticHelper.InterstitialAdLocations.result);
             AdControl.Instance.ShowInterstitial(OnCompleteAdInterstitial);
         }
     }

@@ -231,6 +231,8 @@ namespace Qualetro.Tests
             Assert.False(Game.willDie);
             Assert.Equal(1, Game.continueCount);
             Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_CONTINUE") && line.Contains("ad"));
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] AD_CLICK location=revive"));
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] AD_END location=revive"));
         }
 
         [Fact]

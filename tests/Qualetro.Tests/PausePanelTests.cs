@@ -66,6 +66,17 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ResumeShowsAnInterstitialThatReportsItsLocation()
+        {
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            PanelPause pause = OpenPause();
+            Click(pause, "btnResume");
+            EngineHost.RunSeconds(1f);
+            Assert.Contains(log, line => line.StartsWith("[GoogleMobileAds] interstitial"));
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] VIDEO_SHOW location=pause"));
+        }
+
+        [Fact]
         public void AppPauseOpensThePausePanel()
         {
             PanelPause pause = OpenPause();

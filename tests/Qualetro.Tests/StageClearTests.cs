@@ -62,6 +62,23 @@ namespace Qualetro.Tests
             Assert.True(reached.gameObject.activeInHierarchy);
         }
 
+        [Fact]
+        public void ClosingTheClearPanelShowsAnInterstitialThatReportsItsLocation()
+        {
+            System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            AdControl.Instance.Init(Constants.AD_OPTIONS);
+            LoadStage();
+            Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClear>().Init(3, Spawn(1, 0f, 0f));
+            EngineHost.RunSeconds(0.5f);
+            Click<PanelStageClear>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.Contains(log, line => line.StartsWith("[GoogleMobileAds] interstitial"));
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] VIDEO_SHOW location=result"));
+            Assert.NotNull(Object.FindObjectOfType<PanelStageStart>());
+        }
+
         private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;
 
         private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Int);

@@ -77,6 +77,18 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ContactMoreGamesAndPrivacyPolicyOpenTheirAddresses()
+        {
+            PanelPause pause = OpenPause();
+            Click(pause, "btnContact");
+            Click(pause, "btnMoreGames");
+            Click(pause, "btnPrivacyPolicy");
+            EngineHost.RunFrames(2);
+            Click(Object.FindObjectOfType<PanelPrivacyPolicy>(), "btnPrivacyPolicy");
+            Assert.Equal(new[] { "OpenURL: https://example.com/contact", "OpenURL: https://example.com/more-games", "OpenURL: https://example.com/privacy-policy" }, log.FindAll(line => line.StartsWith("OpenURL: ")));
+        }
+
+        [Fact]
         public void AppPauseOpensThePausePanel()
         {
             PanelPause pause = OpenPause();

@@ -164,20 +164,24 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void ServerErrorCodeInTheJsonFailsAndAnUnreachableHostIsOffline()
+        public void AJsonReplyThatDoesNotParseOrCarriesAServerErrorCodeFailsAndAnUnreachableHostIsOffline()
         {
             using LocalServer server = new LocalServer(Answer);
             List<Request.HttpError> errors = new List<Request.HttpError>();
             bool succeeded = false;
 
-            RequestManager.GetJson(Request.HttpMethod.Get, server.Url + "denied", null, false, 0, j => succeeded = true, errors.Add);
+            RequestManager.GetJson(Request.HttpMethod.Get, server.Url + "text", null, false, 0, j => succeeded = true, errors.Add);
             RunUntil(() => errors.Count == 1);
+            EngineHost.RunFrames(3);
+            Assert.True(RequestManager.Instance.GetComponentInChildren<Request>() == null);
+            RequestManager.GetJson(Request.HttpMethod.Get, server.Url + "denied", null, false, 0, j => succeeded = true, errors.Add);
+            RunUntil(() => errors.Count == 2);
             server.Dispose();
             RequestManager.GetText(Request.HttpMethod.Get, server.Url + "text", null, 0, s => succeeded = true, errors.Add);
-            RunUntil(() => errors.Count == 2);
+            RunUntil(() => errors.Count == 3);
 
             Assert.False(succeeded);
-            Assert.Equal(new[] { Request.HttpError.Unauthorized, Request.HttpError.Offline }, errors);
+            Assert.Equal(new[] { Request.HttpError.Unknown, Request.HttpError.Unauthorized, Request.HttpError.Offline }, errors);
         }
 
         [Fact]

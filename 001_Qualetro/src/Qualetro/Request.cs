@@ -437,6 +437,9 @@ namespace Qualetro {
 			if (verbose) {
 				DebugControl.Log("데이터 파일 오류 발생: 메쏘드=\"" + method + "\", url=\"" + url + "\", errorCode=" + error + ", retryCount=" + retryCount + "");
             }
+			if (onFailure != null) {
+				onFailure.DynamicInvoke(error);
+			}
         }
 
 		void ProcResponseAssetBundle(AssetBundle bundle) {
@@ -487,6 +490,11 @@ namespace Qualetro {
 			}
 
 			if (error != HttpError.Unknown) { // 에러가 이미 발생했다.
+				return;
+			}
+
+			if (json == null) {
+				ProcParseError(null);
 				return;
 			}
 

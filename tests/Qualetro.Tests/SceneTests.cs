@@ -52,6 +52,18 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ExitFromGameOverReachesTheTitle()
+        {
+            G.isPaused = false;
+            Example.Program.Main();
+            GameManager.Instance.SpawnBall(0, new Vector3(6f, 0f, 0f), Ball.ANIM_STATE_DROP, 0);
+            EngineHost.RunFrames(3);
+            UICamera.Notify(Object.FindObjectOfType<PanelGameOver>().transform.Find("btnExit").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(10f);
+            Assert.IsType<PanelTitle>(Object.FindObjectOfType<UINavigationController>().topPanel);
+        }
+
+        [Fact]
         public void ChangeScenePressLoadsTheSceneItNames()
         {
             RegisterScene("Menu");

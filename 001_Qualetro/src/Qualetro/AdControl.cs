@@ -60,6 +60,10 @@ namespace Qualetro
 		{
 			if (this.impl != null)
 			{
+				if (onInitialized != null)
+				{
+					onInitialized(true);
+				}
 				return;
 			}
 			this.options = options;

@@ -124,15 +124,27 @@ namespace Qualetro.Tests
             EngineHost.RunFrame();
             Assert.Equal(new[] { "awake", "back" }, scene.calls);
 
-            // The store wait blocks the back key; the title closes on it.
+            // The store wait blocks the back key; the restored notice closes on it; the HUD and the title, without a back
+            // action of their own, stay.
             PanelStoreLoading loading = navigation.OpenPanel<PanelStoreLoading>();
             EngineHost.RunSeconds(0.5f);
             EngineHost.PressKey(KeyCode.Escape);
             EngineHost.RunSeconds(0.5f);
             Assert.Same(loading, navigation.topPanel);
-            navigation.OpenPanel<PanelTitle>();
+            navigation.OpenPanel(PanelType.PRODUCT_RESTORED);
             EngineHost.RunSeconds(0.5f);
             EngineHost.PressKey(KeyCode.Escape);
+            EngineHost.RunSeconds(0.5f);
+            Assert.Same(loading, navigation.topPanel);
+            foreach (System.Type type in new[] { typeof(PanelGame), typeof(PanelTitle) })
+            {
+                UIPanelController panel = navigation.GetPanel(type);
+                EngineHost.RunSeconds(0.5f);
+                EngineHost.PressKey(KeyCode.Escape);
+                EngineHost.RunSeconds(0.5f);
+                Assert.Same(panel, navigation.topPanel);
+                panel.CloseSelf();
+            }
             EngineHost.RunSeconds(0.5f);
             Assert.Same(loading, navigation.topPanel);
             Assert.Equal(new[] { "awake", "back" }, scene.calls);

@@ -422,7 +422,6 @@ namespace Qualetro
 
 		public virtual void GoBack()
 		{
-			this.CloseSelf();
 		}
 
 		public void ApplyTopPanelConfig(UIPanelControllerConfig topPanelConfig)

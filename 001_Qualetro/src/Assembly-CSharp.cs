@@ -188,8 +188,9 @@ public sealed class PanelPause : PanelBase
     }
     private void OnClick_VIBRATE()
     {
+        bool turnedOn = btnVIBRATE.value && !Qualetro.VibrationControl.enabled;
         Qualetro.DataContext.Instance.SetData(BindingDataType.SETTING_USE_VIBRATE, btnVIBRATE.value);
-        if (btnVIBRATE.value)
+        if (turnedOn)
         {
             Qualetro.VibrationControl.Vibrate();
         }

@@ -41,6 +41,7 @@ namespace Qualetro.Tests
             PanelPause pause = OpenPause();
             Assert.NotNull(pause);
             Assert.True(G.isPaused);
+            Assert.DoesNotContain("Handheld.Vibrate", log);
 
             Click(pause, "btnSFX");
             Click(pause, "btnBGM");
@@ -52,7 +53,7 @@ namespace Qualetro.Tests
             Assert.False(VibrationControl.enabled);
             Click(pause, "btnVIBRATE");
             Assert.True(Setting(BindingDataType.SETTING_USE_VIBRATE));
-            Assert.Contains("Handheld.Vibrate", log);
+            Assert.Single(log, "Handheld.Vibrate");
 
             string language = Localization.language;
             Click(pause, "btnLanguage");

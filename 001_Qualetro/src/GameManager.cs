@@ -327,7 +327,10 @@ public sealed class GameManager : MonoBehaviour
 			chest.willRemove = true;
 			Destroy(chest.gameObject);
 			env.SpawnVfxEffect(VfxEffectType.Chest, chest.transform.position);
-			(FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.NOT_AVAILABLE });
+			GamePause();
+			VPanelCompleteBuy panel = FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST) as VPanelCompleteBuy;
+			EventDelegate.Add(panel.onClosed, GameResume);
+			panel.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.NOT_AVAILABLE });
 		}
 	}
 

@@ -124,6 +124,7 @@ namespace Qualetro.Tests
             GameManager.Instance.SpawnBall(0, new Vector3(0.45f, 0f, 0f), Ball.ANIM_STATE_DROP, 0, UnitType.Chest);
             EngineHost.RunSeconds(0.5f);
             PanelRewardChest chest = Object.FindObjectOfType<PanelRewardChest>();
+            Assert.True(G.isPaused);
             int before = Stock();
             UICamera.Notify(chest.transform.Find("btnClaimFree").gameObject, "OnClick", null);
             Assert.True(Stock() > before);
@@ -131,6 +132,7 @@ namespace Qualetro.Tests
             UICamera.Notify(chest.transform.Find("btnClose").gameObject, "OnClick", null);
             EngineHost.RunSeconds(1f);
             Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
+            Assert.False(G.isPaused);
         }
 
         [Fact]

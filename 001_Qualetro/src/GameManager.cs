@@ -438,7 +438,7 @@ public sealed class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plays on after a game over: the balls outside the safe area are cleared.
+	/// Plays on after a game over: the balls outside the safe area are cleared, the others drawn into the initial spawn area.
 	/// </summary>
 	public void ContinueGame()
 	{
@@ -450,6 +450,7 @@ public sealed class GameManager : MonoBehaviour
 			Destroy(u.gameObject);
 		});
 		units.RemoveAll(u => u.willRemove);
+		units.FindAll(u => !u.onFirstSpot).ForEach(env.ForceRepositionInInitialSpawnArea);
 		env.ToggleArea(true);
 		env.StartChestTime();
 		GameResume();

@@ -179,6 +179,7 @@ namespace Qualetro.Tests
             DataContext.Instance.SetData(BindingDataType.COIN, 99);
             DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 10);
             Ball lost = Spawn(0, 6f, 0f);
+            Spawn(0, 0f, 4.6f).body.velocity = new Vector3(0f, 0f, 1.5f);
             EngineHost.RunFrames(3);
             PanelGameOver over = Object.FindObjectOfType<PanelGameOver>();
             Assert.NotNull(over);
@@ -201,6 +202,8 @@ namespace Qualetro.Tests
             Assert.False(G.isPaused);
             Assert.True(lost == null);
             Assert.Equal(1, Game.continueCount);
+            EngineHost.RunSeconds(1f);
+            Assert.False(Game.willDie);
 
             // past continueMaxCount no continue is offered; retry starts the stage again
             Spawn(0, 0f, -6f);
@@ -223,6 +226,7 @@ namespace Qualetro.Tests
             LoadStage();
             DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 10);
             Spawn(0, 6f, 0f);
+            Spawn(0, 0f, 4.6f).body.velocity = new Vector3(0f, 0f, 1.5f);
             EngineHost.RunFrames(3);
             Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] STAGE_FAIL"));
 

@@ -186,7 +186,7 @@ public sealed class GameManager : MonoBehaviour
 			env.ApplyEffectorForce(units);
 		}
 		Ball outside = units.Find(u => !u.onFirstSpot && u != game.shootedUnit && !env.IsInsideSafeArea(u));
-		if (outside != null)
+		if (outside != null && !cleared)
 		{
 			GameOver(outside);
 		}

@@ -62,6 +62,19 @@ namespace Qualetro.Tests
             Assert.True(reached.gameObject.activeInHierarchy);
         }
 
+        [Fact]
+        public void NoBallIsLostDuringTheClear()
+        {
+            LoadStage();
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(0.6f);
+            Spawn(0, 6f, 0f);
+            EngineHost.RunSeconds(4f);
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
+            Assert.Null(Object.FindObjectOfType<PanelGameOver>());
+        }
+
         private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;
 
         private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Int);

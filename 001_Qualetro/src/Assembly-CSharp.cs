@@ -70,6 +70,7 @@ public sealed class PanelPause : PanelBase
     private System.Collections.Generic.List<string> languages; // 0x1A0
     private int currentLanguageIndex; // 0x1A8
     private bool canRestart; // 0x1AC
+    private bool resumeGame;
     // Methods
     protected override void OnAwake()
     {
@@ -110,6 +111,7 @@ public sealed class PanelPause : PanelBase
         {
             GameManager.Instance.GamePause();
         }
+        resumeGame = GameManager.Instance != null && !GameManager.Instance.wasPaused;
         UpdateSocialButtons();
     }
     protected override void OnBeforeClosing()
@@ -118,7 +120,7 @@ public sealed class PanelPause : PanelBase
     }
     protected override void OnAfterClosing()
     {
-        if (GameManager.Instance != null && G.isPaused)
+        if (GameManager.Instance != null && G.isPaused && resumeGame)
         {
             GameManager.Instance.GameResume();
         }

@@ -44,6 +44,8 @@ public sealed class GameManager : MonoBehaviour
 
 	public int goal => env.goal;
 
+	public bool wasPaused { get; private set; }
+
 	public void BootstrapGame(bool restart, bool restoreStage)
 	{
 		if (Game.unitStyle == null)
@@ -107,6 +109,7 @@ public sealed class GameManager : MonoBehaviour
 
 	public void GamePause()
 	{
+		wasPaused = G.isPaused;
 		SaveStage();
 		G.isPaused = true;
 		units.ForEach(u => u.Freeze());

@@ -67,7 +67,7 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void AppPauseOpensThePausePanel()
+        public void AppPauseOpensThePausePanelWhoseResumeGoesOn()
         {
             PanelPause pause = OpenPause();
             Click(pause, "btnResume");
@@ -76,7 +76,9 @@ namespace Qualetro.Tests
             EngineHost.SendPause(true);
             EngineHost.RunFrames(2);
             Assert.True(G.isPaused);
-            Assert.NotNull(Object.FindObjectOfType<PanelPause>());
+            Click(Object.FindObjectOfType<PanelPause>(), "btnResume");
+            EngineHost.RunFrames(2);
+            Assert.False(G.isPaused);
         }
 
         [Fact]

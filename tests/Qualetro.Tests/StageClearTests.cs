@@ -75,6 +75,21 @@ namespace Qualetro.Tests
             Assert.Null(Object.FindObjectOfType<PanelGameOver>());
         }
 
+        [Fact]
+        public void AResumeAfterAnAppPauseOnTheClearKeepsItPaused()
+        {
+            LoadStage();
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(4.6f);
+            EngineHost.SendPause(true);
+            EngineHost.RunFrames(2);
+            Click<PanelPause>("btnResume");
+            EngineHost.RunFrames(2);
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
+            Assert.True(G.isPaused);
+        }
+
         private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;
 
         private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Int);

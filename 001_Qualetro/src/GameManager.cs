@@ -467,7 +467,7 @@ public sealed class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps the stage (the table's state, the score and every unit but the one waiting to be shot) for BootstrapGame.
+	/// Keeps the stage (the table's state, the score and every unit but the one waiting to be shot) for BootstrapGame; a cleared stage comes back as the next one.
 	/// </summary>
 	public void SaveStage()
 	{
@@ -475,7 +475,7 @@ public sealed class GameManager : MonoBehaviour
 		{
 			return;
 		}
-		SavedStage stage = new SavedStage { score = (int)DataContext.Instance.GetData(BindingDataType.SCORE_NOW).Value, shootCount = shootCount, continueCount = Game.continueCount, env = env.GetSerializedData() };
+		SavedStage stage = new SavedStage { cleared = cleared, score = (int)DataContext.Instance.GetData(BindingDataType.SCORE_NOW).Value, shootCount = shootCount, continueCount = Game.continueCount, env = env.GetSerializedData() };
 		units.FindAll(u => !u.onFirstSpot && !u.willRemove).ForEach(u => stage.units.Add(new SavedUnit { type = u.type, level = u.level, position = u.transform.position, velocity = u.body.velocity }));
 		PlayerPrefs.SetString(PF_SAVED_STAGE, JsonUtility.ToJson(stage));
 		PlayerPrefs.Save();
@@ -487,13 +487,14 @@ public sealed class GameManager : MonoBehaviour
 		shootCount = stage.shootCount;
 		Game.continueCount = stage.continueCount;
 		env.SetSerializedData(stage.env, true);
-		StartStage(env.goal);
+		StartStage(stage.cleared ? env.goal + 1 : env.goal);
 		stage.units.ForEach(u => SpawnBall(u.level, u.position, Ball.ANIM_STATE_IDLE, 0, u.type).body.velocity = u.velocity);
 	}
 
 	[System.Serializable]
 	private class SavedStage
 	{
+		public bool cleared;
 		public int score;
 		public int shootCount;
 		public int continueCount;

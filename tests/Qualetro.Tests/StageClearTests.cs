@@ -76,7 +76,7 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void AResumeAfterAnAppPauseOnTheClearKeepsItPaused()
+        public void AResumeAfterAnAppPauseOnTheClearKeepsItPausedAndTheNextStartRestoresTheNextStage()
         {
             LoadStage();
             Spawn(2, -0.45f, 0f);
@@ -88,6 +88,10 @@ namespace Qualetro.Tests
             EngineHost.RunFrames(2);
             Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
             Assert.True(G.isPaused);
+
+            GameManager game = LoadStage();
+            Assert.Equal(4, game.goal);
+            Assert.Contains(game.units, u => u.level == 3);
         }
 
         private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;

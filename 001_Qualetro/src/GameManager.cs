@@ -44,6 +44,8 @@ public sealed class GameManager : MonoBehaviour
 
 	public int goal => env.goal;
 
+	public bool wasPaused { get; private set; }
+
 	public void BootstrapGame(bool restart, bool restoreStage)
 	{
 		if (Game.unitStyle == null)
@@ -107,6 +109,7 @@ public sealed class GameManager : MonoBehaviour
 
 	public void GamePause()
 	{
+		wasPaused = G.isPaused;
 		SaveStage();
 		G.isPaused = true;
 		units.ForEach(u => u.Freeze());
@@ -186,7 +189,7 @@ public sealed class GameManager : MonoBehaviour
 			env.ApplyEffectorForce(units);
 		}
 		Ball outside = units.Find(u => !u.onFirstSpot && u != game.shootedUnit && !env.IsInsideSafeArea(u));
-		if (outside != null)
+		if (outside != null && !cleared)
 		{
 			GameOver(outside);
 		}
@@ -327,7 +330,10 @@ public sealed class GameManager : MonoBehaviour
 			chest.willRemove = true;
 			Destroy(chest.gameObject);
 			env.SpawnVfxEffect(VfxEffectType.Chest, chest.transform.position);
-			(FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST) as VPanelCompleteBuy).Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.NOT_AVAILABLE });
+			GamePause();
+			VPanelCompleteBuy panel = FindObjectOfType<UINavigationController>().OpenPanel(PanelType.REWARD_CHEST) as VPanelCompleteBuy;
+			EventDelegate.Add(panel.onClosed, GameResume);
+			panel.Init(new ProductInfo { type = ProductItemType.reward, amount = 1, price = Money.NOT_AVAILABLE });
 		}
 	}
 
@@ -436,7 +442,7 @@ public sealed class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plays on after a game over: the balls outside the safe area are cleared.
+	/// Plays on after a game over: the balls outside the safe area are cleared, the others drawn into the initial spawn area.
 	/// </summary>
 	public void ContinueGame()
 	{
@@ -448,6 +454,7 @@ public sealed class GameManager : MonoBehaviour
 			Destroy(u.gameObject);
 		});
 		units.RemoveAll(u => u.willRemove);
+		units.FindAll(u => !u.onFirstSpot).ForEach(env.ForceRepositionInInitialSpawnArea);
 		env.ToggleArea(true);
 		env.StartChestTime();
 		GameResume();
@@ -461,7 +468,7 @@ public sealed class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps the stage (the table's state, the score and every unit but the one waiting to be shot) for BootstrapGame.
+	/// Keeps the stage (the table's state, the score and every unit but the one waiting to be shot) for BootstrapGame; a cleared stage comes back as the next one.
 	/// </summary>
 	public void SaveStage()
 	{
@@ -469,7 +476,7 @@ public sealed class GameManager : MonoBehaviour
 		{
 			return;
 		}
-		SavedStage stage = new SavedStage { score = (int)DataContext.Instance.GetData(BindingDataType.SCORE_NOW).Value, shootCount = shootCount, continueCount = Game.continueCount, env = env.GetSerializedData() };
+		SavedStage stage = new SavedStage { cleared = cleared, score = (int)DataContext.Instance.GetData(BindingDataType.SCORE_NOW).Value, shootCount = shootCount, continueCount = Game.continueCount, env = env.GetSerializedData() };
 		units.FindAll(u => !u.onFirstSpot && !u.willRemove).ForEach(u => stage.units.Add(new SavedUnit { type = u.type, level = u.level, position = u.transform.position, velocity = u.body.velocity }));
 		PlayerPrefs.SetString(PF_SAVED_STAGE, JsonUtility.ToJson(stage));
 		PlayerPrefs.Save();
@@ -481,13 +488,14 @@ public sealed class GameManager : MonoBehaviour
 		shootCount = stage.shootCount;
 		Game.continueCount = stage.continueCount;
 		env.SetSerializedData(stage.env, true);
-		StartStage(env.goal);
+		StartStage(stage.cleared ? env.goal + 1 : env.goal);
 		stage.units.ForEach(u => SpawnBall(u.level, u.position, Ball.ANIM_STATE_IDLE, 0, u.type).body.velocity = u.velocity);
 	}
 
 	[System.Serializable]
 	private class SavedStage
 	{
+		public bool cleared;
 		public int score;
 		public int shootCount;
 		public int continueCount;

@@ -79,6 +79,38 @@ namespace Qualetro.Tests
             Assert.NotNull(Object.FindObjectOfType<PanelStageStart>());
         }
 
+        [Fact]
+        public void NoBallIsLostDuringTheClear()
+        {
+            LoadStage();
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(0.6f);
+            Spawn(0, 6f, 0f);
+            EngineHost.RunSeconds(4f);
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
+            Assert.Null(Object.FindObjectOfType<PanelGameOver>());
+        }
+
+        [Fact]
+        public void AResumeAfterAnAppPauseOnTheClearKeepsItPausedAndTheNextStartRestoresTheNextStage()
+        {
+            LoadStage();
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(4.6f);
+            EngineHost.SendPause(true);
+            EngineHost.RunFrames(2);
+            Click<PanelPause>("btnResume");
+            EngineHost.RunFrames(2);
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
+            Assert.True(G.isPaused);
+
+            GameManager game = LoadStage();
+            Assert.Equal(4, game.goal);
+            Assert.Contains(game.units, u => u.level == 3);
+        }
+
         private static int Int(string key) => (int)DataContext.Instance.GetData(key).Value;
 
         private static int Stock() => new[] { BindingDataType.COIN, BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE }.Sum(Int);

@@ -39,6 +39,7 @@ public sealed class PanelStageClear : PanelBase
         this.unit = unit;
 
         var config = ProductDataController.GetStageReward(goal);
+        lblAdRewardAmount.text = config.amount.ToString();
 
         if (config.price.amount <= 0)
         {
@@ -77,6 +78,7 @@ public sealed class PanelStageClear : PanelBase
         if (success == true)
         {
             usedAds = true;
+            new ChestProduct { type = btnAd.product.type, amount = btnAd.product.amount }.ClaimFreeChestReward(null);
             DOVirtual.DelayedCall(0.1f, () =>
             {
                 OpenAdInterstitial();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -97,6 +98,31 @@ namespace Qualetro.Tests
             int before = Stock();
             Click<PanelLevelUpOdd>("btnNo");
             Assert.Equal(before + reward.amount, Stock());
+        }
+
+        [Fact]
+        public void TheClearsAdButtonPaysTheAdRewardOnceAndNoInterstitialFollows()
+        {
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            DataContext.Instance.SetData(BindingDataType.NO_ADS, false);
+            GoogleMobileAdsManager.Instance.Init(null);
+            LoadStage();
+            DataContext.Instance.SetData(BindingDataType.COIN, 5);
+            Spawn(2, -0.45f, 0f);
+            Spawn(2, 0.45f, 0f);
+            EngineHost.RunSeconds(4.6f);
+            PanelStageClear clear = Object.FindObjectOfType<PanelStageClear>();
+            Assert.Equal("30", clear.transform.Find("lblAdRewardAmount").GetComponent<UILabel>().text);
+            Assert.True(AdControl.Instance.CanShowInterstitial());
+
+            Click<PanelStageClear>("btnAd/btnBuy");
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(5 + 30 + 30, Int(BindingDataType.COIN));
+            Assert.Single(log, "[GoogleMobileAds] rewarded ad rewardvideo shown");
+            Assert.DoesNotContain("[GoogleMobileAds] interstitial interstitial shown", log);
+            Assert.Null(Object.FindObjectOfType<PanelStageClear>());
+            Assert.NotNull(Object.FindObjectOfType<PanelStageStart>());
         }
 
         [Fact]

@@ -90,7 +90,7 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void TwoBallsOfOneLevelInContactMergeScoreAndBuildACombo()
+        public void TwoBallsOfOneLevelInContactMergeScoreAndBuildAComboShownInTheirPopups()
         {
             GameManager game = LoadStage(EmptyTable);
             GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
@@ -101,7 +101,13 @@ namespace Qualetro.Tests
 
             EngineHost.RunSeconds(0.1f);
             Assert.Equal(5, game.units.Count);
-            EngineHost.RunSeconds(0.5f);
+            HashSet<string> popups = new HashSet<string>();
+            for (int i = 0; i < 30; i++)
+            {
+                EngineHost.RunFrame();
+                popups.UnionWith(env.canvas.GetComponentsInChildren<VfxUIScorePlus>().Select(p => p.name + " " + p.GetComponentInChildren<UILabel>().text));
+            }
+            Assert.Equal(new[] { "VfxUIComboCount(Clone) + 2", "VfxUIScorePlus(Clone) + 4", "VfxUIScorePlus(Clone) + 8" }, popups.OrderBy(t => t));
 
             Ball[] table = game.units.Where(u => !u.onFirstSpot).OrderBy(u => u.level).ToArray();
             Assert.Equal(new[] { 2, 3 }, table.Select(b => b.level));

@@ -417,7 +417,15 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public void UpdateCamera(Ball unit, bool isDead = false)
 	{
-		cameraAngleR += (cameraAngleT - cameraAngleR) * cameraRotateFactor;
+		float factor = cameraRotateFactor;
+		if (isDead)
+		{
+			Vector3 pos = unit.transform.position;
+			cameraAngleT = cameraAngleR + Mathf.Repeat(Mathf.Atan2(pos.x, pos.z) - cameraAngleR + Mathf.PI, RAD360) - Mathf.PI;
+			factor *= deadCameraRotateScale;
+			deadCameraRotateScale = Mathf.Min(deadCameraRotateScale + deadCameraRotateScaleAdd, deadCameraRotateScaleMax);
+		}
+		cameraAngleR += (cameraAngleT - cameraAngleR) * factor;
 		cameraRoot.rotation = Quaternion.Euler(0f, cameraAngleR / RAD1, 0f);
 		camBody.localPosition = new Vector3(0f, cameraY, -cameraRotationRadius);
 		camBody.rotation = Quaternion.LookRotation(cameraLookAt.position - camBody.position);

@@ -36,6 +36,8 @@ public sealed class GameManager : MonoBehaviour
 
 	private Ball clearedUnit;
 
+	private Ball deadUnit;
+
 	private const string PF_SAVED_STAGE = "SAVED_STAGE";
 
 	public GameModel game { get; private set; }
@@ -147,6 +149,10 @@ public sealed class GameManager : MonoBehaviour
 
 	private void Update()
 	{
+		if (Game.willDie && deadUnit != null)
+		{
+			env.UpdateCamera(deadUnit, true);
+		}
 		if (G.isPaused || game == null)
 		{
 			return;
@@ -424,6 +430,7 @@ public sealed class GameManager : MonoBehaviour
 	private void GameOver(Ball unit)
 	{
 		Game.willDie = true;
+		deadUnit = unit;
 		game.ExitItemMode();
 		env.ToggleArea(false);
 		env.UpdateCamera(unit, true);

@@ -164,6 +164,19 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void ALossTurnsTheCameraTowardTheLostBall()
+        {
+            LoadStage(EmptyTable);
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            Spawn(0, 6f, 0f);
+            EngineHost.RunFrames(3);
+            Assert.True(Game.willDie);
+            Assert.InRange(env.cameraAngle.y, 0.001f, 0.5f);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(Mathf.PI / 2f, env.cameraAngle.y, 2);
+        }
+
+        [Fact]
         public void PauseFreezesTheBallsAndResumeGivesBackTheirVelocities()
         {
             GameManager game = LoadStage(EmptyTable);

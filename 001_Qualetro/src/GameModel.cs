@@ -41,7 +41,8 @@ public class GameModel
 
 	public Vector3 GetCommonUnitSpawnPos(float maxDistance)
 	{
-		return env.GetCommonUnitSpawnPos(maxDistance);
+		CollisionCell cell = collisions.GetEmptyCell(Mathf.Min(env.commonUnitSpawnRadiusMax, maxDistance), env.commonUnitSpawnRadiusMin);
+		return (cell == null) ? env.GetCommonUnitSpawnPos(maxDistance) : cell.posR;
 	}
 
 	public void UpdateCollisions(float deltaTime, List<Ball> units)

@@ -44,6 +44,7 @@ namespace Qualetro.Tests
             Assert.Equal(5 + 30, (int)DataContext.Instance.GetData(BindingDataType.COIN).Value);
             Assert.Equal("30", clear.transform.Find("lblFreeRewardAmount").GetComponent<UILabel>().text);
             Assert.True(clear.transform.Find("lblFreeRewardAmount").gameObject.activeSelf);
+            Assert.False(clear.transform.Find("widPivot").GetComponentInChildren<SphereCollider>().enabled);
             Assert.True(G.isPaused);
 
             EngineHost.RunSeconds(0.2f);
@@ -53,6 +54,7 @@ namespace Qualetro.Tests
             Assert.Equal(4, Object.FindObjectOfType<PanelGame>().replayMax);
             Assert.Equal(3, game.goal);
 
+            Assert.False(Object.FindObjectOfType<PanelStageStart>().transform.Find("widBallRender").GetComponentInChildren<SphereCollider>().enabled);
             Click<PanelStageStart>("btnClose");
             EngineHost.RunSeconds(1f);
             Assert.Null(Object.FindObjectOfType<PanelStageStart>());

@@ -96,6 +96,8 @@ namespace Qualetro.Tests
         [Fact]
         public void ChestGrantsOneDrawnRewardAndTheAdAddsTheMoreReward()
         {
+            System.Collections.Generic.List<string> warnings = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, trace, type) => { if (type == LogType.Warning) warnings.Add(message); };
             StartAds();
             PanelRewardChest chest = Open<PanelRewardChest>(PanelType.REWARD_CHEST, c => c.Init(new ProductInfo { type = ProductItemType.coin, amount = 1, price = Money.DEFAULT_PRICE_AD }));
             Assert.False(chest.transform.Find("btnClaimFree").gameObject.activeSelf);
@@ -108,6 +110,7 @@ namespace Qualetro.Tests
             Assert.Contains(int.Parse(own), Constants.CHESTS.Select(r => r.amount));
             Assert.Contains(int.Parse(more), Constants.MORE_CHESTS.Select(r => r.amount));
             Assert.Equal(int.Parse(own) + int.Parse(more), Stock());
+            Assert.Empty(warnings);
         }
     
         [Fact]

@@ -57,6 +57,24 @@ namespace Qualetro.Tests
         }
     
         [Fact]
+        public void TheTitleAndTheStagePlayTheirMusicWhichStopsWhenBgmIsOff()
+        {
+            Set(BindingDataType.SETTING_USE_BGM, true);
+            Example.Program.RegisterScenes();
+            EngineHost.LoadScene(SceneType.SPLASH);
+            EngineHost.RunSeconds(10f);
+            Assert.NotNull(Playing("bgm_title"));
+
+            UICamera.Notify(Object.FindObjectOfType<PanelTitle>().transform.Find("Play/btnChange").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(1f);
+            Assert.Null(Playing("bgm_title"));
+            Assert.NotNull(Playing("bgm_game"));
+
+            Set(BindingDataType.SETTING_USE_BGM, false);
+            Assert.Null(Playing("bgm_game"));
+        }
+
+        [Fact]
         public void ClickVibratesOnceOnlyWithVibrationOn()
         {
             VibrationPlayUI button = Add<VibrationPlayUI>("{\"trigger\":1}");

@@ -185,19 +185,6 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void ALossTurnsTheCameraTowardTheLostBall()
-        {
-            LoadStage(EmptyTable);
-            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
-            Spawn(0, 6f, 0f);
-            EngineHost.RunFrames(3);
-            Assert.True(Game.willDie);
-            Assert.InRange(env.cameraAngle.y, 0.001f, 0.5f);
-            EngineHost.RunSeconds(1f);
-            Assert.Equal(Mathf.PI / 2f, env.cameraAngle.y, 2);
-        }
-
-        [Fact]
         public void PauseFreezesTheBallsAndResumeGivesBackTheirVelocities()
         {
             GameManager game = LoadStage(EmptyTable);
@@ -219,6 +206,19 @@ namespace Qualetro.Tests
             Assert.True(ball.body.velocity.x > 0.8f);
             EngineHost.RunSeconds(0.1f);
             Assert.True(ball.transform.position.x > pausedAt.x);
+        }
+
+        [Fact]
+        public void ALossTurnsTheCameraTowardTheLostBall()
+        {
+            LoadStage(EmptyTable);
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            Spawn(0, 6f, 0f);
+            EngineHost.RunFrames(3);
+            Assert.True(Game.willDie);
+            Assert.InRange(env.cameraAngle.y, 0.001f, 0.5f);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(Mathf.PI / 2f, env.cameraAngle.y, 2);
         }
 
         [Fact]

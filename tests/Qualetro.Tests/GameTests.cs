@@ -90,7 +90,7 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void TwoBallsOfOneLevelInContactMergeScoreAndBuildACombo()
+        public void TwoBallsOfOneLevelInContactMergeScoreAndBuildAComboShownInTheirPopups()
         {
             GameManager game = LoadStage(EmptyTable);
             GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
@@ -101,7 +101,13 @@ namespace Qualetro.Tests
 
             EngineHost.RunSeconds(0.1f);
             Assert.Equal(5, game.units.Count);
-            EngineHost.RunSeconds(0.5f);
+            HashSet<string> popups = new HashSet<string>();
+            for (int i = 0; i < 30; i++)
+            {
+                EngineHost.RunFrame();
+                popups.UnionWith(env.canvas.GetComponentsInChildren<VfxUIScorePlus>().Select(p => p.name + " " + p.GetComponentInChildren<UILabel>().text));
+            }
+            Assert.Equal(new[] { "VfxUIComboCount(Clone) + 2", "VfxUIScorePlus(Clone) + 4", "VfxUIScorePlus(Clone) + 8" }, popups.OrderBy(t => t));
 
             Ball[] table = game.units.Where(u => !u.onFirstSpot).OrderBy(u => u.level).ToArray();
             Assert.Equal(new[] { 2, 3 }, table.Select(b => b.level));
@@ -132,6 +138,27 @@ namespace Qualetro.Tests
             Assert.True(small.transform.position.x < -0.2f);
             Assert.True(coin == null);
             Assert.Equal(11, Data(BindingDataType.COIN));
+        }
+
+        [Fact]
+        public void AChestAppearsWhereNoBallIsAndStaysUntilHit()
+        {
+            Random.InitState(1);
+            GameManager game = LoadStage("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"chestDuration\": 0.2, \"chestProb\": 1}");
+            for (int i = -2; i <= 2; i++)
+            {
+                for (int j = -2; j <= 2; j++)
+                {
+                    if (new Vector2(i, j).magnitude <= 2.3f && (i <= 0 || j <= 0))
+                    {
+                        Spawn(0, i * 1.5f, j * 1.5f);
+                    }
+                }
+            }
+            EngineHost.RunSeconds(0.5f);
+            Ball chest = game.units.Single(u => u.type == UnitType.Chest);
+            Assert.All(game.units.Where(u => u != chest), u => Assert.True((u.transform.position - chest.transform.position).magnitude > u.radius + chest.radius));
+            Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
         }
 
         [Fact]
@@ -212,6 +239,19 @@ namespace Qualetro.Tests
             Assert.True(ball.body.velocity.x > 0.8f);
             EngineHost.RunSeconds(0.1f);
             Assert.True(ball.transform.position.x > pausedAt.x);
+        }
+
+        [Fact]
+        public void ALossTurnsTheCameraTowardTheLostBall()
+        {
+            LoadStage(EmptyTable);
+            GameEnvironment env = Object.FindObjectOfType<GameEnvironment>();
+            Spawn(0, 6f, 0f);
+            EngineHost.RunFrames(3);
+            Assert.True(Game.willDie);
+            Assert.InRange(env.cameraAngle.y, 0.001f, 0.5f);
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(Mathf.PI / 2f, env.cameraAngle.y, 2);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ public sealed class GameManager : MonoBehaviour
 	{
 		if (Game.unitStyle == null)
 		{
-			Game.unitStyle = UnitStyles.Instance[0];
+			Game.unitStyle = UnitStyles.Instance[PlayerData.DefaultUnit];
 		}
 		PrefabPool.Instance.InitPool(CommonUnitStyles.Instance.prefabs.Concat(Enumerable.Range(0, Constants.UNIT_LEVEL_MAX + 1)
 			.Select(level => Game.unitStyle.GetUnitPrefab(UnitType.Ball, level))).ToArray());

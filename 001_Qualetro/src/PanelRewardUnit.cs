@@ -49,7 +49,7 @@ public class PanelRewardUnit : VPanelCompleteBuy
 
     private void OnClick_Select()
     {
-        Game.unitStyle = UnitStyles.Instance[unitId];
+        PlayerData.SelectUnit(unitId);
         CloseSelf();
     }
 }

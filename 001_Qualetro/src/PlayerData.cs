@@ -4,7 +4,7 @@ using Qualetro;
 
 /// <summary>
 /// The player's own data: values of any serialisable type kept as JSON through SafeData, the player's id,
-/// the owned skins and the item stock of the binding store.
+/// the owned, new and chosen skins and the item stock of the binding store.
 /// </summary>
 public static class PlayerData
 {
@@ -13,6 +13,10 @@ public static class PlayerData
 	private const string KEY_MID = "MID";
 
 	private const string KEY_UNIT_OWNED = "UNIT_OWNED_";
+
+	private const string KEY_UNIT_NEW = "UNIT_NEW_";
+
+	private const string KEY_UNIT_DEFAULT = "UNIT_DEFAULT";
 
 	private static readonly string[] ITEM_KEYS = { BindingDataType.ITEM_BOMB, BindingDataType.ITEM_LEVEL_UP, BindingDataType.ITEM_MAGNET, BindingDataType.ITEM_SHAKE };
 
@@ -59,9 +63,30 @@ public static class PlayerData
 		return id == Constants.UNIT_IDS_WITH_DEFAULT[0] || Get(KEY_UNIT_OWNED + id, false);
 	}
 
+	// A unit won is new until the unit list has shown it.
 	public static void SetUnitOwned(int id)
 	{
 		Set(KEY_UNIT_OWNED + id, true);
+		Set(KEY_UNIT_NEW + id, true);
+	}
+
+	public static bool IsNew(int id)
+	{
+		return Get(KEY_UNIT_NEW + id, false);
+	}
+
+	public static void SetUnitSeen(int id)
+	{
+		Set(KEY_UNIT_NEW + id, false);
+	}
+
+	// The chosen skin, played from the next start too.
+	public static int DefaultUnit => Get(KEY_UNIT_DEFAULT, Constants.UNIT_IDS_WITH_DEFAULT[0]);
+
+	public static void SelectUnit(int id)
+	{
+		Set(KEY_UNIT_DEFAULT, id);
+		Game.unitStyle = UnitStyles.Instance[id];
 	}
 
 	// The binding that keeps an item's stock.

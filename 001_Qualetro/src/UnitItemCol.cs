@@ -42,12 +42,13 @@ public sealed partial class UnitItemCol : MonoBehaviour
     {
         this.unitId = unitId;
         this.isUnlocked = PlayerData.IsUnitOwned(unitId);
-        this.isSelected = (Game.unitStyle ?? UnitStyles.Instance[0]) == UnitStyles.Instance[unitId];
-        this.isNew = false;
+        this.isSelected = PlayerData.DefaultUnit == unitId;
+        this.isNew = PlayerData.IsNew(unitId);
         this.hasTexture = false;
         this.onChanged = onChanged;
 
         UpdateState();
+        PlayerData.SetUnitSeen(unitId);
     }
 
     private void UpdateState()
@@ -72,7 +73,7 @@ public sealed partial class UnitItemCol : MonoBehaviour
             return;
         }
 
-        Game.unitStyle = UnitStyles.Instance[unitId];
+        PlayerData.SelectUnit(unitId);
         isSelected = true;
         UpdateState();
         onChanged?.Invoke();

@@ -52,6 +52,7 @@ namespace Qualetro.Tests
             Assert.Equal(PanelType.REWARD_UNIT, Top);
             Press(navigation.topPanel, "btnSelect");
             Assert.Same(UnitStyles.Instance[won], Game.unitStyle);
+            Assert.Equal(won, PlayerData.DefaultUnit);
 
             Press(shop, "btnCoin/btnBuy");
             Assert.Equal(220, Data(BindingDataType.COIN).Value);
@@ -138,15 +139,22 @@ namespace Qualetro.Tests
             Assert.Equal(1, Data(BindingDataType.ITEM_BOMB).Value);
         }
     
+        // The shop's unit list, one column a skin.
+        private UnitItemCol[] OpenUnitList()
+        {
+            PanelShop shop = Open<PanelShop>(PanelType.SHOP);
+            EngineHost.RunFrames(2);
+            return shop.GetComponentsInChildren<UnitItem>().OrderBy(i => i.GetDataId()).SelectMany(i => i.GetComponentsInChildren<UnitItemCol>()).ToArray();
+        }
+
+        private static bool Shown(UnitItemCol col, string part) => col.transform.Find(part).gameObject.activeSelf;
+
         [Fact]
         public void UnitListShowsEverySkinAndSelectsOnlyOwnedOnes()
         {
             Game.unitStyle = null;
             PlayerData.SetUnitOwned(2);
-            PanelShop shop = Open<PanelShop>(PanelType.SHOP);
-            EngineHost.RunFrames(2);
-            UnitItemCol[] cols = shop.GetComponentsInChildren<UnitItem>().OrderBy(i => i.GetDataId()).SelectMany(i => i.GetComponentsInChildren<UnitItemCol>()).ToArray();
-            bool Shown(UnitItemCol col, string part) => col.transform.Find(part).gameObject.activeSelf;
+            UnitItemCol[] cols = OpenUnitList();
             Assert.Equal(new[] { false, true, false, true }, cols.Select(c => Shown(c, "widLocked")));
             Assert.True(Shown(cols[0], "widSelected"));
 
@@ -156,6 +164,26 @@ namespace Qualetro.Tests
             Assert.Same(UnitStyles.Instance[2], Game.unitStyle);
             Assert.True(Shown(cols[2], "widSelected"));
             Assert.False(Shown(cols[0], "widSelected"));
+        }
+
+        [Fact]
+        public void AWonUnitShowsNewOnceAndTheChosenOneIsSelectedAndPlayedAfterARestart()
+        {
+            Game.unitStyle = null;
+            PlayerData.SetUnitOwned(2);
+            UnitItemCol[] cols = OpenUnitList();
+            Assert.Equal(new[] { false, false, true, false }, cols.Select(c => Shown(c, "widNew")));
+            Press(cols[2], "btnAction");
+
+            EngineHost.Reset();
+            Game.unitStyle = null;
+            cols = OpenUnitList();
+            Assert.False(Shown(cols[2], "widNew"));
+            Assert.Equal(new[] { false, false, true, false }, cols.Select(c => Shown(c, "widSelected")));
+            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene());
+            EngineHost.LoadScene(SceneType.GAME);
+            EngineHost.RunFrame();
+            Assert.Same(UnitStyles.Instance[2], Game.unitStyle);
         }
     }
 }

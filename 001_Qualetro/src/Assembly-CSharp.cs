@@ -214,7 +214,17 @@ public sealed class PanelPause : PanelBase
     }
     private void OnClick_NoAds()
     {
-        Qualetro.PurchaseControl.Instance.Buy(ProductIds.PID_NO_ADS, null);
+        StoreProductInfo product = new StoreProductInfo { type = ProductItemType.reward, amount = 1, price = Money.DEFAULT_PRICE_CASH, storeProductId = ProductIds.PID_NO_ADS };
+        PanelStoreLoading waiting = navigationController.OpenPanel<PanelStoreLoading>();
+        Qualetro.PurchaseControl.Instance.Buy(ProductIds.PID_NO_ADS, success =>
+        {
+            waiting.CloseSelf();
+            if (success)
+            {
+                AnalyticHelper.ReportBuy(product, AnalyticHelper.BuyLocations.ingame);
+                navigationController.OpenPanel<PanelCompleteBuy>().Init(product);
+            }
+        });
     }
     private void OnClick_Restore()
     {

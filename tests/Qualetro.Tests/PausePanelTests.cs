@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Qualetro.Tests
@@ -123,6 +124,39 @@ namespace Qualetro.Tests
             Assert.True(AdControl.Instance.service.GetGDPRConsent());
             Click(privacy, "btnWithdraw");
             Assert.False(AdControl.Instance.service.GetGDPRConsent());
+        }
+
+        [Fact]
+        public void NoAdsWaitsOnStoreLoadingAndOncePaidIsReportedShownInCompleteBuyAndItsButtonGoesAlsoAfterARestart()
+        {
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            PanelPause pause = OpenPause();
+            UINavigationController navigation = Object.FindObjectOfType<UINavigationController>();
+            List<string> waiting = new List<string>();
+            try
+            {
+                PurchasingHost.pays = product => { waiting.Add(navigation.topPanel.GetPanelType()); return false; };
+                Click(pause, "btnNoAds");
+                EngineHost.RunSeconds(0.5f);
+                Assert.Same(pause, navigation.topPanel);
+                Assert.True(pause.transform.Find("btnNoAds").gameObject.activeSelf);
+
+                PurchasingHost.pays = product => { waiting.Add(navigation.topPanel.GetPanelType()); return true; };
+                Click(pause, "btnNoAds");
+                EngineHost.RunFrames(2);
+            }
+            finally
+            {
+                PurchasingHost.pays = product => false;
+            }
+            Assert.Equal(new[] { PanelType.STORE_LOADING, PanelType.STORE_LOADING }, waiting);
+            PanelCompleteBuy complete = Assert.IsType<PanelCompleteBuy>(navigation.topPanel);
+            Assert.True(complete.transform.Find("widNoAds").gameObject.activeSelf);
+            Assert.False(pause.transform.Find("btnNoAds").gameObject.activeSelf);
+            Assert.Contains(log, line => line.StartsWith("[FirebaseAnalytics] buy ") && line.Contains("product_id=no_ads") && line.Contains("location=ingame"));
+
+            EngineHost.Reset();
+            Assert.False(OpenPause().transform.Find("btnNoAds").gameObject.activeSelf);
         }
 
         [Fact]

@@ -36,6 +36,28 @@ public sealed class PanelReview : PanelBase
     [SerializeField]
     private AnimationEndListener animStars;
 
+    private const string CLEAR_COUNT = "_RATE_CLEAR_COUNT";
+
+    private AnalyticHelper.ReviewLocations location;
+
+    // Every reviewCount stage clears ask RateControl, whose rules are the launches counted (reviewInitialCount) and
+    // the minutes since it last asked (reviewIgnoireTime); it goes on asking until rated.
+    public static void Ask(UINavigationController navigation, AnalyticHelper.ReviewLocations location)
+    {
+        GameSettings settings = GameSettings.Instance;
+        int count = PlayerPrefsEnvelope.GetInt(CLEAR_COUNT) + 1;
+        PlayerPrefsEnvelope.SetInt(CLEAR_COUNT, count);
+        List<RatePromptRule> rules = new List<RatePromptRule>
+        {
+            new RatePromptRule { condition = RateCondition.Count, amount = settings.reviewInitialCount },
+            new RatePromptRule { condition = RateCondition.Time, amount = settings.reviewIgnoireTime }
+        };
+        if (count % settings.reviewCount == 0 && RateControl.Instance.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Rated, rules))
+        {
+            navigation.OpenPanel<PanelReview>().location = location;
+        }
+    }
+
     protected override void OnAwake()
     {
         base.OnAwake();
@@ -56,11 +78,11 @@ public sealed class PanelReview : PanelBase
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             var desc = Application.platform == RuntimePlatform.Android ? "google_pl.rev" : "ios_stor.rev";
-            AnalyticControl.TrackCustomEvent(desc, new Dictionary<string, string> { { "n_stars", star.ToString() } });
+            AnalyticControl.TrackCustomEvent(desc, new Dictionary<string, string> { { "n_stars", star.ToString() }, { "location", location.ToString() } });
         }
         else
         {
-            AnalyticControl.TrackCustomEvent("no_stor.rev", new Dictionary<string, string> { { "n_stars", star.ToString() } });
+            AnalyticControl.TrackCustomEvent("no_stor.rev", new Dictionary<string, string> { { "n_stars", star.ToString() }, { "location", location.ToString() } });
         }
 
         RateControl.Instance.ShowPrompt();

@@ -57,8 +57,10 @@ public sealed class PanelStageClearBefore : PanelBase
     }
 
     // Reaching the next user level opens its panel over the clear: a drawn level-up reward on odd levels, coins on even ones.
+    // The clear asks for a review first, from levelup when it reaches a level, else from ingame.
     private void OpenLevelUp(int level)
     {
+        PanelReview.Ask(navigationController, level == 0 ? AnalyticHelper.ReviewLocations.ingame : AnalyticHelper.ReviewLocations.levelup);
         if (level == 0)
         {
             return;

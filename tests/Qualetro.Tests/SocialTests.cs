@@ -143,7 +143,7 @@ namespace Qualetro.Tests
 
             UICamera.Notify(panel.transform.Find("btnStar4").gameObject, "OnClick", null);
             EngineHost.RunSeconds(2f);
-            Assert.Contains("[FirebaseAnalytics] google_pl.rev n_stars=4", log);
+            Assert.Contains("[FirebaseAnalytics] google_pl.rev n_stars=4, location=ingame", log);
             Assert.Contains("OpenURL: " + AppHelper.reviewUrl, log);
             Assert.True(panel == null);
             Assert.False(RateControl.Instance.ShouldPrompt(RatePromptType.Once, RatePromptRepeatType.Rated, new List<RatePromptRule>()));

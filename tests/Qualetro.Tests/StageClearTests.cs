@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -106,6 +107,47 @@ namespace Qualetro.Tests
             Object.FindObjectOfType<UINavigationController>().OpenPanel<PanelStageClear>().Init(Constants.CLEAR_REWARD_LEVEL_MAX + 3, Spawn(1, 0f, 0f));
             EngineHost.RunFrame();
             Assert.Equal(Constants.CLEAR_REWARDS[Constants.CLEAR_REWARD_LEVEL_MAX].amount.ToString(), Object.FindObjectOfType<PanelStageClear>().transform.Find("lblFreeRewardAmount").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void EveryReviewCountClearsAskForAReviewFromIngameOrAtALevelUpFromLevelupUntilAStarRates()
+        {
+            LoadStage();
+            UINavigationController navigation = Object.FindObjectOfType<UINavigationController>();
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            for (int i = 0; i < GameSettings.Instance.reviewInitialCount; i++)
+            {
+                RateControl.Instance.Init(GameSettings.Instance.buildNumber);
+            }
+            Ball unit = Spawn(1, 0f, 0f);
+            // reviewCount clears, the last one with the level progress given; no review before the last.
+            void Clears(int progress)
+            {
+                for (int i = 1; i <= GameSettings.Instance.reviewCount; i++)
+                {
+                    Assert.Null(Object.FindObjectOfType<PanelReview>());
+                    DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, i < GameSettings.Instance.reviewCount ? 0 : progress);
+                    navigation.OpenPanel<PanelStageClearBefore>().Init(3, unit);
+                    EngineHost.RunSeconds(4.6f);
+                }
+            }
+
+            Clears(0);
+            Assert.IsType<PanelReview>(navigation.topPanel);
+            Click<PanelReview>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Clears(1);
+            Click<PanelLevelUpEven>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.IsType<PanelReview>(navigation.topPanel);
+            Click<PanelReview>("btnStar5");
+            EngineHost.RunSeconds(2f);
+            Assert.Contains(log, line => line.Contains("n_stars=5") && line.Contains("location=levelup"));
+            Assert.Contains(log, line => line.StartsWith("OpenURL: "));
+            Clears(0);
+            Assert.Null(Object.FindObjectOfType<PanelReview>());
         }
     }
 }

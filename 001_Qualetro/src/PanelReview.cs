@@ -40,19 +40,16 @@ public sealed class PanelReview : PanelBase
 
     private AnalyticHelper.ReviewLocations location;
 
-    // Every reviewCount stage clears ask RateControl, whose rules are the launches counted (reviewInitialCount) and
-    // the minutes since it last asked (reviewIgnoireTime); it goes on asking until rated.
+    // From the reviewInitialCount-th stage clear on, a level-up and every reviewCount-th clear ask RateControl, whose
+    // rule is the minutes since it last asked (reviewIgnoireTime); it goes on asking until rated.
     public static void Ask(UINavigationController navigation, AnalyticHelper.ReviewLocations location)
     {
         GameSettings settings = GameSettings.Instance;
         int count = PlayerPrefsEnvelope.GetInt(CLEAR_COUNT) + 1;
         PlayerPrefsEnvelope.SetInt(CLEAR_COUNT, count);
-        List<RatePromptRule> rules = new List<RatePromptRule>
-        {
-            new RatePromptRule { condition = RateCondition.Count, amount = settings.reviewInitialCount },
-            new RatePromptRule { condition = RateCondition.Time, amount = settings.reviewIgnoireTime }
-        };
-        if (count % settings.reviewCount == 0 && RateControl.Instance.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Rated, rules))
+        List<RatePromptRule> rules = new List<RatePromptRule> { new RatePromptRule { condition = RateCondition.Time, amount = settings.reviewIgnoireTime } };
+        if (count >= settings.reviewInitialCount && (location == AnalyticHelper.ReviewLocations.levelup || (count - settings.reviewInitialCount) % settings.reviewCount == 0)
+            && RateControl.Instance.ShouldPrompt(RatePromptType.ConditionPassed, RatePromptRepeatType.Rated, rules))
         {
             navigation.OpenPanel<PanelReview>().location = location;
         }

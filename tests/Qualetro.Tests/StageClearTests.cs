@@ -110,35 +110,33 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void EveryReviewCountClearsAskForAReviewFromIngameOrAtALevelUpFromLevelupUntilAStarRates()
+        public void FromTheInitialCountEveryReviewCountClearsAndALevelUpAskForAReviewUntilAStarRates()
         {
             LoadStage();
             UINavigationController navigation = Object.FindObjectOfType<UINavigationController>();
             List<string> log = new List<string>();
             Application.logMessageReceived += (message, trace, type) => log.Add(message);
             AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
-            for (int i = 0; i < GameSettings.Instance.reviewInitialCount; i++)
-            {
-                RateControl.Instance.Init(GameSettings.Instance.buildNumber);
-            }
             Ball unit = Spawn(1, 0f, 0f);
-            // reviewCount clears, the last one with the level progress given; no review before the last.
-            void Clears(int progress)
+            // One clear; a level progress of 1 completes level 1.
+            void Clear(int progress)
             {
-                for (int i = 1; i <= GameSettings.Instance.reviewCount; i++)
-                {
-                    Assert.Null(Object.FindObjectOfType<PanelReview>());
-                    DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, i < GameSettings.Instance.reviewCount ? 0 : progress);
-                    navigation.OpenPanel<PanelStageClearBefore>().Init(3, unit);
-                    EngineHost.RunSeconds(4.6f);
-                }
+                DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, progress);
+                navigation.OpenPanel<PanelStageClearBefore>().Init(3, unit);
+                EngineHost.RunSeconds(4.6f);
             }
-
-            Clears(0);
+            GameSettings settings = GameSettings.Instance;
+            for (int i = 1; i < settings.reviewInitialCount; i++)
+            {
+                Clear(0);
+                Assert.Null(Object.FindObjectOfType<PanelReview>());
+            }
+            Clear(0);
             Assert.IsType<PanelReview>(navigation.topPanel);
             Click<PanelReview>("btnClose");
             EngineHost.RunSeconds(1f);
-            Clears(1);
+
+            Clear(1);
             Click<PanelLevelUpEven>("btnClose");
             EngineHost.RunSeconds(1f);
             Assert.IsType<PanelReview>(navigation.topPanel);
@@ -146,7 +144,10 @@ namespace Qualetro.Tests
             EngineHost.RunSeconds(2f);
             Assert.Contains(log, line => line.Contains("n_stars=5") && line.Contains("location=levelup"));
             Assert.Contains(log, line => line.StartsWith("OpenURL: "));
-            Clears(0);
+            for (int i = 1; i < settings.reviewCount; i++)
+            {
+                Clear(0);
+            }
             Assert.Null(Object.FindObjectOfType<PanelReview>());
         }
     }

@@ -184,5 +184,47 @@ namespace Qualetro.Tests
             EngineHost.RunFrame();
             Assert.Equal(Constants.CLEAR_REWARDS[Constants.CLEAR_REWARD_LEVEL_MAX].amount.ToString(), Object.FindObjectOfType<PanelStageClear>().transform.Find("lblFreeRewardAmount").GetComponent<UILabel>().text);
         }
+
+        [Fact]
+        public void FromTheInitialCountEveryReviewCountClearsAndALevelUpAskForAReviewUntilAStarRates()
+        {
+            LoadStage();
+            UINavigationController navigation = Object.FindObjectOfType<UINavigationController>();
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => log.Add(message);
+            AnalyticControl.Init(Constants.ANALYTIC_OPTIONS);
+            Ball unit = Spawn(1, 0f, 0f);
+            // One clear; a level progress of 1 completes level 1.
+            void Clear(int progress)
+            {
+                DataContext.Instance.SetData(BindingDataType.USER_LEVEL_PROGRESS_C, progress);
+                navigation.OpenPanel<PanelStageClearBefore>().Init(3, unit);
+                EngineHost.RunSeconds(4.6f);
+            }
+            GameSettings settings = GameSettings.Instance;
+            for (int i = 1; i < settings.reviewInitialCount; i++)
+            {
+                Clear(0);
+                Assert.Null(Object.FindObjectOfType<PanelReview>());
+            }
+            Clear(0);
+            Assert.IsType<PanelReview>(navigation.topPanel);
+            Click<PanelReview>("btnClose");
+            EngineHost.RunSeconds(1f);
+
+            Clear(1);
+            Click<PanelLevelUpEven>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.IsType<PanelReview>(navigation.topPanel);
+            Click<PanelReview>("btnStar5");
+            EngineHost.RunSeconds(2f);
+            Assert.Contains(log, line => line.Contains("n_stars=5") && line.Contains("location=levelup"));
+            Assert.Contains(log, line => line.StartsWith("OpenURL: "));
+            for (int i = 1; i < settings.reviewCount; i++)
+            {
+                Clear(0);
+            }
+            Assert.Null(Object.FindObjectOfType<PanelReview>());
+        }
     }
 }

@@ -48,7 +48,10 @@ public sealed partial class UnitItemCol : MonoBehaviour
         this.onChanged = onChanged;
 
         UpdateState();
-        PlayerData.SetUnitSeen(unitId);
+        if (isNew)
+        {
+            PlayerData.SetUnitSeen(unitId);
+        }
     }
 
     private void UpdateState()

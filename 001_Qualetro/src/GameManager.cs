@@ -40,6 +40,8 @@ public sealed class GameManager : MonoBehaviour
 
 	private const string PF_SAVED_STAGE = "SAVED_STAGE";
 
+	private const int COMMON_UNIT_SPAWN_TRIES = 64;
+
 	public GameModel game { get; private set; }
 
 	public List<Ball> units { get; } = new List<Ball>();
@@ -199,6 +201,11 @@ public sealed class GameManager : MonoBehaviour
 		{
 			GameOver(outside);
 		}
+		else if (outside != null)
+		{
+			outside.willRemove = true;
+			Destroy(outside.gameObject);
+		}
 		else if (shootFrames > 0 && --shootFrames == 0)
 		{
 			SpawnNextUnit();
@@ -236,7 +243,7 @@ public sealed class GameManager : MonoBehaviour
 		}
 		if (env.CanSpawnLucky(shootCount))
 		{
-			SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, UnitType.Coin);
+			SpawnCommonUnit(UnitType.Coin);
 		}
 		if (game.isItemMode)
 		{
@@ -431,7 +438,19 @@ public sealed class GameManager : MonoBehaviour
 
 	private void OnChest()
 	{
-		SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, UnitType.Chest);
+		SpawnCommonUnit(UnitType.Chest);
+	}
+
+	/// <summary>
+	/// A coin or chest at the model's spot, drawn again on the common units' ring while a ball overlaps it there.
+	/// </summary>
+	private void SpawnCommonUnit(UnitType type)
+	{
+		Ball unit = SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, type);
+		for (int i = 0; i < COMMON_UNIT_SPAWN_TRIES && units.Exists(u => u != unit && new Vector2(u.x - unit.x, u.z - unit.z).magnitude < u.radius + unit.radius); i++)
+		{
+			unit.transform.position = env.GetCommonUnitSpawnPos(env.safeRadiusMax);
+		}
 	}
 
 	private void GameOver(Ball unit)
@@ -449,7 +468,7 @@ public sealed class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plays on after a game over: the balls outside the safe area are cleared, the others drawn into the initial spawn area.
+	/// Plays on after a game over: the balls outside the safe area are cleared, the others drawn into the initial spawn area and stopped.
 	/// </summary>
 	public void ContinueGame()
 	{
@@ -465,6 +484,7 @@ public sealed class GameManager : MonoBehaviour
 		env.ToggleArea(true);
 		env.StartChestTime();
 		GameResume();
+		units.ForEach(u => u.body.velocity = u.body.angularVelocity = Vector3.zero);
 	}
 
 	public void RetryGame()

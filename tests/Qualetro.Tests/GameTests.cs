@@ -144,20 +144,14 @@ namespace Qualetro.Tests
         public void AChestAppearsWhereNoBallIsAndStaysUntilHit()
         {
             Random.InitState(1);
-            GameManager game = LoadStage("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"chestDuration\": 0.2, \"chestProb\": 1}");
-            for (int i = -2; i <= 2; i++)
+            GameManager game = LoadStage("{\"_spawnFirstDelay\": 100, \"chestDuration\": 0.2, \"chestProb\": 1}");
+            for (int i = 0; i < 12; i++)
             {
-                for (int j = -2; j <= 2; j++)
-                {
-                    if (new Vector2(i, j).magnitude <= 2.3f && (i <= 0 || j <= 0))
-                    {
-                        Spawn(0, i * 1.5f, j * 1.5f);
-                    }
-                }
+                Spawn(i % 3, Mathf.Cos(i * 0.7f) * (1f + i % 3), Mathf.Sin(i * 0.7f) * (1f + i % 3));
             }
-            EngineHost.RunSeconds(0.5f);
+            EngineHost.RunSeconds(0.3f);
             Ball chest = game.units.Single(u => u.type == UnitType.Chest);
-            Assert.All(game.units.Where(u => u != chest), u => Assert.True((u.transform.position - chest.transform.position).magnitude > u.radius + chest.radius));
+            Assert.All(game.units.Where(u => u != chest), u => Assert.True((u.transform.position - chest.transform.position).magnitude >= u.radius + chest.radius));
             Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
         }
 

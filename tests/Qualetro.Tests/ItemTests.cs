@@ -180,6 +180,7 @@ namespace Qualetro.Tests
             DataContext.Instance.SetData(BindingDataType.SCORE_NOW, 10);
             Ball lost = Spawn(0, 6f, 0f);
             Spawn(0, 0f, 4.6f).body.velocity = new Vector3(0f, 0f, 1.5f);
+            Spawn(0, -3.3f, 0f).body.velocity = new Vector3(-3.5f, 0f, 0f);
             EngineHost.RunFrames(3);
             PanelGameOver over = Object.FindObjectOfType<PanelGameOver>();
             Assert.NotNull(over);
@@ -202,7 +203,7 @@ namespace Qualetro.Tests
             Assert.False(G.isPaused);
             Assert.True(lost == null);
             Assert.Equal(1, Game.continueCount);
-            EngineHost.RunSeconds(1f);
+            EngineHost.RunSeconds(3f);
             Assert.False(Game.willDie);
 
             // past continueMaxCount no continue is offered; retry starts the stage again

@@ -89,10 +89,18 @@ namespace Qualetro.Tests
             Spawn(2, -0.45f, 0f);
             Spawn(2, 0.45f, 0f);
             EngineHost.RunSeconds(0.6f);
-            Spawn(0, 6f, 0f);
+            Ball off = Spawn(0, 6f, 0f);
             EngineHost.RunSeconds(4f);
             Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
             Assert.Null(Object.FindObjectOfType<PanelGameOver>());
+            Assert.True(off == null);
+
+            // the saved stage and the next stage go on without it
+            GameManager game = LoadStage();
+            Assert.Equal(4, game.goal);
+            EngineHost.RunSeconds(2f);
+            Assert.Null(Object.FindObjectOfType<PanelGameOver>());
+            Assert.False(G.isPaused);
         }
 
         [Fact]

@@ -201,6 +201,11 @@ public sealed class GameManager : MonoBehaviour
 		{
 			GameOver(outside);
 		}
+		else if (outside != null && outside == clearedUnit)
+		{
+			outside.body.velocity = Vector3.zero;
+			env.ForceRepositionInInitialSpawnArea(outside);
+		}
 		else if (outside != null)
 		{
 			outside.willRemove = true;

@@ -83,21 +83,22 @@ namespace Qualetro.Tests
         }
 
         [Fact]
-        public void NoBallIsLostDuringTheClear()
+        public void NoBallIsLostDuringTheClearAndOneOffTheTableIsTakenOffUnlessItIsTheGoalBall()
         {
             LoadStage();
-            Spawn(2, -0.45f, 0f);
-            Spawn(2, 0.45f, 0f);
+            Spawn(2, 3.05f, 0f).body.velocity = new Vector3(4f, 0f, 0f);
+            Spawn(2, 3.95f, 0f).body.velocity = new Vector3(4f, 0f, 0f);
             EngineHost.RunSeconds(0.6f);
             Ball off = Spawn(0, 6f, 0f);
             EngineHost.RunSeconds(4f);
-            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>());
+            Assert.NotNull(Object.FindObjectOfType<PanelStageClear>().transform.Find("widPivot").GetComponentInChildren<Ball>());
             Assert.Null(Object.FindObjectOfType<PanelGameOver>());
             Assert.True(off == null);
 
             // the saved stage and the next stage go on without it
             GameManager game = LoadStage();
             Assert.Equal(4, game.goal);
+            Assert.Contains(game.units, u => u.level == 3);
             EngineHost.RunSeconds(2f);
             Assert.Null(Object.FindObjectOfType<PanelGameOver>());
             Assert.False(G.isPaused);

@@ -452,7 +452,7 @@ public sealed class GameManager : MonoBehaviour
 	private void SpawnCommonUnit(UnitType type)
 	{
 		Ball unit = SpawnBall(0, game.GetCommonUnitSpawnPos(env.safeRadiusMax), Ball.ANIM_STATE_DROP, 0, type);
-		for (int i = 0; i < COMMON_UNIT_SPAWN_TRIES && units.Exists(u => u != unit && new Vector2(u.x - unit.x, u.z - unit.z).magnitude < u.radius + unit.radius); i++)
+		for (int i = 0; i < COMMON_UNIT_SPAWN_TRIES && units.Exists(u => u != unit && CollisionGrid.IntersectCircleCircle(u.x, u.z, u.radius, unit.x, unit.z, unit.radius)); i++)
 		{
 			unit.transform.position = env.GetCommonUnitSpawnPos(env.safeRadiusMax);
 		}

@@ -425,6 +425,16 @@ public sealed class GameManager : MonoBehaviour
 			clearedUnit = ball;
 			env.PlayPoleAnim(GameEnvironment.PoleAnimState.Clear);
 		}
+		// the goal ball merged on during the clear: the ball it merged into is the one the clear shows
+		else if (cleared && clearedUnit.willRemove)
+		{
+			clearedUnit = ball;
+			PanelStageClearBefore panel = FindObjectOfType<PanelStageClearBefore>();
+			if (panel != null)
+			{
+				panel.Init(env.goal, ball);
+			}
+		}
 	}
 
 	private static int AddData(string key, int amount)

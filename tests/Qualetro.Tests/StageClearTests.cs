@@ -7,13 +7,13 @@ namespace Qualetro.Tests
 {
     public class StageClearTests : EngineTest
     {
-        /// The Game scene with an empty table and goal 3: SceneGame opens the HUD and bootstraps the stage.
-        private static GameManager LoadStage()
+        /// The Game scene with an empty table and the goal (3 unless given): SceneGame opens the HUD and bootstraps the stage.
+        private static GameManager LoadStage(int goal = 3)
         {
             G.isPaused = false;
             AchieveHelper.Init();
             LanguageSettings.Instance.SetLanguage(DefineLanguages.EN);
-            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": 3}"));
+            EngineHost.RegisterScene(SceneType.GAME, () => Example.Program.BuildGameScene("{\"_initialBalls\": 0, \"_spawnFirstDelay\": 100, \"_initialGoalA\": " + goal + "}"));
             EngineHost.LoadScene(SceneType.GAME);
             EngineHost.RunFrame();
             return GameManager.Instance;
@@ -102,6 +102,30 @@ namespace Qualetro.Tests
             EngineHost.RunSeconds(2f);
             Assert.Null(Object.FindObjectOfType<PanelGameOver>());
             Assert.False(G.isPaused);
+        }
+
+        [Fact]
+        public void WhenTheGoalBallMergesOnDuringTheClearTheBallItMergedIntoIsShownByTheClearAndTheStart()
+        {
+            List<string> log = new List<string>();
+            Application.logMessageReceived += (message, trace, type) => { if (type == LogType.Exception) log.Add(message); };
+            GameManager game = LoadStage(5);
+            Spawn(4, -0.63f, -0.63f);
+            Spawn(4, 0.63f, -0.63f);
+            Spawn(4, -0.63f, 0.63f);
+            Spawn(4, 0.63f, 0.63f);
+            EngineHost.RunSeconds(5f);
+            Assert.Contains(game.units, u => u.level == 6);
+            float goalScale = Game.unitStyle.GetUnitScale(UnitType.Ball, 5);
+            Assert.True(Object.FindObjectOfType<PanelStageClear>().transform.Find("widPivot").GetComponentInChildren<Ball>().transform.localScale.x >= goalScale);
+            Click<PanelStageClear>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.True(Object.FindObjectOfType<PanelStageStart>().transform.Find("widBallRender").GetComponentInChildren<Ball>().transform.localScale.x >= goalScale);
+            Click<PanelStageStart>("btnClose");
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(6, game.goal);
+            Assert.False(G.isPaused);
+            Assert.Empty(log);
         }
 
         [Fact]

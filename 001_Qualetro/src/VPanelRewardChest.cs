@@ -56,7 +56,7 @@ public class VPanelRewardChest : VPanelCompleteBuy
         // 보상을 구매하지 않았거나 광고 재생을 실패한 경우에는 보상 주사위를 보여주지 않는다
         if (reward.amount <= 0)
         {
-            OnClick_Close();
+            base.OnClick_Close();
             return;
         }
 
@@ -119,7 +119,7 @@ public class VPanelRewardChest : VPanelCompleteBuy
     {
         if (success == false)
         {
-            OnClick_Close();
+            base.OnClick_Close();
             return;
         }
 

@@ -159,6 +159,18 @@ namespace Qualetro.Tests
         [Fact]
         public void InterstitialShowsOutsideItsCoolTimeAndNotWithNoAdsBannerShowsAndHides()
         {
+            // The first banner waits out its delay: a hide meanwhile drops its request, the next show makes it.
+            Data<bool>(BindingDataType.NO_ADS).SetValue(false);
+            GoogleMobileAdsManager.Instance.Init(null);
+            while (!AdControl.Instance.isVisibleBanner)
+            {
+                EngineHost.RunFrame();
+            }
+            AdControl.Instance.HideBanner();
+            EngineHost.RunSeconds(0.1f);
+            Assert.DoesNotContain(log, line => line.EndsWith("バナー リクエスト"));
+            AdControl.Instance.ShowBanner();
+
             AdControl ads = StartAds();
             Assert.True(ads.isVisibleBanner);
             Assert.Equal(50f, ads.bannerHeight);
@@ -169,6 +181,15 @@ namespace Qualetro.Tests
             EngineHost.RunFrame();
             Assert.True(ads.isVisibleBanner);
             Assert.Equal("[GoogleMobileAds] banner banner shown", log.Last());
+
+            // Offline, the caller still hears that no ad was shown.
+            List<bool> offline = new List<bool>();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            ads.ShowInterstitial(offline.Add);
+            ads.ShowRewardVideo(offline.Add);
+            EngineHost.RunFrames(2);
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Assert.Equal(new[] { false, false }, offline);
 
             List<bool> results = new List<bool>();
             Data<bool>(BindingDataType.NO_ADS).SetValue(true);

@@ -113,6 +113,29 @@ namespace Qualetro.Tests
             Assert.Equal(int.Parse(own) + int.Parse(more), Stock());
             Assert.Empty(warnings);
         }
+
+        [Fact]
+        public void AChestWithNoRewardOrWhoseAdFailsCloses()
+        {
+            Open<PanelRewardChest>(PanelType.REWARD_CHEST, c => c.Init(new ProductInfo { type = ProductItemType.coin, amount = 0, price = Money.DEFAULT_PRICE_AD }));
+            EngineHost.RunSeconds(1f);
+            Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
+
+            StartAds();
+            PanelRewardChest chest = Open<PanelRewardChest>(PanelType.REWARD_CHEST, c => c.Init(new ProductInfo { type = ProductItemType.coin, amount = 1, price = Money.DEFAULT_PRICE_AD }));
+            Application.internetReachability = NetworkReachability.NotReachable;
+            try
+            {
+                Press(chest, "btnAd/btnBuy");
+                EngineHost.RunSeconds(1f);
+            }
+            finally
+            {
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+            Assert.Null(Object.FindObjectOfType<PanelRewardChest>());
+            Assert.Equal(0, Stock());
+        }
     
         [Fact]
         public void AttendanceGrantsEachDaysRewardOnceAndOpensTheNextDayAfter()
@@ -120,6 +143,7 @@ namespace Qualetro.Tests
             Data(BindingDataType.COIN).SetValue(0);
             Data(BindingDataType.ITEM_BOMB).SetValue(0);
             PanelTitle title = Open<PanelTitle>("title");
+            string Label(string path) => navigation.topPanel.transform.Find(path).GetComponent<UILabel>().text;
             void Attend(int claimed)
             {
                 Press(title, "Attend/btnOpen");
@@ -127,6 +151,8 @@ namespace Qualetro.Tests
                 Assert.Equal(PanelType.REWARD_ATTEND, Top);
                 Assert.True(navigation.topPanel.transform.Find($"days/day{claimed}/widClaimed").gameObject.activeSelf);
                 Assert.True(navigation.topPanel.transform.Find($"days/day{claimed + 1}/widLocked").gameObject.activeSelf);
+                // day 7 shows both its rewards, 300 coins and a shake
+                Assert.Equal(("300", "1"), (Label("days/day7/lblAmount2"), Label("days/day7/lblAmount")));
                 navigation.topPanel.CloseSelf();
                 EngineHost.RunSeconds(1f);
             }

@@ -331,6 +331,11 @@ namespace Qualetro
 		public override void HideBanner(bool forceDestroy = false)
 		{
 			this.bannerVisible = false;
+			if (this.taskLazyShowBanner != null)
+			{
+				this.StopCoroutine(taskLazyShowBanner);
+				this.taskLazyShowBanner = null;
+			}
 			if (this.banner != null)
 			{
 				this.banner.Hide();
@@ -448,7 +453,7 @@ namespace Qualetro
 			{
 				if (UnityEngine.Device.Application.internetReachability == NetworkReachability.NotReachable)
 				{
-					base.AsyncResponsePreProcess(() => this.CallInterstitialResult(false));
+					base.AsyncResponsePreProcess(() => { if (onComplete != null) onComplete(false); });
 					return;
 				}
 
@@ -709,7 +714,7 @@ namespace Qualetro
 			{
 				if (UnityEngine.Device.Application.internetReachability == NetworkReachability.NotReachable)
 				{
-					this.AsyncResponsePreProcess(() => this.CallVideoResult(false));
+					this.AsyncResponsePreProcess(() => { if (onComplete != null) onComplete(false); });
 					return;
 				}
 

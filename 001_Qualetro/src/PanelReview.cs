@@ -82,7 +82,10 @@ public sealed class PanelReview : PanelBase
             AnalyticControl.TrackCustomEvent("no_stor.rev", new Dictionary<string, string> { { "n_stars", star.ToString() }, { "location", location.ToString() } });
         }
 
-        RateControl.Instance.ShowPrompt();
+        if (star >= starsForOpenReview)
+        {
+            RateControl.Instance.ShowPrompt();
+        }
         Close();
     }
 

@@ -39,6 +39,8 @@ namespace Qualetro.Tests
 
             control.Incr(DefineAchieveKeys.CAT_MERGE, "", "", false, 99);
             Assert.Equal(99, merge100.current);
+            Assert.Equal(99, control.Get(DefineAchieveKeys.CAT_MERGE, "", "100"));
+            Assert.Equal(0, control.Get(DefineAchieveKeys.CAT_MERGE, "none", ""));
             Assert.Empty(control.GetNewUnlockedAchieveIds());
             control.Incr(DefineAchieveKeys.CAT_MERGE, "", "", false, 1);
             Assert.Equal(new[] { 5 }, control.GetNewUnlockedAchieveIds());
@@ -141,6 +143,17 @@ namespace Qualetro.Tests
             PanelReview panel = (PanelReview)navigation.OpenPanel(PanelType.REVIEW);
             EngineHost.RunSeconds(0.5f);
 
+            // a low rating, tapped twice, is logged once and opens no store page
+            UICamera.Notify(panel.transform.Find("btnStar1").gameObject, "OnClick", null);
+            UICamera.Notify(panel.transform.Find("btnStar1").gameObject, "OnClick", null);
+            EngineHost.RunSeconds(2f);
+            Assert.Single(log, "[FirebaseAnalytics] google_pl.rev n_stars=1, location=ingame");
+            Assert.DoesNotContain("OpenURL: " + AppHelper.reviewUrl, log);
+            Assert.True(panel == null);
+            Assert.True(RateControl.Instance.ShouldPrompt(RatePromptType.Once, RatePromptRepeatType.Rated, new List<RatePromptRule>()));
+
+            panel = (PanelReview)navigation.OpenPanel(PanelType.REVIEW);
+            EngineHost.RunSeconds(0.5f);
             UICamera.Notify(panel.transform.Find("btnStar4").gameObject, "OnClick", null);
             EngineHost.RunSeconds(2f);
             Assert.Contains("[FirebaseAnalytics] google_pl.rev n_stars=4, location=ingame", log);

@@ -228,7 +228,7 @@ namespace Qualetro.Achievement
             var hash = AchieveUtil.MakeAchieveItemHash(category, action, name);
             var keyHash = matchAll
                 ? hash
-                : AchieveItems.Instance.GetByHash(hash).hash;
+                : AchieveItems.Instance.GetByHash(hash)?.hash ?? hash;
 
             return AchieveStore.Get(keyHash);
         }

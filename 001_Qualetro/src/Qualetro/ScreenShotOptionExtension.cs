@@ -30,19 +30,19 @@ namespace Qualetro
 					num4 = ((option.height <= 0f) ? (option.width / (float)w) : Mathf.Max(option.width / (float)w, option.height / (float)h));
 					num = (int)((float)w * num4);
 					num2 = (int)((float)h * num4);
-					// Crop size never exceeds the capture size.
+					// Crop size never exceeds the capture size; an unset height takes the scaled one.
 					width = ((option.width < (float)w) ? option.width : ((float)w));
-					height = ((option.height < (float)h) ? option.height : ((float)h));
-					width2 = (float)w - width;
+					height = Mathf.Min((option.height <= 0f) ? num2 : option.height, (float)h);
+					width2 = num - width;
 				}
 				else
 				{
 					num4 = option.height / (float)h;
 					num = (int)((float)w * num4);
 					num2 = (int)((float)h * num4);
-					width = ((option.width < (float)w) ? option.width : ((float)w));
+					width = Mathf.Min(num, (float)w);
 					height = ((option.height < (float)h) ? option.height : ((float)h));
-					width2 = (float)w - width;
+					width2 = num - width;
 				}
 				switch (option.anchorX)
 				{
@@ -54,7 +54,7 @@ namespace Qualetro
 					x = (num - width) * 0.5f;
 					y = (num2 - height) * 0.5f;
 					break;
-				// Any other align sets x to the unscaled width minus the crop width; y is centred
+				// Any other align sets x to the scaled width minus the crop width; y is centred
 				// for every align.
 				default:
 					x = width2;
@@ -103,17 +103,17 @@ namespace Qualetro
 					width = (int)((float)bw * num4);
 					height = (int)((float)bh * num4);
 					width2 = ((option.width < (float)bw) ? option.width : ((float)bw));
-					height2 = ((option.height < (float)bh) ? option.height : ((float)bh));
-					w = (float)bw - width2;
+					height2 = Mathf.Min((option.height <= 0f) ? height : option.height, (float)bh);
+					w = width - width2;
 				}
 				else
 				{
 					num4 = option.height / (float)bh;
 					width = (int)((float)bw * num4);
 					height = (int)((float)bh * num4);
-					width2 = ((option.width < (float)bw) ? option.width : ((float)bw));
+					width2 = Mathf.Min(width, (float)bw);
 					height2 = ((option.height < (float)bh) ? option.height : ((float)bh));
-					w = (float)bw - width2;
+					w = width - width2;
 				}
 				switch (option.anchorX)
 				{

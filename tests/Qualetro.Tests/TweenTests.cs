@@ -30,6 +30,12 @@ namespace Qualetro.Tests
             Assert.Equal(new Vector3(110f, 5f, 0f), mover.transform.localPosition);
             Assert.Equal(1, moved);
             Assert.False(tween.enabled);
+            // in world space a child of an offset parent goes to the world position asked
+            GameObject child = new GameObject("Child");
+            child.transform.SetParent(mover.transform, false);
+            TweenPositionX.Begin(child, 0f, 30f, true);
+            TweenPositionY.Begin(child, 0f, 20f, true);
+            Assert.Equal(new Vector3(30f, 20f, 0f), child.transform.position);
             Assert.Equal("40", counter.GetComponent<UILabel>().text);
             Assert.Equal(1, counted);
 

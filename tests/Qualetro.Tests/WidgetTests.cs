@@ -168,6 +168,20 @@ namespace Qualetro.Tests
             Assert.False(anim.isPlaying);
             Assert.Equal("c", target.spriteName);
             Assert.Equal(2, completed);
+
+            // With frame durations, a frame of none is passed at the next update.
+            UISpriteAnimationEx timed = Load<UISpriteAnimationEx>(a =>
+            {
+                UISprite sprite = a.gameObject.AddComponent<UISprite>();
+                Set(a, "sprTarget", sprite);
+                Set(a, "useFrameDuration", true);
+                Set(a, "useLoop", false);
+                Set(a, "frames", new List<UISpriteAnimationInfo> { new UISpriteAnimationInfo { frame = "a", duration = 0.1f }, new UISpriteAnimationInfo { frame = "b" }, new UISpriteAnimationInfo { frame = "c", duration = 0.1f } });
+            });
+            timed.Play();
+            EngineHost.RunSeconds(0.5f);
+            Assert.False(timed.isPlaying);
+            Assert.Equal("c", timed.GetComponent<UISprite>().spriteName);
         }
 
         [Fact]
@@ -210,6 +224,18 @@ namespace Qualetro.Tests
             Assert.False(tween.enabled);
             EngineHost.RunSeconds(1f);
             Assert.True(tween.enabled);
+
+            // a looping tween starts after its delay and goes on
+            UITweenRandomPlay loop = Load<UITweenRandomPlay>(r =>
+            {
+                TweenPositionX x = r.gameObject.AddComponent<TweenPositionX>();
+                x.style = UITweener.Style.Loop;
+                Set(r, "tween", x);
+                Set(r, "delayRangeMin", 0.5f);
+                Set(r, "delayRangeMax", 1f);
+            });
+            EngineHost.RunSeconds(1.05f);
+            Assert.True(loop.GetComponent<TweenPositionX>().enabled);
         }
 
         [Fact]
@@ -279,16 +305,18 @@ namespace Qualetro.Tests
             Assert.InRange(bar.value, 0.3f, 0.7f);
             EngineHost.RunSeconds(0.3f);
             Assert.Equal(0.8f, bar.value);
-            Assert.True(finished > 0);
+            Assert.Equal(1, finished);
 
             // At a speed of 0.8 a second, 0.4 takes half a second.
             UISlider slider = new GameObject("Slider").AddComponent<UISlider>();
             slider.value = 0f;
+            slider.onDragFinished = () => finished++;
             TweenSlider.Begin(slider, 0.4f, 0.8f, 2f);
             EngineHost.RunSeconds(0.4f);
             Assert.InRange(slider.value, 0.2f, 0.39f);
             EngineHost.RunSeconds(0.15f);
             Assert.Equal(0.4f, slider.value);
+            Assert.Equal(2, finished);
 
             WidgetFormattedNumber number = Load<WidgetFormattedNumber>(w => Set(w, "template", "x{0}"));
             UILabel label = number.transform.Find("lblAmount").GetComponent<UILabel>();

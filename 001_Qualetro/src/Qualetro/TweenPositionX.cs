@@ -9,15 +9,22 @@ namespace Qualetro
 		{
 			get
 			{
-				return this.mTrans.localPosition.x;
+				return this.worldSpace ? this.mTrans.position.x : this.mTrans.localPosition.x;
 			}
 			set
 			{
 				// localPosition returns a copy, so x is changed on the copy, which is then written
 				// back. Setting x on the property itself would not move the transform.
-				this.cachedVector = this.mTrans.localPosition;
+				this.cachedVector = this.worldSpace ? this.mTrans.position : this.mTrans.localPosition;
 				this.cachedVector.x = value;
-				this.mTrans.localPosition = this.cachedVector;
+				if (this.worldSpace)
+				{
+					this.mTrans.position = this.cachedVector;
+				}
+				else
+				{
+					this.mTrans.localPosition = this.cachedVector;
+				}
 			}
 		}
 

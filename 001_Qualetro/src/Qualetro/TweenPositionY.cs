@@ -9,15 +9,22 @@ namespace Qualetro
 		{
 			get
 			{
-				return this.mTrans.localPosition.y;
+				return this.worldSpace ? this.mTrans.position.y : this.mTrans.localPosition.y;
 			}
 			set
 			{
 				// localPosition returns a copy, so y is changed on the copy, which is then written
 				// back. Setting y on the property itself would not move the transform.
-				this.cachedVector = this.mTrans.localPosition;
+				this.cachedVector = this.worldSpace ? this.mTrans.position : this.mTrans.localPosition;
 				this.cachedVector.y = value;
-				this.mTrans.localPosition = this.cachedVector;
+				if (this.worldSpace)
+				{
+					this.mTrans.position = this.cachedVector;
+				}
+				else
+				{
+					this.mTrans.localPosition = this.cachedVector;
+				}
 			}
 		}
 

@@ -85,8 +85,8 @@ namespace Qualetro
 		}
 
 		/// <summary>
-		/// Any stop, including the forced ones in Begin and the value setter, calls OnFinished on
-		/// the bar.
+		/// Any stop, the tween's own end and the forced ones in Begin and the value setter, calls
+		/// OnFinished on the bar once.
 		/// </summary>
 		private void OnDisable()
 		{
@@ -96,10 +96,6 @@ namespace Qualetro
 		protected override void OnUpdate(float factor, bool isFinished)
 		{
 			this.slider.value = Mathf.Lerp(this.from, this.to, factor);
-			if (isFinished)
-			{
-				this.slider.onDragFinished?.Invoke();
-			}
 		}
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace Qualetro
 		}
 
 		/// <summary>
-		/// Stopping early still calls OnFinished on the slider.
+		/// Every stop, the tween's own end or an early one, calls OnFinished on the slider once.
 		/// </summary>
 		private void OnDisable()
 		{
@@ -65,10 +65,6 @@ namespace Qualetro
 		protected override void OnUpdate(float factor, bool isFinished)
 		{
 			this.slider.value = Mathf.Lerp(this.from, this.to, factor);
-			if (isFinished)
-			{
-				this.slider.onDragFinished?.Invoke();
-			}
 		}
 
 		[Range(0f, 1f)]

@@ -108,6 +108,8 @@ namespace Qualetro
                     this.idx = 0;
                     completed = true;
                 }
+                if (frameTime <= 0f)
+                    break;
             }
             if (completed)
             {

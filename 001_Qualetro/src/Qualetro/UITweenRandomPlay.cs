@@ -33,7 +33,7 @@ namespace Qualetro
                         OnEnd();
                     }, Mathf.CeilToInt(delay * 60), PlayerLoopTiming.Update);
                 }
-                else if (style == UITweener.Style.PingPong)
+                else
                 {
                     delayCall = CoroutineManager.DelayFrame(delegate
                     {

@@ -160,8 +160,8 @@ public struct HSBColor
 			{
 				float num = b.h - a.h;
 				float num2 = b.h - a.h;
-				float num3 = a.h - b.h;
-				float num4 = a.h - b.h;
+				float num3 = num + 1f;
+				float num4 = num - 1f;
 				float num5;
 				bool flag3 = num2 > 0.5f || num2 < -0.5f;
 				if (flag3)
@@ -180,7 +180,7 @@ public struct HSBColor
 				{
 					num5 = num;
 				}
-				h = a.h + num5 * t;
+				h = Mathf.Repeat(a.h + num5 * t, 1f);
 			}
 		}
 		return new HSBColor(h, Mathf.Lerp(a.s, b.s, t), Mathf.Lerp(a.b, b.b, t), Mathf.Lerp(a.a, b.a, t));

@@ -31,6 +31,16 @@ namespace Qualetro.Tests
             EventBus.Dispatch("hud", 7, null);
 
             Assert.Equal(new[] { "param 1 ", "plain 1", "param 2 x", "plain 2", "tagged 3", "param 6 " }, got);
+
+            // a listener may subscribe another and leave while an event is handed out
+            got.Clear();
+            Action<string> late = v => got.Add("late " + v);
+            Action<string> once = null;
+            once = v => { got.Add("once " + v); EventBus.Subscribe(late); EventBus.Unsubscribe(once); };
+            EventBus.Subscribe(once);
+            EventBus.Dispatch("a");
+            EventBus.Dispatch("b");
+            Assert.Equal(new[] { "once a", "late b" }, got);
         }
 
         [Fact]

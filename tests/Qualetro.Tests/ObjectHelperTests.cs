@@ -52,6 +52,11 @@ namespace Qualetro.Tests
             EngineHost.RunFrame();
             button.transform.ToggleActive();
             Assert.True(button.activeSelf);
+            // a hidden object's own LockAnimation keeps it hidden
+            button.SetActive(false);
+            button.AddComponent<LockAnimation>();
+            button.transform.ToggleActive(true);
+            Assert.False(button.activeSelf);
         }
 
         [Fact]
@@ -74,6 +79,7 @@ namespace Qualetro.Tests
             Assert.Same(swapped, iconRenderer.sharedMaterial);
             cache.SetTint(card, Color.red);
             Assert.Equal(Color.red, swapped.GetColor("_Color"));
+            Assert.Equal(MaterialCacheManager.SHADER_TINT, cardRenderer.sharedMaterial.shader.name);
 
             cache.RevertMaterial(card);
             Assert.Equal("Mobile/Diffuse", cardRenderer.sharedMaterial.shader.name);
@@ -153,6 +159,7 @@ namespace Qualetro.Tests
             Assert.InRange(animator.GetNormalizedTime(), 0.48f, 0.52f);
             Assert.InRange(animator.GetTime(), 0.96f, 1.04f);
             Assert.Equal(2f, animator.GetAnimationClipLengh());
+            Assert.Equal(2f, animator.GetAnimatorStateLength());
             animator.SetTime(0.5f);
             Assert.InRange(animator.GetNormalizedTime(), 0.24f, 0.26f);
             EngineHost.RunSeconds(2f);

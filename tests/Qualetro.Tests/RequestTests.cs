@@ -142,6 +142,16 @@ namespace Qualetro.Tests
             Assert.Contains("score=42", request);
             Assert.Contains("token=abc", request);
             Assert.Matches("nonce=[0-9a-f]{32}", request);
+
+            // the API helper and a posted texture request
+            Dictionary<string, object> api = null;
+            Texture2D texture = null;
+            RequestUtil.Api(server.Url + "json", form, j => api = j);
+            RequestManager.GetTexture(Request.HttpMethod.Post, server.Url + "image", form, t => texture = t);
+            RunUntil(() => api != null && texture != null);
+            Assert.Equal(7L, api["n"]);
+            Assert.Equal((3, 2), (texture.width, texture.height));
+            Assert.All(server.Requests.Skip(1), r => Assert.Contains("score=42", r));
         }
 
         [Fact]

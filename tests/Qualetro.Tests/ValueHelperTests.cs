@@ -20,6 +20,16 @@ namespace Qualetro.Tests
             Assert.Equal("0,90,45", q.ToStringCodeCompact());
             Assert.True(Quaternion.Angle(q, q.ToStringCodeCompact().ToQuaternion()) < 0.01f);
             Assert.Equal(new[] { 1f, 2f, 0f }, "1|2|x".ToFloatArray());
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { 1.5f, 2f }, "1.5|2".ToFloatArray());
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(new[] { 1, -3 }, "1|-3".ToIntArray());
             Assert.Equal(new Color(1f, 0.5f, 0f, 1f), "rgb(255, 127.5, 0)".ToColor());
             Assert.Equal(new Color(1f, 0f, 0f, 1f), "#FF0000".ToColor());
@@ -39,6 +49,8 @@ namespace Qualetro.Tests
             Assert.Equal(new Vector3(2f, -3f, 0f), new Vector3(1.5f, -2.5f, 0.4f).ToRound());
             Assert.Equal(new[] { 0, 2, 5 }, new[] { Vector3.forward, Vector3.right, new Vector3(-1f, 5f, -1f) }.Select(v => v.ToDirIndex()));
             Assert.Equal(2, Vector3.zero.ToDirIndex(new Vector3(3f, 0f, 0.5f)));
+            Assert.Equal(new[] { 0, 0, 1, 2, 3 }, new[] { 0f, 45f, 100f, 200f, 300f }.Select(y => Quaternion.Euler(0f, y, 0f).ToDirIndex()));
+            Assert.Equal(2, Quaternion.Euler(0f, 300f, 0f).ToDirIndex(Quaternion.Euler(0f, 90f, 0f)));
             Assert.Equal(new Vector3(1f, 0f, 3f), new Vector3(1f, 2f, 3f).ToVector3xz());
 
             Assert.True(Quaternion.Angle(Quaternion.Euler(10f, 20f, -30f), new Vector3(10f, 20f, 30f).ToQuaternion(COORDINATE_SYSTEM.toQualetro)) < 0.01f);
@@ -64,6 +76,7 @@ namespace Qualetro.Tests
             Assert.True(((IEnumerable)new[] { 1, 2 }).Contains(2));
             Assert.False(((IEnumerable)new[] { "a" }).Contains(new string('b', 1)));
             Assert.Equal(new[] { "1", "2" }, new List<int> { 1, 2 }.ToStringArray());
+            Assert.Equal(0, new List<int>().Choice(rnd));
             Assert.Equal(2, new[] { 5, 7, 5 }.LastIndexOf(5));
             Assert.Equal(new[] { 1, 4 }, new[] { 1, 2, 3, 4 }.Splice(1, 2));
             Assert.Equal(2f, new List<float> { 1f, 3f }.Variance());
@@ -107,6 +120,11 @@ namespace Qualetro.Tests
             Assert.Equal(0.8f, hsb.a, 4);
             Assert.True(Mathf.Abs(back.r - 1f) + Mathf.Abs(back.g - 0.5f) + Mathf.Abs(back.b) < 1e-4f);
             Assert.Equal(Color.blue, new HSBColor(2f / 3f, 1f, 1f).ToColor());
+            // hues 0.1 and 0.9 meet across red: 0.1, 0.0 (or 1.0), 0.9
+            float red = HSBColor.Lerp(new HSBColor(0.1f, 1f, 1f), new HSBColor(0.9f, 1f, 1f), 0.5f).h;
+            Assert.True(red < 1e-4f || red > 1f - 1e-4f);
+            Assert.Equal(0.9f, HSBColor.Lerp(new HSBColor(0.1f, 1f, 1f), new HSBColor(0.9f, 1f, 1f), 1f).h, 4);
+            Assert.Equal(0.1f, HSBColor.Lerp(new HSBColor(0.9f, 1f, 1f), new HSBColor(0.1f, 1f, 1f), 1f).h, 4);
             Assert.Equal(0.5f, SinLookup.Sin(30f), 4);
             Assert.Equal(1f, SinLookup.Sin(90f), 4);
             Assert.Equal(-0.5f, SinLookup.Sin(210f), 4);

@@ -47,7 +47,7 @@ namespace Qualetro
         public static float GetAnimatorStateLength(this Animator animator, int layerIndex = 0)
         {
             var animatorState = animator.GetFocusStateInfo(layerIndex);
-            return animatorState.length / (animatorState.normalizedTime % animatorState.length);
+            return animatorState.length;
         }
 
         public static float GetAnimationClipLengh(this Animator animator, int layerIndex = 0)

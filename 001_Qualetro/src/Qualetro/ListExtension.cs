@@ -64,11 +64,12 @@ namespace Qualetro
         }
 
         /// <summary>
-        /// A null rnd falls back to UnityEngine.Random. A seeded rnd makes the picks repeatable.
+        /// A null rnd falls back to UnityEngine.Random. A seeded rnd makes the picks repeatable. An
+        /// empty list gives the default, as the other overload does.
         /// </summary>
         public static T Choice<T>(this IList<T> list, System.Random rnd)
         {
-            return rnd == null ? Choice(list) : list[rnd.Next(0, list.Count)];
+            return rnd == null || list.IsNullOrEmpty() ? Choice(list) : list[rnd.Next(0, list.Count)];
         }
 
         public static IList<T> Shuffle<T>(this IList<T> list, System.Random rnd)

@@ -136,6 +136,7 @@ namespace Qualetro
 		{
 			if (clonedMaterials.ContainsKey(target))
 			{
+				clonedMaterials[target].shader = Shader.Find(shaderName);
 				return true;
 			}
 

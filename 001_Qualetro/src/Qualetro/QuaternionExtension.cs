@@ -7,12 +7,12 @@ namespace Qualetro
     {
         public static int ToDirIndex(this Quaternion r)
         {
-            return (r.eulerAngles.y % 360f) == 0 ? 0 : (int)((1f / To90Y(r) + 2) % 4);
+            return (r.eulerAngles.y % 360f) == 0 ? 0 : To90Y(r);
         }
 
         public static int ToDirIndex(this Quaternion r, Quaternion towards)
         {
-            return ((r * Quaternion.Inverse(towards)).eulerAngles.y % 360) == 0 ? 0 : (int)((1f / r.To90Y() + 2) % 4);
+            return ((r * Quaternion.Inverse(towards)).eulerAngles.y % 360) == 0 ? 0 : (r * Quaternion.Inverse(towards)).To90Y();
         }
 
         public static int To90Y(this Quaternion r)

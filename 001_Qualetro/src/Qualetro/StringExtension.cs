@@ -183,9 +183,9 @@ namespace Qualetro
             string[] values = str.Split (Tools.VALUE_SPIT);
             float[] value = new float[values.Length];
             for (int i = 0; i < values.Length; i++) {
-                // Uses the current culture here, unlike the vector parsers. A part that fails to
-                // parse stays 0 instead of throwing.
-                float.TryParse (values [i], out value [i]);
+                // Invariant culture, as the vector parsers. A part that fails to parse stays 0
+                // instead of throwing.
+                float.TryParse (values [i], NumberStyles.Float, CultureInfo.InvariantCulture, out value [i]);
             }
             return value;
         }

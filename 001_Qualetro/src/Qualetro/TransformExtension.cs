@@ -88,8 +88,8 @@ namespace Qualetro
 		public static void ToggleActive (this Transform tf, bool active)
 		{
 			// A LockAnimation on this object or any ancestor blocks activation only; a request to
-			// hide always goes through. Inactive ancestors are searched only when hiding.
-			bool locked = 0 < tf.GetComponentsInParent<OrbitnProject.UI.LockAnimation> (!active).Length;
+			// hide always goes through. Showing searches inactive objects too: the object itself is one.
+			bool locked = 0 < tf.GetComponentsInParent<OrbitnProject.UI.LockAnimation> (active).Length;
 			tf.gameObject.SetActive (active && !locked);
 		}
 
@@ -149,9 +149,9 @@ namespace Qualetro
 				// The ray runs from the bounds' min corner toward its max corner, up to 1000
 				// units.
 				var hit = Physics2D.RaycastAll (cd.bounds.min, cd.bounds.max - cd.bounds.min, 1000).Select (h => (Vector3) h.point);
-				// Each axis averages the three smallest hit coordinates, sorted separately per
-				// axis, so the result need not be a point that was hit.
-				return new Vector3 (hit.Select (v3 => v3.x).OrderBy (a => a).Take (3).Sum () / 3, hit.Select (v3 => v3.y).OrderBy (a => a).Take (3).Sum () / 3, hit.Select (v3 => v3.z).OrderBy (a => a).Take (3).Sum () / 3);
+				// Each axis averages the three smallest hit coordinates (all, when fewer), sorted
+				// separately per axis, so the result need not be a point that was hit.
+				return new Vector3 (hit.Select (v3 => v3.x).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3), hit.Select (v3 => v3.y).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3), hit.Select (v3 => v3.z).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3));
 			}
 			return tf.position;
 		}

@@ -428,9 +428,9 @@ namespace Qualetro.EventBusSystem
             Dictionary<int, OnEventWithParamWrapper> callbacksWithParam;
             if (eventWithParamObservers.TryGetValue(key, out callbacksWithParam))
             {
-                // Subscribing to this same type and tag from inside a callback adds to the
-                // dictionary being enumerated and throws InvalidOperationException.
-                foreach(var lCallback in callbacksWithParam.Values)
+                // A copy of the listeners is called, so a callback may subscribe or unsubscribe
+                // on this same type and tag.
+                foreach(var lCallback in new List<OnEventWithParamWrapper>(callbacksWithParam.Values))
                 {
                     lCallback(action, param);
                 }
@@ -439,7 +439,7 @@ namespace Qualetro.EventBusSystem
             Dictionary<int, OnEventWrapper> callbacks;
             if (eventObservers.TryGetValue(key, out callbacks))
             {
-                foreach(var lCallback in callbacks.Values)
+                foreach(var lCallback in new List<OnEventWrapper>(callbacks.Values))
                 {
                     lCallback(action);
                 }

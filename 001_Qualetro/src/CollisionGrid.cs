@@ -253,9 +253,9 @@ public sealed partial class CollisionGrid
 			var cellX = cell.col * collisionGrid.cellSize;
 			var cellY = cell.row * collisionGrid.cellSize;
 
-			var col1 = (int)Math.Floor(cellX / 1f);
+			var col1 = (int)Math.Floor(cellX / (float)this.cellSize);
 			var col2 = (int)Math.Ceiling((cellX + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
-			var row1 = (int)Math.Floor(cellY / 1f);
+			var row1 = (int)Math.Floor(cellY / (float)this.cellSize);
 			var row2 = (int)Math.Ceiling((cellY + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
 
 			for (int row = row1; row <= row2; row++)
@@ -287,7 +287,6 @@ public sealed partial class CollisionGrid
 
 				bounds.min = new Vector3(cell.col * this.cellSize, 0, cell.row * this.cellSize);
 				bounds.max = bounds.min;
-				bounds.center = bounds.min + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
 			}
 			else
 			{
@@ -301,13 +300,12 @@ public sealed partial class CollisionGrid
 					bounds.max = new Vector3(bounds.max.x, bounds.max.y, cell.row * this.cellSize);
 
 
-				bounds.center = (bounds.min + bounds.max) * .5f + new Vector3(this.cellSizeHalf, 0, this.cellSizeHalf);
 			}
 		}
 		foreach (var cell in targets) cell.SetMark(flag);
 		var size = bounds.size;
 
-		var center = new Vector3(bounds.center.x - 0f, 0, bounds.center.z - 0f);
+		var center = new Vector3(bounds.center.x + this.cellSizeHalf, 0, bounds.center.z + this.cellSizeHalf);
 
 		Debug.LogWarning("MERGE BB center=" + bounds.center + ", size=" + bounds.size + ", bb min=" + bounds.min + ", max=" + bounds.max);
 
@@ -327,7 +325,7 @@ public sealed partial class CollisionGrid
 				if (100 - 10 <= cell.col && cell.col <= 110 && 100 - 10 <= cell.row && cell.row <= 110)
 					Debug.LogWarning(cell.col + ", " + cell.row + ", mark=" + cell.flags + ", mergedUnits.Count=" + cell.mergedUnits.Count);
 
-				if ((cell.flags & ~flag) == 0) continue;
+				if ((cell.flags & flag) != 0) continue;
 				
 				var p = CalcCellPos(cell);
 				if (IntersectCircleCircle(p.x, p.z, this.cellSize, center.x, center.z, size.x * 0.5f))

@@ -4,23 +4,23 @@ public sealed class SceneGame : SceneBase
     {
         if (navigationController.IsOpenedAtNow(typeof(PanelShop)))
         {
-            navigationController.ShowPanel(typeof(PanelShop));
+            navigationController.GetPanel(typeof(PanelShop)).CloseSelf();
         }
         else if (navigationController.IsOpenedAtNow(typeof(VPanelShopIngotCoin)))
         {
-            navigationController.ShowPanel(typeof(VPanelShopIngotCoin));
+            navigationController.GetPanel(typeof(VPanelShopIngotCoin)).CloseSelf();
         }
         else if (navigationController.IsOpenedAtNow(typeof(VPanelShopPass)))
         {
-            navigationController.ShowPanel(typeof(VPanelShopPass));
+            navigationController.GetPanel(typeof(VPanelShopPass)).CloseSelf();
         }
         else if (navigationController.IsOpenedAtNow(typeof(VPanelUnitEnhancement)))
         {
-            navigationController.ShowPanel(typeof(VPanelUnitEnhancement));
+            navigationController.GetPanel(typeof(VPanelUnitEnhancement)).CloseSelf();
         }
         else if (navigationController.IsOpenedAtNow(typeof(VPanelRelicUnlock)))
         {
-            navigationController.ShowPanel(typeof(VPanelRelicUnlock));
+            navigationController.GetPanel(typeof(VPanelRelicUnlock)).CloseSelf();
         }
     }
 

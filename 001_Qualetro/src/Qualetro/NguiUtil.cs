@@ -72,16 +72,16 @@ namespace Qualetro
             var local = NGUIMath.CalculateRelativeWidgetBounds(target);
             if (uiScroll.horizontalScrollBar != null)
             {
-                var relativePx = uiScroll.panel.clipRange.x + uiScroll.panel.clipRange.z * 0.5f;
+                var relativePx = uiScroll.panel.clipRange.x - uiScroll.panel.clipRange.z * 0.5f;
                 var localPositionX = source.min.x + local.center.x;
-                var maxX = source.max.x - local.center.x;
+                var maxX = source.max.x + local.center.x;
                 var marginX = 50f;
-                var lowerX = localPositionX + marginX;
-                var upperX = maxX - marginX;
+                var lowerX = localPositionX - marginX;
+                var upperX = maxX + marginX;
                 if (Mathf.Abs(relativePx - localPositionX) > Mathf.Abs(relativePx - maxX))
-                    relativePx = Mathf.Clamp(relativePx, lowerX, upperX);
-                else
                     relativePx = Mathf.Clamp(relativePx, maxX, localPositionX);
+                else
+                    relativePx = Mathf.Clamp(relativePx, lowerX, upperX);
                 uiScroll.horizontalScrollBar.scrollValue = uiScroll.horizontalScrollBar.ScreenToScrollValue(relativePx);
             }
 

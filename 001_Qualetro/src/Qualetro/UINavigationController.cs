@@ -90,11 +90,6 @@ namespace Qualetro
 			return top != null && !top.willDispose && type.IsInstanceOfType(top);
 		}
 
-		public void ShowPanel(Type type)
-		{
-			this.GetPanel(type).Show();
-		}
-
 		/// <summary>
 		/// Closes every panel above the top-most one of the given id.
 		/// </summary>

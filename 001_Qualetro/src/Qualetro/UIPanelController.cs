@@ -308,7 +308,7 @@ namespace Qualetro
 					array[i].SetTarget(this.backdropWidget);
 				}
 			}
-			this.FixBackdropSize(this.uiPanel.gameObject);
+			this.FixBackdropSize(backdrop);
 		}
 
 		private void FixBackdropSize(GameObject backdrop)
@@ -384,7 +384,7 @@ namespace Qualetro
 				{
 					if (onClick)
 					{
-						UIEventListener.Get(@object).onPress += delegate(GameObject go, bool pressed)
+						UIEventListener.Get(@object).onClick += delegate(GameObject go)
 						{
 							callback();
 						};

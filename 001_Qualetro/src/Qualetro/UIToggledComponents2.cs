@@ -24,7 +24,7 @@ namespace Qualetro
                 {
                     if (!g)
                         return;
-                    g.SetActive(false);
+                    g.SetActive(true);
                 });
         }
 

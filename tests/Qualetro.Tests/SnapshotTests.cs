@@ -91,6 +91,39 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void AFileEntryIsComparedWithTheFileAndAppliedBackToIt()
+        {
+            var file = new List<Item> { new Item { key = "save.dat", type = ValueType.File } };
+            string path = System.IO.Path.Combine(Application.persistentDataPath, "save.dat");
+            string Read()
+            {
+                try
+                {
+                    return OdinSerializer.SerializationUtility.DeserializeValue<string>(ObscuredFile.LoadObfuscatedBytesFromPersistentData("save.dat", DataSerializer.Config), OdinSerializer.DataFormat.Binary);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+            void Write(string text)
+            {
+                ObscuredFile.SaveToFileAsync(path, OdinSerializer.SerializationUtility.SerializeValue(text, OdinSerializer.DataFormat.Binary), true, null, DataSerializer.Config);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Read() == text, 5000));
+            }
+
+            Write("level 3");
+            var snap = new DataSnapshot();
+            Assert.False(snap.SetFileContents("save.dat"));
+            Write("level 1");
+            Assert.Equal(new List<string> { "save.dat" }, snap.CheckChangedValues(file));
+
+            snap.Apply();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => Read() == "level 3", 5000));
+            Assert.Empty(snap.CheckChangedValues(file));
+        }
+
+        [Fact]
         public void BadSnapshotTextAndKeysAreRefused()
         {
             SetLocalPrefs();

@@ -112,6 +112,10 @@ namespace Qualetro.Tests
             Assert.Contains(int.Parse(more), Constants.MORE_CHESTS.Select(r => r.amount));
             Assert.Equal(int.Parse(own) + int.Parse(more), Stock());
             Assert.Empty(warnings);
+            // back closes the more panel
+            navigation.topPanel.GoBack();
+            EngineHost.RunSeconds(1f);
+            Assert.Equal(PanelType.REWARD_CHEST, Top);
         }
 
         [Fact]

@@ -151,7 +151,8 @@ namespace Qualetro
 				var hit = Physics2D.RaycastAll (cd.bounds.min, cd.bounds.max - cd.bounds.min, 1000).Select (h => (Vector3) h.point);
 				// Each axis averages the three smallest hit coordinates (all, when fewer), sorted
 				// separately per axis, so the result need not be a point that was hit.
-				return new Vector3 (hit.Select (v3 => v3.x).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3), hit.Select (v3 => v3.y).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3), hit.Select (v3 => v3.z).OrderBy (a => a).Take (3).Sum () / Mathf.Clamp (hit.Count (), 1, 3));
+				var count = Mathf.Clamp (hit.Count (), 1, 3);
+				return new Vector3 (hit.Select (v3 => v3.x).OrderBy (a => a).Take (3).Sum () / count, hit.Select (v3 => v3.y).OrderBy (a => a).Take (3).Sum () / count, hit.Select (v3 => v3.z).OrderBy (a => a).Take (3).Sum () / count);
 			}
 			return tf.position;
 		}

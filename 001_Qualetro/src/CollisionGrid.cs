@@ -250,19 +250,19 @@ public sealed partial class CollisionGrid
 		foreach (var cell in this.cells)
 		{
 			cell.SetMark(flag);
-			var cellX = cell.col * collisionGrid.cellSize;
-			var cellY = cell.row * collisionGrid.cellSize;
+			var cellX = cell.col * this.cellSize;
+			var cellY = cell.row * this.cellSize;
 
-			var col1 = (int)Math.Floor(cellX / (float)this.cellSize);
-			var col2 = (int)Math.Ceiling((cellX + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
-			var row1 = (int)Math.Floor(cellY / (float)this.cellSize);
-			var row2 = (int)Math.Ceiling((cellY + (collisionGrid.cellSize - 0.001f)) / this.cellSize);
+			var col1 = (int)Math.Floor(cellX / (float)collisionGrid.cellSize);
+			var col2 = (int)Math.Floor((cellX + (this.cellSize - 0.001f)) / collisionGrid.cellSize);
+			var row1 = (int)Math.Floor(cellY / (float)collisionGrid.cellSize);
+			var row2 = (int)Math.Floor((cellY + (this.cellSize - 0.001f)) / collisionGrid.cellSize);
 
 			for (int row = row1; row <= row2; row++)
 			{
 				for (int col = col1; col <= col2; col++)
 				{
-					var cell2 = GetCell_internal(collisionGrid, col, row);
+					var cell2 = collisionGrid.IsInside(col, row) ? collisionGrid.cells[GetCellId_internal(collisionGrid, col, row)] : null;
 					if (null == cell2) continue;
 					cell2.mergedUnits.AddRange(cell.mergedUnits);
 				}

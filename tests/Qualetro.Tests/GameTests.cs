@@ -261,6 +261,22 @@ namespace Qualetro.Tests
         }
 
         [Fact]
+        public void AMergedGridHandsEachCellsUnitsOnceToTheCellsItCovers()
+        {
+            Ball ball = new GameObject("ball").AddComponent<Ball>();
+            CollisionGrid fine = new CollisionGrid(8, 8, 2, 1f), same = new CollisionGrid(8, 8, 2, 1f), coarse = new CollisionGrid(8, 8, 4, 1f);
+            fine.cells[3].mergedUnits.Add(ball);
+            fine.MergeGrid(same);
+            fine.MergeGrid(coarse);
+            CollisionGrid back = new CollisionGrid(8, 8, 2, 1f);
+            coarse.MergeGrid(back);
+
+            Assert.Equal(new[] { same.cells[3] }, same.cells.Where(c => c.mergedUnits.Count > 0));
+            Assert.Equal(new[] { ball }, coarse.cells[1].mergedUnits);
+            Assert.Equal(new[] { back.cells[2], back.cells[3], back.cells[6], back.cells[7] }, back.cells.Where(c => c.mergedUnits.Count > 0));
+        }
+
+        [Fact]
         public void ProgressCountsTheLevelsBelowTheGoal()
         {
             Assert.Equal(0f, MergeUtil.CalcNextUnitLevelProgress(5, new int[0]));

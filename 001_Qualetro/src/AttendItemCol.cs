@@ -7,9 +7,9 @@ public sealed class AttendItemCol : MonoBehaviour
 {
 	public void Init(int day, ChestProduct[] rewards, AttendItemCol.AttendState state)
 	{
-		foreach (UILabel uilabel in this.lblDay)
+		foreach (UILabel label in this.lblDay)
 		{
-			uilabel.text = day.ToString();
+			label.text = day.ToString();
 		}
 		bool flag = state == AttendItemCol.AttendState.Claimed;
 		if (flag)
@@ -39,7 +39,7 @@ public sealed class AttendItemCol : MonoBehaviour
 		bool flag3 = rewards.Length != 0;
 		if (flag3)
 		{
-			int num = 0;
+			int mainIndex = 0;
 			bool flag4 = rewards.Length > 1;
 			if (flag4)
 			{
@@ -48,9 +48,9 @@ public sealed class AttendItemCol : MonoBehaviour
 				{
 					this.DrawReward(rewards[i], this.lblAmount2, this.sprReward2);
 				}
-				num = 1;
+				mainIndex = 1;
 			}
-			this.DrawReward(rewards[num], this.lblAmount, this.sprReward);
+			this.DrawReward(rewards[mainIndex], this.lblAmount, this.sprReward);
 		}
 	}
 
@@ -67,9 +67,9 @@ public sealed class AttendItemCol : MonoBehaviour
 			{
 				l.alpha = 0f;
 			});
-			UISprite uisprite = spr.Last<UISprite>();
-			uisprite.ToggleActive(true);
-			uisprite.spriteName = reward.type.ToString();
+			UISprite icon = spr.Last<UISprite>();
+			icon.ToggleActive(true);
+			icon.spriteName = reward.type.ToString();
 		}
 		else
 		{
@@ -83,16 +83,16 @@ public sealed class AttendItemCol : MonoBehaviour
 					{
 						l.alpha = 1f;
 					});
-					UISprite uisprite2 = spr.Last<UISprite>();
-					uisprite2.ToggleActive(true);
-					uisprite2.spriteName = "btnCoin2";
+					UISprite icon = spr.Last<UISprite>();
+					icon.ToggleActive(true);
+					icon.spriteName = "btnCoin2";
 				}
 			}
 			else
 			{
-				UISprite uisprite3 = spr.Last<UISprite>();
-				uisprite3.ToggleActive(true);
-				uisprite3.spriteName = "Img_Itm_Icon0" + (int)(reward.type - ProductItemType.bomb);
+				UISprite icon = spr.Last<UISprite>();
+				icon.ToggleActive(true);
+				icon.spriteName = "Img_Itm_Icon0" + (int)(reward.type - ProductItemType.bomb);
 			}
 		}
 		lbl.ForEach(delegate(UILabel l)

@@ -28,17 +28,17 @@ public partial class ButtonNoAds : BindGameObjectToggle
 		{
 			this.uiTween.Play(!newValue);
 		}
-		GameObject[] array = base.gameObjects;
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] shownObjects = base.gameObjects;
+		for (int i = 0; i < shownObjects.Length; i++)
 		{
-			GameObject @object = array[i];
-			@object.SetActive(newValue);
+			GameObject shown = shownObjects[i];
+			shown.SetActive(newValue);
 		}
-		GameObject[] array2 = base.reversedGameObjects;
-		for (int j = 0; j < array2.Length; j++)
+		GameObject[] hiddenObjects = base.reversedGameObjects;
+		for (int j = 0; j < hiddenObjects.Length; j++)
 		{
-			GameObject object2 = array2[j];
-			object2.SetActive(!newValue);
+			GameObject hidden = hiddenObjects[j];
+			hidden.SetActive(!newValue);
 		}
 	}
 

@@ -225,13 +225,13 @@ public sealed partial class CollisionGrid
 			for (var j = 0; j < targetCount; j++)
 			{
 				var target = targets[j];
-				var xx1 = target.col * this.cellSize;
-				var yy1 = target.row * this.cellSize;
+				var targetX = target.col * this.cellSize;
+				var targetY = target.row * this.cellSize;
 				var xx2 = cellX;
 				var yy2 = cellY;
 
-				var tx = Math.Abs((float)(xx2 - xx1)); //distance between cells in world coordinates
-				var ty = Math.Abs((float)(yy2 - yy1));
+				var tx = Math.Abs((float)(xx2 - targetX)); //distance between cells in world coordinates
+				var ty = Math.Abs((float)(yy2 - targetY));
 				var d1 = (tx * tx) + (ty * ty); //distance between cells squared
 				if (cell.dist != 0 && d1 >= d) continue;
 

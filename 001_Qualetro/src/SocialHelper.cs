@@ -9,7 +9,7 @@ public static class SocialHelper
         {
             if (success)
             {
-                SocialControl.Instance.ShowLeaderboard((success2) =>
+                SocialControl.Instance.ShowLeaderboard((shown) =>
                 {
                     navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
                 });
@@ -28,7 +28,7 @@ public static class SocialHelper
         {
             if (success)
             {
-                SocialControl.Instance.ShowAchievements((success2) =>
+                SocialControl.Instance.ShowAchievements((shown) =>
                 {
                     navigationController.GetPanel<PanelSocialLogin>().CloseSelf();
                 });

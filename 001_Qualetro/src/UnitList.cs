@@ -48,23 +48,23 @@ public sealed class UnitList : ScrollViewListBase
 
     private List<ScrollViewItemBase.DataBase> GetUnitDataList()
     {
-        var temp = new List<ScrollViewItemBase.DataBase>();
+        var dataList = new List<ScrollViewItemBase.DataBase>();
 
         // One row a data, of up to columns skins each.
-        var unitList = UnitStyles.Instance.sortedIds;
+        var unitIds = UnitStyles.Instance.sortedIds;
         var rowSize = System.Math.Max(columns, 1);
-        for (var i = 0; i < unitList.Count; i += rowSize)
+        for (var i = 0; i < unitIds.Count; i += rowSize)
         {
             UnitItem.Data data = new UnitItem.Data();
             data.dataId = i / rowSize;
-            data.columns = unitList.GetRange(i, System.Math.Min(rowSize, unitList.Count - i));
+            data.columns = unitIds.GetRange(i, System.Math.Min(rowSize, unitIds.Count - i));
 
             data.onChanged = OnChanged_ItemState;
 
-            temp.Add(data);
+            dataList.Add(data);
         }
 
-        return temp;
+        return dataList;
     }
 
     private void OnChanged_ItemState()

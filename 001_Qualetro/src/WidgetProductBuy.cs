@@ -71,25 +71,25 @@ public partial class WidgetProductBuy : MonoBehaviour
 		this.onPurchased = onPurchased;
 		this.onComplete = onComplete;
 		this.isInit = true;
-		GameObject[] array = this.widEnabledChildren;
-		if (array != null)
+		GameObject[] enabledChildren = this.widEnabledChildren;
+		if (enabledChildren != null)
 		{
-			foreach (GameObject gameObject in array)
+			foreach (GameObject child in enabledChildren)
 			{
-				if (gameObject != null)
+				if (child != null)
 				{
-					gameObject.SetActive(true);
+					child.SetActive(true);
 				}
 			}
 		}
-		GameObject[] array2 = this.widDisabledChildren;
-		if (array2 != null)
+		GameObject[] disabledChildren = this.widDisabledChildren;
+		if (disabledChildren != null)
 		{
-			foreach (GameObject gameObject2 in array2)
+			foreach (GameObject child in disabledChildren)
 			{
-				if (gameObject2 != null)
+				if (child != null)
 				{
-					gameObject2.SetActive(false);
+					child.SetActive(false);
 				}
 			}
 		}
@@ -138,13 +138,13 @@ public partial class WidgetProductBuy : MonoBehaviour
 		if (this.useDisableState)
 		{
 			this.btnBuy.isEnabled = this.isEnabled;
-			foreach (GameObject gameObject in this.widEnabledChildren)
+			foreach (GameObject child in this.widEnabledChildren)
 			{
-				gameObject.SetActive(this.isEnabled);
+				child.SetActive(this.isEnabled);
 			}
-			foreach (GameObject gameObject2 in this.widDisabledChildren)
+			foreach (GameObject child in this.widDisabledChildren)
 			{
-				gameObject2.SetActive(!this.isEnabled);
+				child.SetActive(!this.isEnabled);
 			}
 		}
 	}

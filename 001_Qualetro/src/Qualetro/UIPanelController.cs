@@ -40,34 +40,34 @@ namespace Qualetro
 
 		protected virtual void Prepare()
 		{
-			UIButton component = base.GetComponent<UIButton>();
-			if (component != null)
+			UIButton button = base.GetComponent<UIButton>();
+			if (button != null)
 			{
-				component.enabled = false;
+				button.enabled = false;
 				base.GetComponent<BoxCollider>().enabled = false;
 			}
 			this.uiPanel = base.GetComponent<UIPanel>();
 			this.panelDepth = this.uiPanel.depth;
-			int num;
+			int count;
 			this.visiableChildren.Clear();
 			if (this.autoHideTargets != null)
 			{
-				num = this.autoHideTargets.Length;
-				for (int i = 0; i < num; i++)
+				count = this.autoHideTargets.Length;
+				for (int i = 0; i < count; i++)
 				{
 					this.autoHideTargets[i].gameObject.SetActive(false);
 				}
 			}
 			base.GetComponentsInChildren<UITweener>(false, this.uiTweeners);
-			num = this.uiTweeners.Count;
-			for (int i = 0; i < num; i++)
+			count = this.uiTweeners.Count;
+			for (int i = 0; i < count; i++)
 			{
 				this.uiTweeners[i].ResetToBeginning();
 				this.uiTweeners[i].enabled = false;
 			}
 			base.GetComponentsInChildren<UIRect>(false, this.uiRects);
-			num = this.uiRects.Count;
-			for (int i = 0; i < num; i++)
+			count = this.uiRects.Count;
+			for (int i = 0; i < count; i++)
 			{
 				this.uiRectOriginAlphas.Add(this.uiRects[i], this.uiRects[i].alpha);
 				this.uiRects[i].alpha = 0f;
@@ -131,8 +131,8 @@ namespace Qualetro
 			this.isClosing = false;
 			if (this.autoHideTargets != null)
 			{
-				int num = this.autoHideTargets.Length;
-				for (int i = 0; i < num; i++)
+				int count = this.autoHideTargets.Length;
+				for (int i = 0; i < count; i++)
 				{
 					this.autoHideTargets[i].gameObject.SetActive(true);
 				}
@@ -158,8 +158,8 @@ namespace Qualetro
 			}
 			if (this.autoHideTargets != null)
 			{
-				int num = this.autoHideTargets.Length;
-				for (int i = 0; i < num; i++)
+				int count = this.autoHideTargets.Length;
+				for (int i = 0; i < count; i++)
 				{
 					this.autoHideTargets[i].gameObject.SetActive(false);
 				}
@@ -194,8 +194,8 @@ namespace Qualetro
 			this.isClosed = true;
 			if (this.autoHideTargets != null)
 			{
-				int num = this.autoHideTargets.Length;
-				for (int i = 0; i < num; i++)
+				int count = this.autoHideTargets.Length;
+				for (int i = 0; i < count; i++)
 				{
 					this.autoHideTargets[i].gameObject.SetActive(true);
 				}
@@ -227,21 +227,21 @@ namespace Qualetro
 			{
 				this.SetBackdrop(backdropType.Value);
 			}
-			UIButton component = base.GetComponent<UIButton>();
-			if (component != null)
+			UIButton button = base.GetComponent<UIButton>();
+			if (button != null)
 			{
 				if ((panelDepth & 65280) != 0)
 				{
-					component.tweenTarget = this.uiPanel.transform.parent.gameObject;
+					button.tweenTarget = this.uiPanel.transform.parent.gameObject;
 				}
 				else
 				{
-					component.tweenTarget = this.uiPanel.gameObject;
+					button.tweenTarget = this.uiPanel.gameObject;
 				}
-				UIDragObjectEx component2 = base.GetComponent<UIDragObjectEx>();
-				if (component2 != null)
+				UIDragObjectEx dragObject = base.GetComponent<UIDragObjectEx>();
+				if (dragObject != null)
 				{
-					component2.panelController = this;
+					dragObject.panelController = this;
 				}
 			}
 		}
@@ -250,8 +250,8 @@ namespace Qualetro
 		{
 			panel.depth = depth;
 			panel.alpha = 0f;
-			int num3 = depth >> 24;
-			bool flag = (num3 & 8) == 0;
+			int depthTopByte = depth >> 24;
+			bool flag = (depthTopByte & 8) == 0;
 			this.panelDepth = depth;
 			if (flag)
 			{
@@ -284,28 +284,28 @@ namespace Qualetro
 			}
 			this.backdropTouch = backdrop.GetComponent<UIButton>();
 			UIWidget[] componentsInChildren = backdrop.GetComponentsInChildren<UIWidget>(true);
-			int num = componentsInChildren.Length;
-			for (int i = 0; i < num; i++)
+			int count = componentsInChildren.Length;
+			for (int i = 0; i < count; i++)
 			{
 				componentsInChildren[i].panel = this.uiPanel;
 			}
 			int depth = this.panelDepth - 1 - 1;
 			componentsInChildren = this.uiPanel.gameObject.GetComponentsInChildren<UIWidget>(true);
-			num = componentsInChildren.Length;
-			for (int i = 0; i < num; i++)
+			count = componentsInChildren.Length;
+			for (int i = 0; i < count; i++)
 			{
-				UIWidget uiwidget = componentsInChildren[i];
-				if (uiwidget.depth == depth)
+				UIWidget widget = componentsInChildren[i];
+				if (widget.depth == depth)
 				{
-					uiwidget.depth--;
+					widget.depth--;
 				}
 			}
 			if (checkRenderQueueModifiers && (this.uiPanel.depth & 65280) != 0)
 			{
-				RenderQueueModifier[] array = this.renderQueueModifiers;
-				for (int i = 0; i < array.Length; i++)
+				RenderQueueModifier[] modifiers = this.renderQueueModifiers;
+				for (int i = 0; i < modifiers.Length; i++)
 				{
-					array[i].SetTarget(this.backdropWidget);
+					modifiers[i].SetTarget(this.backdropWidget);
 				}
 			}
 			this.FixBackdropSize(backdrop);
@@ -313,41 +313,41 @@ namespace Qualetro
 
 		private void FixBackdropSize(GameObject backdrop)
 		{
-			UIPanel component = backdrop.GetComponent<UIPanel>();
-			if (component == null)
+			UIPanel backdropPanel = backdrop.GetComponent<UIPanel>();
+			if (backdropPanel == null)
 			{
 				return;
 			}
-			UIButton component2 = backdrop.GetComponent<UIButton>();
-			if (component2 == null)
+			UIButton backdropButton = backdrop.GetComponent<UIButton>();
+			if (backdropButton == null)
 			{
 				return;
 			}
-			component2.onClick.Clear();
-			Vector4 baseClipRegion = component.baseClipRegion;
-			component.hideFlags = HideFlags.None;
-			component.SetDirty();
-			float num = component.width;
-			float num2 = component.height;
+			backdropButton.onClick.Clear();
+			Vector4 baseClipRegion = backdropPanel.baseClipRegion;
+			backdropPanel.hideFlags = HideFlags.None;
+			backdropPanel.SetDirty();
+			float panelWidth = backdropPanel.width;
+			float panelHeight = backdropPanel.height;
 			float panelOffset = SingletonClass<GlobalConfigManager>.Instance.panelOffset;
 			if (panelOffset > 0f)
 			{
 				int pixelSize = UISettings.PixelSize;
-				num += panelOffset * 2f / (float)pixelSize;
-				num2 += panelOffset * 2f / (float)pixelSize;
-				component.SetRect(baseClipRegion.x, baseClipRegion.y, num, num2);
-				baseClipRegion = component.baseClipRegion;
-				UIPanel[] componentsInChildren = component.GetComponentsInChildren<UIPanel>(true);
-				int num3 = componentsInChildren.Length;
-				Vector4 v = new Vector4(baseClipRegion.x - panelOffset / 2f, baseClipRegion.y, num + panelOffset, num2);
-				for (int i = 0; i < num3; i++)
+				panelWidth += panelOffset * 2f / (float)pixelSize;
+				panelHeight += panelOffset * 2f / (float)pixelSize;
+				backdropPanel.SetRect(baseClipRegion.x, baseClipRegion.y, panelWidth, panelHeight);
+				baseClipRegion = backdropPanel.baseClipRegion;
+				UIPanel[] componentsInChildren = backdropPanel.GetComponentsInChildren<UIPanel>(true);
+				int childCount = componentsInChildren.Length;
+				Vector4 clipRegion = new Vector4(baseClipRegion.x - panelOffset / 2f, baseClipRegion.y, panelWidth + panelOffset, panelHeight);
+				for (int i = 0; i < childCount; i++)
 				{
-					UIPanel uipanel = componentsInChildren[i];
-					if (uipanel.clipping != UIDrawCall.Clipping.None && uipanel.depth > component.depth)
+					UIPanel childPanel = componentsInChildren[i];
+					if (childPanel.clipping != UIDrawCall.Clipping.None && childPanel.depth > backdropPanel.depth)
 					{
-						uipanel.baseClipRegion = v;
-						uipanel.SetDirty();
-						uipanel.ParentHasChanged();
+						childPanel.baseClipRegion = clipRegion;
+						childPanel.SetDirty();
+						childPanel.ParentHasChanged();
 					}
 				}
 			}
@@ -355,32 +355,32 @@ namespace Qualetro
 			{
 				while (enumerator.MoveNext())
 				{
-					UIPanel uipanel2 = enumerator.Current;
-					if (uipanel2.clipping != UIDrawCall.Clipping.None && uipanel2.depth > component.depth && uipanel2 != component)
+					UIPanel otherPanel = enumerator.Current;
+					if (otherPanel.clipping != UIDrawCall.Clipping.None && otherPanel.depth > backdropPanel.depth && otherPanel != backdropPanel)
 					{
-						uipanel2.SetDirty();
+						otherPanel.SetDirty();
 					}
 				}
 			}
-			Collider component3 = backdrop.GetComponent<Collider>();
-			if (component3 != null)
+			Collider backdropCollider = backdrop.GetComponent<Collider>();
+			if (backdropCollider != null)
 			{
-				BoxCollider boxCollider = component3 as BoxCollider;
-				if (boxCollider != null && Mathf.Approximately(baseClipRegion.z, num) && Mathf.Approximately(baseClipRegion.w, num2))
+				BoxCollider boxCollider = backdropCollider as BoxCollider;
+				if (boxCollider != null && Mathf.Approximately(baseClipRegion.z, panelWidth) && Mathf.Approximately(baseClipRegion.w, panelHeight))
 				{
-					boxCollider.size = new Vector3(num, num2);
+					boxCollider.size = new Vector3(panelWidth, panelHeight);
 				}
 			}
 		}
 
 		protected void CatchFallThroughTouchEvent(EventDelegate.Callback callback, bool onClick = true)
 		{
-			int num = this.visiableChildren.Count;
-			for (int i = 0; i < num; i++)
+			int count = this.visiableChildren.Count;
+			for (int i = 0; i < count; i++)
 			{
 				GameObject @object = this.visiableChildren[i];
-				UIButton uibutton = @object.GetComponent<UIButton>();
-				if (!(uibutton == null))
+				UIButton button = @object.GetComponent<UIButton>();
+				if (!(button == null))
 				{
 					if (onClick)
 					{
@@ -392,14 +392,14 @@ namespace Qualetro
 					else
 					{
 						UIButtonMessage.Trigger trigger = (!onClick) ? UIButtonMessage.Trigger.OnRelease : UIButtonMessage.Trigger.OnClick;
-						UIButtonMessage uibuttonMessage = @object.GetComponent<UIButtonMessage>();
-						if (uibuttonMessage == null)
+						UIButtonMessage buttonMessage = @object.GetComponent<UIButtonMessage>();
+						if (buttonMessage == null)
 						{
-							uibuttonMessage = @object.AddComponent<UIButtonMessage>();
+							buttonMessage = @object.AddComponent<UIButtonMessage>();
 						}
-						uibuttonMessage.trigger = trigger;
-						uibuttonMessage.target = this.uiPanel.gameObject;
-						uibuttonMessage.functionName = "OnFallThroughTouchEvent";
+						buttonMessage.trigger = trigger;
+						buttonMessage.target = this.uiPanel.gameObject;
+						buttonMessage.functionName = "OnFallThroughTouchEvent";
 					}
 				}
 			}
@@ -444,16 +444,16 @@ namespace Qualetro
 
 		public void Show()
 		{
-			int num = this.visiableChildren.Count;
-			for (int i = 0; i < num; i++)
+			int count = this.visiableChildren.Count;
+			for (int i = 0; i < count; i++)
 			{
 				this.visiableChildren[i].SetActive(true);
 			}
-			num = this.uiRects.Count;
-			for (int i = 0; i < num; i++)
+			count = this.uiRects.Count;
+			for (int i = 0; i < count; i++)
 			{
-				UIRect key = this.uiRects[i];
-				key.alpha = this.uiRectOriginAlphas[key];
+				UIRect rect = this.uiRects[i];
+				rect.alpha = this.uiRectOriginAlphas[rect];
 			}
 			this.OnShow(true);
 			this.AfterShow(true);
@@ -461,16 +461,16 @@ namespace Qualetro
 
 		public void Hide()
 		{
-			int num = this.visiableChildren.Count;
-			for (int i = 0; i < num; i++)
+			int count = this.visiableChildren.Count;
+			for (int i = 0; i < count; i++)
 			{
 				this.visiableChildren[i].SetActive(false);
 			}
-			num = this.uiRects.Count;
-			for (int i = 0; i < num; i++)
+			count = this.uiRects.Count;
+			for (int i = 0; i < count; i++)
 			{
-				UIRect uirect = this.uiRects[i];
-				uirect.alpha = 0f;
+				UIRect rect = this.uiRects[i];
+				rect.alpha = 0f;
 			}
 			this.OnHide(true);
 			this.AfterHide(false);

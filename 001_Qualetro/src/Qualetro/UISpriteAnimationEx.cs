@@ -208,7 +208,7 @@ namespace Qualetro
             else
             {
                 var atlas = sprTarget.atlas;
-                var text = sprTarget.spriteName;
+                var previousSpriteName = sprTarget.spriteName;
                 var names = atlas.spriteList.Where(data => !string.IsNullOrEmpty(data.name) && data.name.StartsWith(framePrefix)).Select(data => data.name).ToList();
                 names.Sort();
                 frames.AddRange(names.Select(name =>
@@ -218,7 +218,7 @@ namespace Qualetro
                     return new UISpriteAnimationInfo { frame = name, duration = duration / this.speed };
                 }));
                 sprTarget.atlas = atlas;
-                sprTarget.spriteName = text;
+                sprTarget.spriteName = previousSpriteName;
             }
         }
     }

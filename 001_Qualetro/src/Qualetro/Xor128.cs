@@ -22,16 +22,16 @@ namespace Qualetro {
     }
 
     public void Seed(string seed) {
-      Seed(Seed_(seed));
+      Seed(HashSeed(seed));
     }
 
     // FNV-1a over the characters, so the same text always gives the same sequence.
-    private uint Seed_(string seed) {
-      uint sn = 2166136261;
+    private uint HashSeed(string seed) {
+      uint hash = 2166136261;
       foreach (char c in seed) {
-        sn = (sn ^ c) * 16777619;
+        hash = (hash ^ c) * 16777619;
       }
-      return sn;
+      return hash;
     }
 
     // 0 <= value < 1, from the top 24 bits of the next state.

@@ -76,16 +76,16 @@ namespace Qualetro
 			else
 			{
 				this.isPressing = false;
-				System.Action action2 = this.onPressEnd;
-				if (action2 != null)
+				System.Action pressEndHandler = this.onPressEnd;
+				if (pressEndHandler != null)
 				{
-					action2();
+					pressEndHandler();
 				}
 			}
-			System.Action<bool> action3 = this.onPress;
-			if (action3 != null)
+			System.Action<bool> pressHandler = this.onPress;
+			if (pressHandler != null)
 			{
-				action3(pressed);
+				pressHandler(pressed);
 			}
 		}
 

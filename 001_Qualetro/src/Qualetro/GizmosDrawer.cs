@@ -5,11 +5,11 @@ namespace Qualetro
 {
 	public sealed class GizmosDrawer : SingletonMB<GizmosDrawer>
 	{
-		private Queue<Action> q = new Queue<Action>();
+		private Queue<Action> drawQueue = new Queue<Action>();
 
 		public static void Enqueue(Action action)
 		{
-			Instance.q.Enqueue(action);
+			Instance.drawQueue.Enqueue(action);
 		}
 	}
 }

@@ -155,8 +155,8 @@ namespace Qualetro
             var sorted = values.OrderBy(v => v).ToList();
             // This is the index of the lower middle. Five values give 2. Four values give 1, and
             // sorted[1] and sorted[2] are averaged.
-            int num = (sorted.Count - 1) / 2;
-            return (sorted.Count % 2 == 0) ? sorted.Skip(num).Take(2).Average() : sorted[num];
+            int midIndex = (sorted.Count - 1) / 2;
+            return (sorted.Count % 2 == 0) ? sorted.Skip(midIndex).Take(2).Average() : sorted[midIndex];
         }
 
         public static float Variance(this IList<float> values, float mean)

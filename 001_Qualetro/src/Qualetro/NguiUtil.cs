@@ -72,17 +72,17 @@ namespace Qualetro
             var local = NGUIMath.CalculateRelativeWidgetBounds(target);
             if (uiScroll.horizontalScrollBar != null)
             {
-                var relativePx = uiScroll.panel.clipRange.x - uiScroll.panel.clipRange.z * 0.5f;
-                var localPositionX = source.min.x + local.center.x;
+                var clipMinX = uiScroll.panel.clipRange.x - uiScroll.panel.clipRange.z * 0.5f;
+                var targetMinX = source.min.x + local.center.x;
                 var maxX = source.max.x + local.center.x;
                 var marginX = 50f;
-                var lowerX = localPositionX - marginX;
+                var lowerX = targetMinX - marginX;
                 var upperX = maxX + marginX;
-                if (Mathf.Abs(relativePx - localPositionX) > Mathf.Abs(relativePx - maxX))
-                    relativePx = Mathf.Clamp(relativePx, maxX, localPositionX);
+                if (Mathf.Abs(clipMinX - targetMinX) > Mathf.Abs(clipMinX - maxX))
+                    clipMinX = Mathf.Clamp(clipMinX, maxX, targetMinX);
                 else
-                    relativePx = Mathf.Clamp(relativePx, lowerX, upperX);
-                uiScroll.horizontalScrollBar.scrollValue = uiScroll.horizontalScrollBar.ScreenToScrollValue(relativePx);
+                    clipMinX = Mathf.Clamp(clipMinX, lowerX, upperX);
+                uiScroll.horizontalScrollBar.scrollValue = uiScroll.horizontalScrollBar.ScreenToScrollValue(clipMinX);
             }
 
             if (uiScroll.verticalScrollBar == null)
@@ -199,11 +199,11 @@ namespace Qualetro
         {
             if (!ui || !target)
                 return;
-            var position2 =
+            var localPos =
                 NGUITools.FindInParents<UIPanel>(target.transform).cachedTransform.worldToLocalMatrix.MultiplyPoint3x4(target.transform.position);
 
-            position2.z = ui.transform.localPosition.z;
-            ui.transform.localPosition = position2;
+            localPos.z = ui.transform.localPosition.z;
+            ui.transform.localPosition = localPos;
         }
 
         /// <summary>
@@ -227,9 +227,9 @@ namespace Qualetro
         /// <param name="o3d">O3d.</param>
         public static Vector3 Convert2DTo3D(Transform o2d, Transform o3d)
         {
-            var positionI = GetCamera2D(o2d).WorldToScreenPoint(o2d.position);
-            var screenPoint = GetCamera2D(o3d).WorldToScreenPoint(o3d.position);
-            return new Vector3(positionI.x - screenPoint.x, positionI.y - screenPoint.y, positionI.z - screenPoint.z);
+            var screenPoint2D = GetCamera2D(o2d).WorldToScreenPoint(o2d.position);
+            var screenPoint3D = GetCamera2D(o3d).WorldToScreenPoint(o3d.position);
+            return new Vector3(screenPoint2D.x - screenPoint3D.x, screenPoint2D.y - screenPoint3D.y, screenPoint2D.z - screenPoint3D.z);
         }
 
         public static Vector3 Convert3DTo2D(Transform o3d, Transform o2d)

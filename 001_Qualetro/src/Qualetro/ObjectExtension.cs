@@ -37,9 +37,9 @@ namespace Qualetro
         {
             try
             {
-                var arr = path.Split('.');
+                var parts = path.Split('.');
                 var currentObj = obj;
-                foreach (var part in arr)
+                foreach (var part in parts)
                 {
                     currentObj = GetFieldOrProperty<object>(currentObj, part);
                 }

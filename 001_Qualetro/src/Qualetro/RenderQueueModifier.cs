@@ -25,25 +25,25 @@ namespace Qualetro
 			{
 				return;
 			}
-			int num = this.target.drawCall.renderQueue + ((this.type == RenderQueueModifier.RenderType.Back) ? -1 : this.queueOffset);
-			if (num == this.lastQueue)
+			int queue = this.target.drawCall.renderQueue + ((this.type == RenderQueueModifier.RenderType.Back) ? -1 : this.queueOffset);
+			if (queue == this.lastQueue)
 			{
 				return;
 			}
-			this.lastQueue = num;
-			int num2 = this.renderers.Length;
-			for (int i = 0; i < num2; i++)
+			this.lastQueue = queue;
+			int rendererCount = this.renderers.Length;
+			for (int i = 0; i < rendererCount; i++)
 			{
 				if ((this.renderers[i].hideFlags != HideFlags.DontSaveInBuild || this.type != RenderQueueModifier.RenderType.Back) && this.renderers[i].gameObject.activeInHierarchy)
 				{
 					if (this.renderers[i].sharedMaterial != null)
 					{
-						this.renderers[i].sharedMaterial.renderQueue = num;
+						this.renderers[i].sharedMaterial.renderQueue = queue;
 					}
 					Material[] sharedMaterials = this.renderers[i].sharedMaterials;
 					for (int j = 0; j < sharedMaterials.Length; j++)
 					{
-						sharedMaterials[j].renderQueue = num;
+						sharedMaterials[j].renderQueue = queue;
 					}
 				}
 			}

@@ -119,22 +119,22 @@ namespace Qualetro {
 					methodName = "POST";
 				}
 
-				Dictionary<string, string> hs;
+				Dictionary<string, string> logHeaders;
 				if (formData != null) {
-					hs= formData.headers;
+					logHeaders= formData.headers;
 					if (headers != null) {
-						foreach (var i in headers) {
-							hs[i.Key] = i.Value;
+						foreach (var header in headers) {
+							logHeaders[header.Key] = header.Value;
 						}
 					}
 				} else {
-					hs= headers;
+					logHeaders= headers;
 				}
 
 				var headersEncoded = "";
-				if (hs != null) {
-					foreach (var key in hs.Keys) {
-						headersEncoded += $"\"{key}\":\"{hs[key]}\",";
+				if (logHeaders != null) {
+					foreach (var key in logHeaders.Keys) {
+						headersEncoded += $"\"{key}\":\"{logHeaders[key]}\",";
 					}
 					if (!string.IsNullOrEmpty(headersEncoded)) {
 						headersEncoded = headersEncoded.Substring(0, headersEncoded.Length - 1);
@@ -163,17 +163,17 @@ namespace Qualetro {
 					request.downloadHandler = new DownloadHandlerBuffer();
 					yield return this.StartCoroutine(DispatchRequest(request, responseType));
 				
-					var obj = request.downloadHandler as DownloadHandlerBuffer;
-					var obja = request.downloadHandler as DownloadHandlerAssetBundle;
+					var bufferHandler = request.downloadHandler as DownloadHandlerBuffer;
+					var bundleHandler = request.downloadHandler as DownloadHandlerAssetBundle;
 					if (error == HttpError.Unknown) {
 						if (responseType == ResponseType.Text) {
-							ProcResponseText(obj.text);
+							ProcResponseText(bufferHandler.text);
 						} else if (responseType == ResponseType.Json) {
-							ProcResponseJson(MiniJSON.Json.Deserialize(obj.text) as Dictionary<string, object>);
+							ProcResponseJson(MiniJSON.Json.Deserialize(bufferHandler.text) as Dictionary<string, object>);
 						} else if (responseType == ResponseType.Byte) {
-							ProcResponseByte(obj.data);
-						} else if (responseType == ResponseType.AssetBundle && obja.assetBundle != null) {
-							ProcResponseAssetBundle(obja.assetBundle);
+							ProcResponseByte(bufferHandler.data);
+						} else if (responseType == ResponseType.AssetBundle && bundleHandler.assetBundle != null) {
+							ProcResponseAssetBundle(bundleHandler.assetBundle);
 						} else if (responseType == ResponseType.Texture) {
 							ProcResponseTexture(((DownloadHandlerTexture)request.downloadHandler).texture);
 						}
@@ -188,25 +188,25 @@ namespace Qualetro {
 						www.downloadHandler = new DownloadHandlerBuffer();
 					}
 					yield return StartCoroutine(DispatchRequest(www, responseType));
-					var obj = www.downloadHandler as DownloadHandlerBuffer;
-					var obja = www.downloadHandler as DownloadHandlerAssetBundle;
+					var bufferHandler = www.downloadHandler as DownloadHandlerBuffer;
+					var bundleHandler = www.downloadHandler as DownloadHandlerAssetBundle;
 					if (error == HttpError.Unknown)
 					{
 						if (responseType == ResponseType.Text)
 						{
-							ProcResponseText(obj.text);
+							ProcResponseText(bufferHandler.text);
 						}
 						else if (responseType == ResponseType.Json)
 						{
-							ProcResponseJson(MiniJSON.Json.Deserialize(obj.text) as Dictionary<string, object>);
+							ProcResponseJson(MiniJSON.Json.Deserialize(bufferHandler.text) as Dictionary<string, object>);
 						}
 						else if (responseType == ResponseType.Byte)
 						{
-							ProcResponseByte(obj.data);
+							ProcResponseByte(bufferHandler.data);
 						}
-						else if (responseType == ResponseType.AssetBundle && obja.assetBundle != null)
+						else if (responseType == ResponseType.AssetBundle && bundleHandler.assetBundle != null)
 						{
-							ProcResponseAssetBundle(obja.assetBundle);
+							ProcResponseAssetBundle(bundleHandler.assetBundle);
 						}
 						else if (responseType == ResponseType.Texture)
 						{

@@ -57,8 +57,8 @@ namespace Qualetro
             for ( int i = 0; i < result.Length; i += 2 )
             {
                 var ch = result.Substring( i, 2 );
-                var num = Convert.ToInt32( ch, 16 );
-                builder.Append( num );
+                var byteValue = Convert.ToInt32( ch, 16 );
+                builder.Append( byteValue );
             }
 
             return builder.ToString();

@@ -11,11 +11,11 @@ namespace Qualetro {
     }
     public void Seed(string seed) {
       // FNV-1a over the characters, so the same text always gives the same sequence.
-      uint sn = 2166136261;
+      uint hash = 2166136261;
       foreach (char c in seed) {
-        sn = (sn ^ c) * 16777619;
+        hash = (hash ^ c) * 16777619;
       }
-      Seed(sn);
+      Seed(hash);
     }
 
     // 0 <= value < 1. An unseeded generator is seeded from UnityEngine.Random on first use.

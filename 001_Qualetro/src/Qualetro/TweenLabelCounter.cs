@@ -100,14 +100,14 @@ namespace Qualetro
 		{
 			// This jumps straight to currentCount + amount. The old target is then put back, so
 			// the stored to is left unchanged.
-			int num = this.to;
+			int oldTarget = this.to;
 			this.from = this.currentCount;
 			this.to = this.currentCount + amount;
 			this.ResetToBeginning();
 			this.AddOnChange();
 			this.Sample(1f, true);
 			this.enabled = false;
-			this.to = num;
+			this.to = oldTarget;
 		}
 
 		[SerializeField]

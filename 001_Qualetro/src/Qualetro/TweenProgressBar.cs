@@ -69,8 +69,8 @@ namespace Qualetro
 			// The duration is the distance divided by speed, capped at maxDuration. For example,
 			// 0.2 to 0.8 at speed 0.5 gives 1.2 s, and a cap of 1 gives 1 s. A speed of zero with
 			// a nonzero distance gives infinity, which the cap replaces.
-			float num = Mathf.Abs(slider.value - to) / speed;
-			TweenProgressBar tweenProgressBar = TweenProgressBar.Begin(slider, Mathf.Min(num, maxDuration), to);
+			float uncappedDuration = Mathf.Abs(slider.value - to) / speed;
+			TweenProgressBar tweenProgressBar = TweenProgressBar.Begin(slider, Mathf.Min(uncappedDuration, maxDuration), to);
 			return tweenProgressBar;
 		}
 

@@ -394,13 +394,13 @@ namespace Qualetro.Achievement
         /// </returns>
         public int[] Incr(string category, string action, string name, bool matchAll = false, int amount = 0, bool checkUnlock = false)
         {
-            var array = availableHasheLookup.ContainsKey(AchieveUtil.MakeAchieveItemHash(category, action, name))
+            var matchedHashes = availableHasheLookup.ContainsKey(AchieveUtil.MakeAchieveItemHash(category, action, name))
                 ? availableHasheLookup[AchieveUtil.MakeAchieveItemHash(category, action, name)]
                 : null;
 
-            var items = (null == array)
+            var items = (null == matchedHashes)
                 ? new[] { AchieveItems.Instance.GetByHash(AchieveUtil.MakeAchieveItemHash(category, action, name)) }.Where(c => null != c)
-                : availableHashes.Where(h => array.Contains(h)).Select(h => AchieveItems.Instance.GetByHash(h));
+                : availableHashes.Where(h => matchedHashes.Contains(h)).Select(h => AchieveItems.Instance.GetByHash(h));
 
             int[] rs = checkUnlock ? GetNewUnlockedAchieveIds() : new int[0];
 

@@ -31,8 +31,8 @@ public struct HSBColor
 		float r = color.r;
 		float g = color.g;
 		float b = color.b;
-		float num = Mathf.Max(r, Mathf.Max(g, b));
-		bool flag = num <= 0f;
+		float max = Mathf.Max(r, Mathf.Max(g, b));
+		bool flag = max <= 0f;
 		HSBColor result2;
 		if (flag)
 		{
@@ -40,30 +40,30 @@ public struct HSBColor
 		}
 		else
 		{
-			float num2 = Mathf.Min(r, Mathf.Min(g, b));
-			float num3 = num - num2;
-			bool flag2 = num > 0f;
+			float min = Mathf.Min(r, Mathf.Min(g, b));
+			float delta = max - min;
+			bool flag2 = max > 0f;
 			if (flag2)
 			{
-				result.s = num3 / num;
-				bool flag3 = num3 > 0f;
+				result.s = delta / max;
+				bool flag3 = delta > 0f;
 				if (flag3)
 				{
-					bool flag4 = r == num;
+					bool flag4 = r == max;
 					if (flag4)
 					{
-						result.h = (g - b) / num3;
+						result.h = (g - b) / delta;
 					}
 					else
 					{
-						bool flag5 = g == num;
+						bool flag5 = g == max;
 						if (flag5)
 						{
-							result.h = 2f + (b - r) / num3;
+							result.h = 2f + (b - r) / delta;
 						}
 						else
 						{
-							result.h = 4f + (r - g) / num3;
+							result.h = 4f + (r - g) / delta;
 						}
 					}
 					result.h /= 6f;
@@ -79,7 +79,7 @@ public struct HSBColor
 				result.s = 0f;
 				result.h = 0f;
 			}
-			result.b = num;
+			result.b = max;
 			result2 = result;
 		}
 		return result2;
@@ -87,48 +87,48 @@ public struct HSBColor
 
 	public static Color ToColor(HSBColor hsbColor)
 	{
-		int num = (int)(hsbColor.h * 6f);
-		float f = hsbColor.h * 6f - (float)num;
-		float num2 = hsbColor.b * (1f - hsbColor.s);
-		float num3 = hsbColor.b * (1f - f * hsbColor.s);
-		float num4 = hsbColor.b * (1f - (1f - f) * hsbColor.s);
+		int sector = (int)(hsbColor.h * 6f);
+		float f = hsbColor.h * 6f - (float)sector;
+		float low = hsbColor.b * (1f - hsbColor.s);
+		float falling = hsbColor.b * (1f - f * hsbColor.s);
+		float rising = hsbColor.b * (1f - (1f - f) * hsbColor.s);
 		float r;
 		float g;
-		float g2;
-		switch (num % 6)
+		float blue;
+		switch (sector % 6)
 		{
 		case 0:
 			r = hsbColor.b;
-			g = num4;
-			g2 = num2;
+			g = rising;
+			blue = low;
 			break;
 		case 1:
-			r = num3;
+			r = falling;
 			g = hsbColor.b;
-			g2 = num2;
+			blue = low;
 			break;
 		case 2:
-			r = num2;
+			r = low;
 			g = hsbColor.b;
-			g2 = num4;
+			blue = rising;
 			break;
 		case 3:
-			r = num2;
-			g = num3;
-			g2 = hsbColor.b;
+			r = low;
+			g = falling;
+			blue = hsbColor.b;
 			break;
 		case 4:
-			r = num4;
-			g = num2;
-			g2 = hsbColor.b;
+			r = rising;
+			g = low;
+			blue = hsbColor.b;
 			break;
 		default:
 			r = hsbColor.b;
-			g = num2;
-			g2 = num3;
+			g = low;
+			blue = falling;
 			break;
 		}
-		return new Color(r, g, g2, hsbColor.a);
+		return new Color(r, g, blue, hsbColor.a);
 	}
 
 	public Color ToColor()
@@ -158,29 +158,28 @@ public struct HSBColor
 			}
 			else
 			{
-				float num = b.h - a.h;
-				float num2 = b.h - a.h;
-				float num3 = num + 1f;
-				float num4 = num - 1f;
-				float num5;
-				bool flag3 = num2 > 0.5f || num2 < -0.5f;
+				float delta = b.h - a.h;
+				float deltaUp = delta + 1f;
+				float deltaDown = delta - 1f;
+				float step;
+				bool flag3 = delta > 0.5f || delta < -0.5f;
 				if (flag3)
 				{
-					bool flag4 = 0f < num;
+					bool flag4 = 0f < delta;
 					if (flag4)
 					{
-						num5 = num4;
+						step = deltaDown;
 					}
 					else
 					{
-						num5 = num3;
+						step = deltaUp;
 					}
 				}
 				else
 				{
-					num5 = num;
+					step = delta;
 				}
-				h = Mathf.Repeat(a.h + num5 * t, 1f);
+				h = Mathf.Repeat(a.h + step * t, 1f);
 			}
 		}
 		return new HSBColor(h, Mathf.Lerp(a.s, b.s, t), Mathf.Lerp(a.b, b.b, t), Mathf.Lerp(a.a, b.a, t));

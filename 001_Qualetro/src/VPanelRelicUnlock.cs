@@ -1,5 +1,5 @@
 /// <summary>
-/// The relic unlock panel of the game the scene code was written for; this game has none.
+/// A relic unlock panel, which SceneGame.GoBack closes when it is open; this game opens none.
 /// </summary>
 public sealed class VPanelRelicUnlock : PanelBase
 {

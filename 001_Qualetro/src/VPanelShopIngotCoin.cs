@@ -1,5 +1,5 @@
 /// <summary>
-/// The ingot and coin shop of the game the scene code was written for; this game has no such shop.
+/// An ingot and coin shop panel, which SceneGame.GoBack closes when it is open; this game opens no such shop.
 /// </summary>
 public sealed class VPanelShopIngotCoin : PanelBase
 {

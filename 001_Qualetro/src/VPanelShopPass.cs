@@ -1,5 +1,5 @@
 /// <summary>
-/// The pass shop of the game the scene code was written for; this game has no such shop.
+/// A pass shop panel, which SceneGame.GoBack closes when it is open; this game opens no such shop.
 /// </summary>
 public sealed class VPanelShopPass : PanelBase
 {

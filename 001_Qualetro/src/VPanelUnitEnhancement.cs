@@ -1,5 +1,5 @@
 /// <summary>
-/// The unit enhancement panel of the game the scene code was written for; this game has none.
+/// A unit enhancement panel, which SceneGame.GoBack closes when it is open; this game opens none.
 /// </summary>
 public sealed class VPanelUnitEnhancement : PanelBase
 {

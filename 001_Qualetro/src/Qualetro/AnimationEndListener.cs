@@ -99,7 +99,7 @@ namespace Qualetro
         /// </summary>
         public void AddEndEventTo(AnimationClip clip, Action onEnd = null)
         {
-            // The stand-in for a clip's end event: a delayed call when the clip's state, at its time and speed, reaches the end
+            // The end action is a delayed call, made when the clip's state, at its time and speed, reaches the end
             // (at once for a clip the animation lacks, which it cannot play).
             var state = clip != null ? targetAnimation[clip.name] : null;
             KillDelayCall();

@@ -11,15 +11,13 @@ public sealed class AttendItemCol : MonoBehaviour
 		{
 			label.text = day.ToString();
 		}
-		bool flag = state == AttendItemCol.AttendState.Claimed;
-		if (flag)
+		if (state == AttendItemCol.AttendState.Claimed)
 		{
 			this.widClaimed.ToggleActive(true);
 		}
 		else
 		{
-			bool flag2 = state == AttendItemCol.AttendState.Opened;
-			if (flag2)
+			if (state == AttendItemCol.AttendState.Opened)
 			{
 				this.widOpened.ToggleActive(true);
 			}
@@ -36,12 +34,10 @@ public sealed class AttendItemCol : MonoBehaviour
 		{
 			s.ToggleActive(false);
 		});
-		bool flag3 = rewards.Length != 0;
-		if (flag3)
+		if (rewards.Length != 0)
 		{
 			int mainIndex = 0;
-			bool flag4 = rewards.Length > 1;
-			if (flag4)
+			if (rewards.Length > 1)
 			{
 				listUtils.GrowTo<UISprite>(this.sprReward2, rewards.Length);
 				for (int i = 0; i < rewards.Length - 1; i++)
@@ -76,8 +72,7 @@ public sealed class AttendItemCol : MonoBehaviour
 			ProductItemType type = reward.type;
 			if (type < ProductItemType.bomb)
 			{
-				bool flag = type == ProductItemType.coin;
-				if (flag)
+				if (type == ProductItemType.coin)
 				{
 					lbl.ForEach(delegate(UILabel l)
 					{

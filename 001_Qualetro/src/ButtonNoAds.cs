@@ -12,8 +12,7 @@ public partial class ButtonNoAds : BindGameObjectToggle
 
 	private IEnumerator LazyAwake()
 	{
-		bool flag = this.uiTween.transform.localPosition == Vector3.zero;
-		if (flag)
+		if (this.uiTween.transform.localPosition == Vector3.zero)
 		{
 			this.uiTween.transform.localPosition = Vector3.left * 300f;
 			this.uiTween.from = this.uiTween.to;

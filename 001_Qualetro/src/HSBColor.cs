@@ -32,9 +32,8 @@ public struct HSBColor
 		float g = color.g;
 		float b = color.b;
 		float max = Mathf.Max(r, Mathf.Max(g, b));
-		bool flag = max <= 0f;
 		HSBColor result2;
-		if (flag)
+		if (max <= 0f)
 		{
 			result2 = result;
 		}
@@ -42,22 +41,18 @@ public struct HSBColor
 		{
 			float min = Mathf.Min(r, Mathf.Min(g, b));
 			float delta = max - min;
-			bool flag2 = max > 0f;
-			if (flag2)
+			if (max > 0f)
 			{
 				result.s = delta / max;
-				bool flag3 = delta > 0f;
-				if (flag3)
+				if (delta > 0f)
 				{
-					bool flag4 = r == max;
-					if (flag4)
+					if (r == max)
 					{
 						result.h = (g - b) / delta;
 					}
 					else
 					{
-						bool flag5 = g == max;
-						if (flag5)
+						if (g == max)
 						{
 							result.h = 2f + (b - r) / delta;
 						}
@@ -67,8 +62,7 @@ public struct HSBColor
 						}
 					}
 					result.h /= 6f;
-					bool flag6 = result.h < 0f;
-					if (flag6)
+					if (result.h < 0f)
 					{
 						result.h += 1f;
 					}
@@ -144,15 +138,13 @@ public struct HSBColor
 	public static HSBColor Lerp(HSBColor a, HSBColor b, float t)
 	{
 		float h;
-		bool flag = a.b == 0f;
-		if (flag)
+		if (a.b == 0f)
 		{
 			h = b.h;
 		}
 		else
 		{
-			bool flag2 = b.b == 0f;
-			if (flag2)
+			if (b.b == 0f)
 			{
 				h = a.h;
 			}
@@ -162,11 +154,9 @@ public struct HSBColor
 				float deltaUp = delta + 1f;
 				float deltaDown = delta - 1f;
 				float step;
-				bool flag3 = delta > 0.5f || delta < -0.5f;
-				if (flag3)
+				if (delta > 0.5f || delta < -0.5f)
 				{
-					bool flag4 = 0f < delta;
-					if (flag4)
+					if (0f < delta)
 					{
 						step = deltaDown;
 					}

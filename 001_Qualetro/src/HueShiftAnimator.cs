@@ -10,8 +10,7 @@ public class HueShiftAnimator : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.rend == null;
-		if (!flag)
+		if (this.rend != null)
 		{
 			float time = (float)((DateTime.Now.Minute * 60 + DateTime.Now.Second) * 1000 + DateTime.Now.Millisecond) * 0.001f * this.Speed;
 			float h = Mathf.Sin(time) * 0.5f + 0.5f;

@@ -68,16 +68,13 @@ public abstract class VfxParticleBase : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.remain > 0f;
-		if (flag)
+		if (this.remain > 0f)
 		{
 			this.remain -= Time.deltaTime;
-			bool flag2 = this.remain <= 0f;
-			if (flag2)
+			if (this.remain <= 0f)
 			{
 				this.Release(true);
-				bool flag3 = this.onFinished != null;
-				if (flag3)
+				if (this.onFinished != null)
 				{
 					this.onFinished();
 				}

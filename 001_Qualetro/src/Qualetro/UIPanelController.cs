@@ -251,9 +251,8 @@ namespace Qualetro
 			panel.depth = depth;
 			panel.alpha = 0f;
 			int depthTopByte = depth >> 24;
-			bool flag = (depthTopByte & 8) == 0;
 			this.panelDepth = depth;
-			if (flag)
+			if ((depthTopByte & 8) == 0)
 			{
 				if ((panel.depth & 65280) != 0)
 				{

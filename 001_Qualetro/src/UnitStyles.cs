@@ -21,7 +21,6 @@ public sealed class UnitStyles : SingletonSO<UnitStyles>
     public List<System.Int32> sortedIds =>
         orders.Where(t => t >= 0 && t < items.Count).
                Concat(Enumerable.Range(0, items.Count).Except(orders.Where(t => t >= 0 && t < items.Count))).
-               Select(t => t).
                ToList();
 
 

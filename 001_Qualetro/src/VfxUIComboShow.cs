@@ -16,10 +16,7 @@ public sealed class VfxUIComboShow : MonoBehaviour
 
 	public void Init()
 	{
-		this.animComboMessage.Play(new Action(() =>
-		{
-			this.Release();
-		}));
+		this.animComboMessage.Play(this.Release);
 	}
 
 	[Space(10f)]

@@ -16,7 +16,7 @@ public sealed class VfxUIScorePlus : MonoBehaviour
 
 	public void Init(int amount)
 	{
-		this.anim.Play(new Action(this.Release));
+		this.anim.Play(this.Release);
 		this.lblAmount.ForEach(delegate(UILabel t)
 		{
 			t.text = "+ " + amount.FormatNumber();

@@ -31,9 +31,7 @@ public partial class WidgetOpenPanel : MonoBehaviour
 
 	private void Awake()
 	{
-		UIButton uibutton = this.btnOpen;
-		UIButton uibutton2 = uibutton;
-		EventDelegate.Add(uibutton2.onClick, new EventDelegate.Callback(this.OnClick_Open));
+		EventDelegate.Add(this.btnOpen.onClick, this.OnClick_Open);
 	}
 
 	public void Click()

@@ -94,9 +94,7 @@ public partial class WidgetProductBuy : MonoBehaviour
 			}
 		}
 		this.UpdateStatus();
-		UIButton uibutton = this.btnBuy;
-		UIButton uibutton2 = uibutton;
-		EventDelegate.Add(uibutton2.onClick, new EventDelegate.Callback(this.OnClick_Buy));
+		EventDelegate.Add(this.btnBuy.onClick, this.OnClick_Buy);
 	}
 
 	public void SetProduct(ProductInfo product)

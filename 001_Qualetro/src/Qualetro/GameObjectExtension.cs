@@ -10,7 +10,7 @@ namespace Qualetro
     {
         public static bool Has<T>(this GameObject go) where T : Component
         {
-            return go.GetComponent<T>() != null ? true : false;
+            return go.GetComponent<T>() != null;
         }
 
         public static T Get<T>(this GameObject go) where T : Component

@@ -16,7 +16,7 @@ namespace Qualetro
 
         public static bool Has<T>(this MonoBehaviour mo) where T : Component
         {
-            return mo.GetComponent<T>() != null ? true : false;
+            return mo.GetComponent<T>() != null;
         }
 
         public static T Get<T>(this MonoBehaviour mo) where T : Component

@@ -69,12 +69,12 @@ namespace Qualetro
         public static T GetFieldOrProperty<T>(this object obj, string name, BindingFlags bindingFlags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
         {
             Type currentType = obj.GetType();
-            MemberInfo mi = currentType.GetField(name, bindingFlags) as MemberInfo;
+            MemberInfo mi = currentType.GetField(name, bindingFlags);
             if(mi != null) {
                 var field = obj.GetType().GetField(name, bindingFlags);
                 return (T) field.GetValue(obj);
             }
-            mi = currentType.GetProperty(name, bindingFlags) as MemberInfo;
+            mi = currentType.GetProperty(name, bindingFlags);
             if(mi != null) {
                 var prop = obj.GetType().GetProperty(name, bindingFlags);
                 return (T) prop.GetValue(obj);

@@ -14,7 +14,7 @@ namespace Qualetro
             var v = PlayerPrefs.GetInt(key, defaultValue ? 1 : 0);
             // Only a stored 1 reads as true. Any other stored int reads as false, even when
             // defaultValue is true.
-            return v == 1 ? true : false;
+            return v == 1;
         }
     }
 

@@ -102,7 +102,7 @@ namespace Qualetro
 			{
 				this.openningTask = this.openningTask.Concat(this.uiTweeners[i].PlayForwardTask());
 			}
-			UniTaskEx.CallWithoutBoxing(this.openningTask, new Action(this.OnCompleteOpenning));
+			UniTaskEx.CallWithoutBoxing(this.openningTask, this.OnCompleteOpenning);
 		}
 
 		private void DoOpen()
@@ -117,7 +117,7 @@ namespace Qualetro
 				this.openningTask = this.openningTask.Concat(this.uiTweeners[i].openningTask);
 			}
 			this.OnStart();
-			UniTaskEx.CallWithoutBoxing(this.openningTask, new Action(this.OnCompleteOpenning));
+			UniTaskEx.CallWithoutBoxing(this.openningTask, this.OnCompleteOpenning);
 		}
 
 		protected virtual void OnBeforeOpenning()
@@ -170,7 +170,7 @@ namespace Qualetro
 				this.OnCompleteClosing();
 				return;
 			}
-			UniTaskEx.CallWithoutBoxing(this.closingTask, new Action(this.OnCompleteClosing));
+			UniTaskEx.CallWithoutBoxing(this.closingTask, this.OnCompleteClosing);
 		}
 
 		public void CloseSelf()
@@ -377,13 +377,13 @@ namespace Qualetro
 			int count = this.visiableChildren.Count;
 			for (int i = 0; i < count; i++)
 			{
-				GameObject @object = this.visiableChildren[i];
-				UIButton button = @object.GetComponent<UIButton>();
-				if (!(button == null))
+				GameObject child = this.visiableChildren[i];
+				UIButton button = child.GetComponent<UIButton>();
+				if (button != null)
 				{
 					if (onClick)
 					{
-						UIEventListener.Get(@object).onClick += delegate(GameObject go)
+						UIEventListener.Get(child).onClick += delegate(GameObject go)
 						{
 							callback();
 						};
@@ -391,10 +391,10 @@ namespace Qualetro
 					else
 					{
 						UIButtonMessage.Trigger trigger = (!onClick) ? UIButtonMessage.Trigger.OnRelease : UIButtonMessage.Trigger.OnClick;
-						UIButtonMessage buttonMessage = @object.GetComponent<UIButtonMessage>();
+						UIButtonMessage buttonMessage = child.GetComponent<UIButtonMessage>();
 						if (buttonMessage == null)
 						{
-							buttonMessage = @object.AddComponent<UIButtonMessage>();
+							buttonMessage = child.AddComponent<UIButtonMessage>();
 						}
 						buttonMessage.trigger = trigger;
 						buttonMessage.target = this.uiPanel.gameObject;

@@ -227,11 +227,9 @@ public sealed partial class CollisionGrid
 				var target = targets[j];
 				var targetX = target.col * this.cellSize;
 				var targetY = target.row * this.cellSize;
-				var xx2 = cellX;
-				var yy2 = cellY;
 
-				var tx = Math.Abs((float)(xx2 - targetX)); //distance between cells in world coordinates
-				var ty = Math.Abs((float)(yy2 - targetY));
+				var tx = Math.Abs((float)(cellX - targetX)); //distance between cells in grid coordinates
+				var ty = Math.Abs((float)(cellY - targetY));
 				var d1 = (tx * tx) + (ty * ty); //distance between cells squared
 				if (cell.dist != 0 && d1 >= d) continue;
 

@@ -99,9 +99,7 @@ public sealed class CollisionGroup
 		foreach (var cell in cells)
 		{
 			{
-				var z = (cell.mergedUnits.IndexOf(u) != -1);
-
-				if (!z)
+				if (cell.mergedUnits.IndexOf(u) == -1)
 				{
 					cell.mergedUnits.Add(u);
 				}

@@ -5,7 +5,7 @@ using UnityNotification;
 namespace Qualetro
 {
 	/// <summary>
-	/// Color helper here turns a Color32 into a packed int.
+	/// The Android notification service: it schedules each notification through UnityNotificationManager.
 	/// </summary>
 	public class LocalNotificationServiceAos : LocalNotificationServiceImpl
 	{
@@ -24,11 +24,10 @@ namespace Qualetro
 		/// </summary>
 		private static int ToInt(Color32 color)
 		{
-			Color32 color2 = color;
 			int result = 0;
-			result |= color2.r << 16;
-			result |= color2.g << 8;
-			return result | color2.b;
+			result |= color.r << 16;
+			result |= color.g << 8;
+			return result | color.b;
 		}
 
 		public override bool isInited

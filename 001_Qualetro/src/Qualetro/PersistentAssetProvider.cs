@@ -100,9 +100,7 @@ namespace Qualetro
 
         public virtual bool IsExists(string path)
         {
-            bool result;
-            result = default(bool);
-            return result;
+            return false;
         }
 
         public virtual void CreateDirectory(string path)

@@ -43,10 +43,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			Vector3 angle_temp;
-			angle_temp = new Vector3(0, this.cameraAngleR, this.cameraAngleC);
-
-			return angle_temp;
+			return new Vector3(0, this.cameraAngleR, this.cameraAngleC);
 		}
 	}
 
@@ -54,10 +51,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float temp;
-			temp = safeRadius;
-
-			return temp;
+			return safeRadius;
 		}
 	} // get, safeRadiusMax
 
@@ -65,10 +59,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float temp;
-			temp = unitSpawnRadius.min;
-
-			return temp;
+			return unitSpawnRadius.min;
 		}
 	} // get, unitSpawnRadiusMin
 
@@ -76,10 +67,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float temp;
-			temp = unitSpawnRadius.max;
-
-			return temp;
+			return unitSpawnRadius.max;
 		}
 	} // get, unitSpawnRadiusMax
 
@@ -87,10 +75,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float temp;
-			temp = commonUnitSpawnRadius.min;
-
-			return temp;
+			return commonUnitSpawnRadius.min;
 		}
 	} // get, commonUnitSpawnRadiusMin
 
@@ -98,10 +83,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float temp;
-			temp = commonUnitSpawnRadius.max;
-
-			return temp;
+			return commonUnitSpawnRadius.max;
 		}
 	} // get, commonUnitSpawnRadiusMax
 
@@ -109,9 +91,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _initialBalls;
-			return temp;
+			return _initialBalls;
 		}
 	} // get, initialBalls
 
@@ -119,9 +99,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _initialGoalA;
-			return temp;
+			return _initialGoalA;
 		}
 	} // get, initialGoalA
 
@@ -129,9 +107,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _initialGoalB;
-			return temp;
+			return _initialGoalB;
 		}
 	} // get, initialGoalB
 
@@ -139,9 +115,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _condGoalIncrBallLevel;
-			return temp;
+			return _condGoalIncrBallLevel;
 		}
 	} // get, condGoalIncrBallLevel
 
@@ -149,9 +123,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _blockLevelMinDecr;
-			return temp;
+			return _blockLevelMinDecr;
 		}
 	} // get, blockLevelMinDecr
 
@@ -159,9 +131,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _initialBallLevelMin;
-			return temp;
+			return _initialBallLevelMin;
 		}
 	} // get, initialBallLevelMin
 
@@ -169,9 +139,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int temp;
-			temp = _initialBallLevelMax;
-			return temp;
+			return _initialBallLevelMax;
 		}
 	} // get, initialBallLevelMax
 
@@ -179,18 +147,13 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			bool temp;
-			temp = _useCustomMass;
-			return temp;
+			return _useCustomMass;
 		}
 	} // get, useCustomMass
 
 	public float GetCustomMass(UnitType type, int level, int index)
 	{
-		float temp;
-		temp = (type == UnitType.Garbge) ? customGarbgeMass[index] : customBallMass[level];
-
-		return temp;
+		return (type == UnitType.Garbge) ? customGarbgeMass[index] : customBallMass[level];
 	} // method, GetCustomMass
 
 	public Qualetro.Relays.IRelayLink onStageClear
@@ -264,9 +227,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float delayFirst_temp;
-			delayFirst_temp = _spawnFirstDelay;
-			return delayFirst_temp;
+			return _spawnFirstDelay;
 		}
 	} // get, spawnFirstDelay
 
@@ -274,9 +235,7 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			float delayStep_temp;
-			delayStep_temp = _spawnStepDelay;
-			return delayStep_temp;
+			return _spawnStepDelay;
 		}
 	} // get, spawnStepDelay
 
@@ -284,26 +243,18 @@ public sealed class GameEnvironment : MonoBehaviour
 	{
 		get
 		{
-			int spawnAmount_temp;
-			spawnAmount_temp = _spawnAmount;
-			return spawnAmount_temp;
+			return _spawnAmount;
 		}
 	} // get, spawnAmount
 
 	public float GetSpawnDelay(float last = 0f)
 	{
-		float temp;
-		temp = (last == 0f) ? spawnDelayBase : Mathf.Max(spawnDelayMin, last + spawnDelayIncr);
-
-		return temp;
+		return (last == 0f) ? spawnDelayBase : Mathf.Max(spawnDelayMin, last + spawnDelayIncr);
 	} // method, GetSpawnDelay
 
 	public bool IsInsideSafeArea(Ball unit)
 	{
-		bool temp;
-		temp = unit.SetInside(new Vector2(unit.x, unit.z).magnitude <= safeRadius);
-
-		return temp;
+		return unit.SetInside(new Vector2(unit.x, unit.z).magnitude <= safeRadius);
 	} // method, IsInsideSafeArea
 
 	public void ForceRepositionInInitialSpawnArea(Ball unit)
@@ -353,18 +304,12 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public bool CanSpawnGarbge(int shootCount)
 	{
-		bool temp;
-		temp = shootCount > 0 && shootCount % garbgeTurn == 0 && Random.value < garbgeProb;
-
-		return temp;
+		return shootCount > 0 && shootCount % garbgeTurn == 0 && Random.value < garbgeProb;
 	} // method, CanSpawnGarbge
 
 	public bool CanSpawnLucky(int shootCount)
 	{
-		bool temp;
-		temp = shootCount >= _condLuckyShootCount && Random.value < _condLuckyProb;
-
-		return temp;
+		return shootCount >= _condLuckyShootCount && Random.value < _condLuckyProb;
 	} // method, CanSpawnLucky
 
 	public void SetGoal(int goal)
@@ -552,10 +497,7 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public int GetMergeDelay(bool isInitial = false)
 	{
-		int temp;
-		temp = isInitial ? initialMergeDelayMax : mergeDelayMax;
-
-		return temp;
+		return isInitial ? initialMergeDelayMax : mergeDelayMax;
 	} // method, GetMergeDelay
 
 	#endregion
@@ -604,9 +546,7 @@ public sealed class GameEnvironment : MonoBehaviour
 
 	public int GetCombo()
 	{
-		int temp;
-		temp = comboCount;
-		return temp;
+		return comboCount;
 	} // method, GetCombo
 
 	public void IncrCombo()

@@ -16,9 +16,7 @@ namespace Qualetro
         {
             get
             {
-                AppTrackingTransparency.AuthorizationStatus result;
-                result = default(AppTrackingTransparency.AuthorizationStatus);
-                return result;
+                return default(AppTrackingTransparency.AuthorizationStatus);
             }
         }
 

@@ -9,9 +9,7 @@ namespace Qualetro
         {
             get
             {
-                bool result;
-                result = target != null && !string.IsNullOrEmpty(target.itemId);
-                return result;
+                return target != null && !string.IsNullOrEmpty(target.itemId);
             }
         }
 

@@ -14,9 +14,7 @@ namespace Qualetro
 
         public override StreamingAssetProvider.LocationType GetLocations(string path)
         {
-            StreamingAssetProvider.LocationType result;
-            result = base.GetLocations(path);
-            return result;
+            return base.GetLocations(path);
         }
 
         public override void CreateDirectory(string path)
@@ -36,9 +34,7 @@ namespace Qualetro
 
         public override bool Touch(string filepath, bool clean = false)
         {
-            bool result;
-            result = base.Touch(filepath, clean);
-            return result;
+            return base.Touch(filepath, clean);
         }
 
         public override string ReadText(string filepath, bool clean = false)
@@ -91,9 +87,7 @@ namespace Qualetro
 
         public virtual bool IsExists(string path)
         {
-            bool result;
-            result = GetLocations(path) != StreamingAssetProvider.LocationType.None;
-            return result;
+            return GetLocations(path) != StreamingAssetProvider.LocationType.None;
         }
 
         public virtual StreamingAssetProvider.LocationType GetLocations(string path)

@@ -41,7 +41,7 @@ public static class SocialHelper
     }
 
     public static void ReportBestScore(int score)
-	{
+    {
         SocialControl.Instance.SetScore(GPGSIds.leaderboard_best_score, score);
         for (int i = 0; i < SocialAchieveKeys.ACHIEVE_SCORE_SCORES.Count; i++)
         {

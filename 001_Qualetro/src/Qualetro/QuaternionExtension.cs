@@ -12,7 +12,7 @@ namespace Qualetro
 
         public static int ToDirIndex(this Quaternion r, Quaternion towards)
         {
-            return ((r * Quaternion.Inverse(towards)).eulerAngles.y % 360) == 0 ? 0 : (r * Quaternion.Inverse(towards)).To90Y();
+            return (r * Quaternion.Inverse(towards)).ToDirIndex();
         }
 
         public static int To90Y(this Quaternion r)
